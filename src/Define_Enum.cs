@@ -199,7 +199,7 @@ namespace ElvaVia
     /// IoProperty
     /// </summary>
     [System.Flags]
-    public enum IoProperty
+    public enum IoProperty : long
     {
         /// <summary>
         /// 없음
@@ -364,7 +364,11 @@ namespace ElvaVia
         /// <summary>
         /// 스코프에서 찾는게 아니라 최상위Device에서 찾아서 리턴(핫플러그드 지원)
         /// </summary>
-        UsingLocalCh = unchecked((int)0x80000000),
+        UsingLocalCh = 0x80000000,
+
+        DiSplit = 0x100000000,
+
+        DoSplit = 0x200000000,
     }
 
     /// <summary>
@@ -530,13 +534,43 @@ namespace ElvaVia
         /// Get DL Latch Configurations
         /// </summary>
         GetDlLatch = 0x10000000,
+
+        Emergency = 0x00000008,
+
+        Initialize = 0x00000010,
+
+        MultiCoreCPU = 0x00000020,
+
+        SystemReset = 0x00000040,
+
+        Support_FWUpdate = 0x00000080,
+
+        IN_Filter = 0x00000100,
+
+        Support_MechanicalSignal = 0x00000200,
+
+        Support_ConfigOut = 0x00000800,
+
+        Support_SigLimitConf = 0x00001000,
+
+        EncUSE = 0x00002000,
+
+        Support_VirtualInput = 0x00004000,
+
+        Support_VirtualOutput = 0x00008000,
+
+        HOME_SWITCH_USE = 0x00010000,
+
+        DIGITAL_IO_SELECT = 0x00020000,
+
+        Support_AxisMotionMode = 0x00040000,
     }
 
     /// <summary>
     /// SupportMotionFunction
     /// </summary>
     [System.Flags]
-    public enum SupportMotionFunction
+    public enum SupportMotionFunction : long
     {
         /// <summary>
         /// 없음
@@ -667,5 +701,39 @@ namespace ElvaVia
         /// MasterSlave
         /// </summary>
         MasterSlave = 0x10000000,
+
+        Motion_InPosition = 0x100000000,
+
+        Motion_TargetPosition = 0x200000000,
+
+        Motion_BoardBusy = 0x400000000,
+
+        Motion_AxisDone = 0x800000000,
+
+        Motion_AmpEnable = 0x1000000000,
+
+        Motion_AxisHomeDone = 0x2000000000,
+
+        Motion_AxisStop = 0x4000000000,
+
+        Motion_PushStop = 0x8000000000,
+
+        Motion_FastDecel = 0x10000000000,
+
+        Software_HW_Positive = 0x20000000000,
+
+        Software_HW_Negative = 0x40000000000,
+
+        Motion_Emergency = 0x80000000000,
+
+        Motion_MechanicalSignal = 0x100000000000,
+
+        Motion_Command_CurrentPosition = 0x200000000000,
+
+        Motion_ReadIO = 0x400000000000,
+
+        Motion_GroupStatus = 0x800000000000,
+
+        Motion_GroupCoordinate = 0x1000000000000,
     }
 }

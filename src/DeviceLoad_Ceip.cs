@@ -6,7 +6,7 @@ namespace ElvaVia
     using System.Linq;
     using System.Text;
     using System.Threading;
-    using Item;
+    using static ElvaVia.Item;
 
     public class DeviceLoad_Ceip
     {

@@ -138,7 +138,7 @@ namespace ElvaVia
 						devType = module_split[1].Substring(module_split[1].IndexOf('-') + 1, 3) == "CP" ? DevType.DAQ_CP : devType;
 						// devType is reassigned inside the loop, so from here on it holds the last
 						// card's refined type rather than the value passed in.
-						ioProperty = devType == DevType.DAQ_CP ? (IoProperty.DAQ_CP) : (IoProperty.DAQ_SD);
+						ioProperty = devType == DevType.DAQ_CP ? (IoProperty.IsCP) : (IoProperty.IsSD);
 
 						// These switches are independent and OR their flags together, so one model
 						// can pick up several capabilities.
@@ -199,7 +199,7 @@ namespace ElvaVia
 						// Once devType has become DAQ_LX1 or DAQ_LX2, later iterations compare the
 						// next row against that refined type instead of DAQ_LX.
 						devType = module_split[1].Substring(module_split[1].IndexOf('-') + 1, 3) == "LX1" ? DevType.DAQ_LX1 : DevType.DAQ_LX2;
-						ioProperty = devType == DevType.DAQ_LX1 ? (IoProperty.DAQ_LX1) : (IoProperty.DAQ_LX2);
+						ioProperty = devType == DevType.DAQ_LX1 ? (IoProperty.IsLX1) : (IoProperty.IsLX2);
 						ioProperty |= IoProperty.DioUsage | IoProperty.AioRange | IoProperty.AioScan;
 
 						if (ioProperty.HasFlag(IoProperty.IsLX1))

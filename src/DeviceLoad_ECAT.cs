@@ -393,7 +393,7 @@ namespace ElvaVia
                 if (slaveCfg.VendId == 0xAAAAAAAA)
                 {
                     ai.ioProperty |= IoProperty.IsDramerix;
-                    ai.ioProperty |= name.Contains("ECS") ? IoProperty.ECSModuleType : IoProperty.ETSModuleType;
+                    ai.ioProperty |= name.Contains("ECS") ? IoProperty.IsECAT_ECS : IoProperty.IsECAT_ETS;
 
                     // The Length check keeps index 8 in range. The character there picks volt or
                     // current. Any other character allows both, plus range.

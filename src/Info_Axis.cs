@@ -151,8 +151,8 @@ namespace ElvaVia
     public int interruptMaskSetup = 0;
 
     #region OutPDO & InPDO
-    public object outPDO;
-    public object inPDO;
+    public dynamic outPDO;
+    public dynamic inPDO;
     #endregion
 
     #region Parameter List

@@ -1,12 +1,11 @@
 using System;
-using ErrCode;
-using Item;
+using static ElvaVia.Item;
 using System.Threading;
 
 namespace ElvaVia
 {
     //EtherCAT 제어
-    public class Info_Axis_EtherCAT_Slave : Info_Axis_PulseBase
+    public partial class Info_Axis_EtherCAT_Slave : Info_Axis_PulseBase
     {    
         /// <summary>
         /// 지정한 위치로 구동을 시작한다.
@@ -18,7 +17,7 @@ namespace ElvaVia
             // An unlinked drive sets DEVICE_NAME_IS_NOLINK and writes nothing.
             if (connectState == 0)
             {
-                errorCode = ErrorCode_Axis.DEVICE_NAME_IS_NOLINK;
+                errorCode = (int)ErrorCode.SLAVE_NOT_CONNECNT;
 
                 return false;
             }

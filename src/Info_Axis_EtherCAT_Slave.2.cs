@@ -1,7 +1,3 @@
-using COMMON;
-using ESI;
-using COMMON.SystemClasss.config;
-
 namespace ElvaVia
 {
 public partial class Info_Axis_EtherCAT_Slave : Info_Axis_PulseBase{

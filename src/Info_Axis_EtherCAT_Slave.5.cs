@@ -23,7 +23,7 @@ namespace ElvaVia
                     // is 1 byte long. Each axis on the same slave is shifted by indexOnSlave *
                     // pdoIndexOffset, so indexOnSlave 0 uses 0x2000.
                     EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr , 0x2000 + indexOnSlave * pdoIndexOffset, 1, 0, 1,
-                        ref value_, out errorCode, LogLevel.CMD);
+                        ref value_, ref errorCode, LogLevel.CMD);
                     // An error code of -5020 marks the link as lost. Later setters that check
                     // connectState then skip their drive writes until it is set non-zero again.
                     if (errorCode == -5020)
@@ -76,7 +76,7 @@ namespace ElvaVia
                     int value_ = (int)value;
                     // Sub-index 2 of the axis block takes the limit logic as a single byte.
                     EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x2000 + indexOnSlave * pdoIndexOffset, 2, 0, 1,
-                         ref value_, out errorCode, LogLevel.CMD);
+                         ref value_, ref errorCode, LogLevel.CMD);
                     if (errorCode == -5020) connectState = 0;
                     if (errorCode == 0)
                     {
@@ -137,7 +137,7 @@ namespace ElvaVia
                     int value_ = (int)value;
                     // Sub-index 4 of the axis block takes the EZ logic as a single byte.
                     EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID,  info.physAddr , 0x2000 + indexOnSlave * pdoIndexOffset, 4, 0, 1,
-                         ref value_, out errorCode, LogLevel.CMD);
+                         ref value_, ref errorCode, LogLevel.CMD);
                     if (errorCode == -5020) connectState = 0;
                     if (errorCode == 0) logic_EZ[0] = value;
                 }
@@ -175,7 +175,7 @@ namespace ElvaVia
                     int value_ = (int)value;
                     // Sub-index 3 of the axis block takes the origin logic as a single byte.
                     EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID,  info.physAddr , 0x2000 + indexOnSlave * pdoIndexOffset, 3, 0, 1,
-                         ref value_, out errorCode, LogLevel.CMD);
+                         ref value_, ref errorCode, LogLevel.CMD);
                     if (errorCode == -5020)
                     {
                         this.connectState = 0;
@@ -214,7 +214,7 @@ namespace ElvaVia
                             // argument comes from AppState.isComptAccess, not the fixed 0 used by
                             // the other setters.
                             EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x2000 + indexOnSlave * pdoIndexOffset, 0x0A, AppState.isComptAccess, 0x01,
-                            ref value_, out error_, LogLevel.SETUPCHANGE);
+                            ref value_, ref error_, LogLevel.SETUPCHANGE);
                             if (error_ == -5020) connectState = 0;
                             Log.Add(new LogInfo(this.axisName, "SetSoftLimitEnable", string.Format("netID : {0}. info.physAddr : {1}. index : {2}. subIndex : {3} enable : {4}", motInfo.ID, info.physAddr, 0x2000 + indexOnSlave * pdoIndexOffset, 0x0A, value_), error_, LogLevel.CMD));
                         }
@@ -258,7 +258,7 @@ namespace ElvaVia
                             // Sub-index 1 of the 0x607D entry is the negative limit. Axes on the
                             // same slave are spaced by pdoEntryOffset rather than pdoIndexOffset.
                             EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x607D + indexOnSlave * pdoEntryOffset, 0x01, AppState.isComptAccess, 0x04,
-                            ref value_, out error_, LogLevel.CMD);
+                            ref value_, ref error_, LogLevel.CMD);
                             break;
                     }
                     if (error_ == -5020) connectState = 0;
@@ -291,7 +291,7 @@ namespace ElvaVia
                         case Item.ServoType.ETS_MC02P:
                             // Sub-index 2 of the same 0x607D entry holds the positive limit.
                             EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x607D + indexOnSlave * pdoEntryOffset, 0x02, AppState.isComptAccess, 0x04,
-                            ref value_, out error_, LogLevel.CMD);
+                            ref value_, ref error_, LogLevel.CMD);
                             break;
                     }
 
@@ -385,7 +385,7 @@ namespace ElvaVia
                     // Output_Mode, it is written whatever the connectState.
                     int value_ = (int)value;
                     EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x2000 + indexOnSlave * pdoIndexOffset, 7, 0, 1,
-                         ref value_, out errorCode, LogLevel.CMD);
+                         ref value_, ref errorCode, LogLevel.CMD);
                     if (errorCode == -5020) connectState = 0;
                     if (errorCode == 0) mode_Input[0] = value;
                 }
@@ -408,7 +408,7 @@ namespace ElvaVia
                     int value_ = (int)value;
                     // Sub-index 9 of the axis block takes the input reverse flag as a single byte.
                     EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x2000 + indexOnSlave * pdoIndexOffset, 9, 0, 1,
-                         ref value_, out errorCode, LogLevel.CMD);
+                         ref value_, ref errorCode, LogLevel.CMD);
                     if (errorCode == -5020) connectState = 0;
                     if (errorCode == 0)
                         isReverse[0] = value;
@@ -433,7 +433,7 @@ namespace ElvaVia
                     int value_ = (int)value;
                     // Sub-index 6 of the axis block takes the output mode as a single byte.
                     EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x2000 + indexOnSlave * pdoIndexOffset, 6, 0, 1,
-                         ref value_, out errorCode, LogLevel.CMD);
+                         ref value_, ref errorCode, LogLevel.CMD);
                     if (errorCode == -5020) connectState = 0;
                     if (errorCode == 0) mode_Output[0] = value;
                 }
@@ -462,7 +462,7 @@ namespace ElvaVia
                     // Home mode goes to 0x6098, sub-index 0, as 2 bytes. Each further axis on the
                     // slave is 0x800 higher, so axis 1 uses 0x6898.
                     EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x6098 + 0x800 * indexOnSlave, 0, 0, 2,
-                         ref value_, out errorCode, LogLevel.SETUPCHANGE);
+                         ref value_, ref errorCode, LogLevel.SETUPCHANGE);
                     if (errorCode == -5020) connectState = 0;
                     if (errorCode == 0) home_Mode[0] = value;
                 }
@@ -514,12 +514,12 @@ namespace ElvaVia
                             // The offset goes to 0x607C, sub-index 0, with the same 0x800 step per
                             // axis as home mode.
                             EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x607C + 0x800 * indexOnSlave, 0, 0, 4,
-                                 ref valueF_, out errorCode, LogLevel.SETUPCHANGE);
+                                 ref valueF_, ref errorCode, LogLevel.SETUPCHANGE);
                             break;
                         default:
                             int value_ = (int)value;
                             EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x607C + 0x800 * indexOnSlave, 0, 0, 4,
-                                 ref value_, out errorCode, LogLevel.SETUPCHANGE);
+                                 ref value_, ref errorCode, LogLevel.SETUPCHANGE);
                             break;
                     }
 

@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 
 namespace ElvaVia
 {
-    public class Info_Axis_EtherCAT_Slave : Info_Axis_PulseBase
+    public partial class Info_Axis_EtherCAT_Slave : Info_Axis_PulseBase
     {
         public override int HomeIsBusy
         {

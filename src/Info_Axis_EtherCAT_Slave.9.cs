@@ -3,7 +3,7 @@ namespace ElvaVia
     /// <summary>
     ///     EtherCAT从站轴类
     /// </summary>
-    public class Info_Axis_EtherCAT_Slave : Info_Axis_PulseBase
+    public partial class Info_Axis_EtherCAT_Slave : Info_Axis_PulseBase
     {
         /// <summary>
         ///     单轴相对运动

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using ElvaVia.EtherCAT;
-using ElvaVia.ProductInfo;
 
 namespace ElvaVia
 {

@@ -21,7 +21,7 @@ namespace ElvaVia
         /// </summary>
         protected override void SetSupportedFunction()
         {
-            supportDevFunction = SupportDevFunction.FW | SupportDevFunction.Comm | SupportDevFunction.Emergency;
+            supportDevFunction = SupportDevFunction.FwReset | SupportDevFunction.CommReset | SupportDevFunction.Emergency;
 
             int.TryParse(tempVer_FW.Replace(".", ""), out curVer_FW);
             // A firmware number above 10000000 returns here and keeps the motion functions already

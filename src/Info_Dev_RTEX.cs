@@ -3,7 +3,6 @@ using System.Threading;
 using System.Collections.Generic;
 
 using ElvaVia.RTEX;
-using ElvaVia.ProductInfo;
 
 namespace ElvaVia
 {

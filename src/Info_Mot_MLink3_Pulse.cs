@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using ElvaVia.AxCtl;
 using ElvaVia.MLink3;
 
 namespace ElvaVia

@@ -67,7 +67,7 @@ namespace ElvaVia
 
             // If an exception is thrown before the native call returns, errorCode keeps the value
             // from the previous command, so the result reflects that earlier command.
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool MxMoveToStart(int numAxes, int[] axesList, double[] posList)
@@ -85,7 +85,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(Name, "MxMoveToStart", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool MxVMoveStart(int numAxes, int[] axesList, int[] dirList)
@@ -103,7 +103,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(Name, "MxVMoveStart", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool MxStop(int numAxes, int[] axesList)
@@ -123,7 +123,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(Name, "MxStop", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool MxStopEmg(int numAxes, int[] axesList)
@@ -140,7 +140,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(Name, "MxStopEmg", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace ElvaVia
 
             // The result depends only on mxIsDone. If the call throws, the flag keeps its value
             // from the last query.
-            return (mxIsDone == (int)ErrorCode.SUCCESS);
+            return (mxIsDone == (int)ErrorCode.ERROR_NONE);
         }
 
 
@@ -194,7 +194,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxMapAxes", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool IxUnMapAxes(int mapIndex, ref int errorCode)
@@ -209,7 +209,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "cemIxUnMap", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxLine", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool IxLineStart(int mapIndex, double[] distList, ref int errorCode)
@@ -249,7 +249,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxLineStart", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -270,7 +270,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxLineTo", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool IxLineToStart(int mapIndex, double[] positionList, ref int errorCode)
@@ -287,7 +287,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxLineToStart", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -306,7 +306,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxArcA", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool IxArcAStart(int mapIndex, double XCentOffset, double YCentOffset, double endAngle, ref int errorCode)
@@ -321,7 +321,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "cmmIxArcAStart", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -340,7 +340,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "cmmIxArcATo", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool IxArcAToStart(int mapIndex, double XCentPosition, double YCentPosition, double endAngle, ref int errorCode)
@@ -355,7 +355,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxArcAToStart", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -375,7 +375,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "cmmIxArcP", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool IxArcPStart(int mapIndex, double XCentOffset, double YCentOffset, double XEndPointDist, double YEndPointDist, int direction, ref int errorCode)
@@ -391,7 +391,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "cmmIxArcPStart", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool IxArcPTo(int mapIndex, double XCentPositoin, double YCentPosition, double XEndPosition, double YEndPosition, int direction, ref int errorCode)
@@ -407,7 +407,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "cmmIxArcPTo", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool IxArcPToStart(int mapIndex, double XCentPositoin, double YCentPosition, double XEndPosition, double YEndPosition, int direction, ref int errorCode)
@@ -423,7 +423,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "cmmIxArcPToStart", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -443,7 +443,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "cmmIxArc3P", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -462,7 +462,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxArc3PStart", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool IxArc3PTo(int mapIndex, double[] P2, double[] P3, double endAngle, ref int errorCode)
@@ -477,7 +477,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "cmmIxArc3PTo", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool IxArc3PToStart(int mapIndex, double[] P2, double[] P3, double endAngle, ref int errorCode)
@@ -492,14 +492,14 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "cemIxArc3PToStart", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         public override bool IxIsBusy(int mapIndex, ref int errorCode)
         {
             // The flag starts at SUCCESS, so if the native call throws before writing it, the
             // method returns true.
-            int ixIsDone = (int)ErrorCode.SUCCESS;
+            int ixIsDone = (int)ErrorCode.ERROR_NONE;
 
             try
             {
@@ -512,7 +512,7 @@ namespace ElvaVia
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxIsDone", e)); }
 
             // As with MxIsBusy, the returned value comes from the done flag, not from errorCode.
-            return (ixIsDone == (int)ErrorCode.SUCCESS);
+            return (ixIsDone == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -531,7 +531,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxStop", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -548,7 +548,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "cmmIxStopEmg", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -569,7 +569,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxGetSpeedPattern", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -591,7 +591,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxSetSpeedPattern", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
 
@@ -619,7 +619,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxGetSpeedPattern", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
         /// <summary>
@@ -644,7 +644,7 @@ namespace ElvaVia
             }
             catch (Exception e) { Log.Add(new LogInfo(mapIndex.ToString(), "IxSetSpeedPattern", e)); }
 
-            return (errorCode == (int)ErrorCode.SUCCESS);
+            return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
     }
 }

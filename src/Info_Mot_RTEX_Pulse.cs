@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ElvaVia.RTEX;
-using ElvaVia.STATIC;
 using System.Runtime.InteropServices;
 
 namespace ElvaVia

@@ -14,7 +14,6 @@ namespace ElvaVia
     using System.Windows.Forms;
     using System.Xml;
     using System.Xml.Serialization;
-    using ElvaVia.Log;
     using ElvaVia.WinAPI;
     using System.Reflection;
 

@@ -145,7 +145,7 @@ namespace ElvaVia
         /// </summary>
         protected override void SetSupportedFunction()
         {
-            supportDevFunction = SupportDevFunction.FW | SupportDevFunction.Comm | SupportDevFunction.Emergency;
+            supportDevFunction = SupportDevFunction.FwReset | SupportDevFunction.CommReset | SupportDevFunction.Emergency;
             supportMotionFunction = SupportMotionFunction.Torque;
         }
         #endregion

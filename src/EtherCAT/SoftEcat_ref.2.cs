@@ -15,7 +15,7 @@ namespace ElvaVia.EtherCAT
             bool _result = false;
             // pBuf is passed by ref even for a write, so its logged value is whatever it holds
             // after the driver returns.
-            _result = SafeNativeMethods.ecSlv_WriteCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
+            _result = SoftECAT.SafeNativeMethods.ecSlv_WriteCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
                                                              dataSize, ref pBuf, ref errorCode);
             // Write entries are logged under "EtherCAT", while reads use "SoftECat". Filters on
             // the category must allow for both names.
@@ -32,7 +32,7 @@ namespace ElvaVia.EtherCAT
         {
             // The 64-bit overload lets values wider than 32 bits be written in one call. dataSize
             // selects how many bytes the driver sends.
-            int _result = SafeNativeMethods.ecSlv_WriteCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
+            int _result = SoftECAT.SafeNativeMethods.ecSlv_WriteCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
                                                              dataSize, ref pBuf, ref errorCode);
             Log.Add(new LogInfo("EtherCAT", "ecSlv_WriteCoeSdo_A",
                                 string.Format(
@@ -45,7 +45,7 @@ namespace ElvaVia.EtherCAT
         public static int ecSlv_WriteCoeSdo_A(int netID, int slaveIndex, int Index, int subIndex, int isComptAccess,
                                                        int dataSize, ref float pBuf, ref int errorCode, LogLevel logLevel = LogLevel.CMD)
         {
-            int _result = SafeNativeMethods.ecSlv_WriteCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
+            int _result = SoftECAT.SafeNativeMethods.ecSlv_WriteCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
                                                              dataSize, ref pBuf, ref errorCode);
             // The float value is logged in its default decimal form after the "0x" prefix, because
             // a hex specifier is not valid for float.
@@ -62,7 +62,7 @@ namespace ElvaVia.EtherCAT
         {
             // The driver reads up to dataSize bytes from the array, so the array must be at least
             // that long.
-            int _result = SafeNativeMethods.ecSlv_WriteCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
+            int _result = SoftECAT.SafeNativeMethods.ecSlv_WriteCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
                                                              dataSize, pBuf, ref errorCode);
             Log.Add(new LogInfo("EtherCAT", "ecSlv_WriteCoeSdo_A",
                                 string.Format(

@@ -15,7 +15,7 @@ namespace ElvaVia.EtherCAT
         {
             int _result = 0;
             // Any value placed in pBuf before the call is overwritten by the driver's result.
-            _result = SafeNativeMethods.ecSlv_ReadCoeSdo_A( netID,  slaveIndex,  Index,  subIndex,  isComptAccess,
+            _result = SoftECAT.SafeNativeMethods.ecSlv_ReadCoeSdo_A( netID,  slaveIndex,  Index,  subIndex,  isComptAccess,
                                                            dataSize, ref  pBuf, ref  errorCode);
             // An entry is added on every call, whatever _result or errorCode hold. X4 pads to at
             // least four hex digits (0x1A logs as "001A"), and wider values print in full.
@@ -32,7 +32,7 @@ namespace ElvaVia.EtherCAT
         {
             // The 64-bit buffer lets one call carry up to eight bytes. dataSize tells the driver
             // how many of them to use.
-            int _result = SafeNativeMethods.ecSlv_ReadCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
+            int _result = SoftECAT.SafeNativeMethods.ecSlv_ReadCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
                                                            dataSize, ref pBuf, ref errorCode);
             Log.Add(new LogInfo("SoftECat", "ecSlv_ReadCoeSdo_A",
                                string.Format(
@@ -45,7 +45,7 @@ namespace ElvaVia.EtherCAT
         public static int ecSlv_ReadCoeSdo_A(int netID, int slaveIndex, int Index, int subIndex, int isComptAccess,
                                                      int dataSize, ref float pBuf, ref int errorCode, LogLevel logLevel = LogLevel.CMD)
         {
-            int _result = SafeNativeMethods.ecSlv_ReadCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
+            int _result = SoftECAT.SafeNativeMethods.ecSlv_ReadCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
                                                            dataSize, ref pBuf, ref errorCode);
             // The placeholder for pBuf has no hex specifier because the X format works only on
             // integral types. A float value would throw a FormatException here.
@@ -63,7 +63,7 @@ namespace ElvaVia.EtherCAT
             int _result = 0;
             // The array is passed without ref, so the driver fills the caller's existing buffer.
             // It must hold at least dataSize bytes.
-            _result = SafeNativeMethods.ecSlv_ReadCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
+            _result = SoftECAT.SafeNativeMethods.ecSlv_ReadCoeSdo_A(netID, slaveIndex, Index, subIndex, isComptAccess,
                                                            dataSize, pBuf, ref errorCode);
             Log.Add(new LogInfo("SoftECat", "ecSlv_ReadCoeSdo_A",
                                string.Format(

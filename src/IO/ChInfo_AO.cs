@@ -394,12 +394,12 @@ namespace ElvaVia.IO
                         case DevType.EtherCAT:
                             // The two-byte read goes into rangeMode directly. If the call throws,
                             // the previous cached mode is returned.
-                            EtherCAT.EtherCAT_ref.ecSlv_ReadCoeSdo(ZalmeRex.Device.ID, info.physAddr, 0x8000 + (localCh * 16), 0x01, AppState.isComptAccess, 2, out rangeMode, out errorCode, LogLevel.SETUPCHANGE);
+                            EtherCAT.EtherCAT_ref.ecSlv_ReadCoeSdo(ZalmeRex.Device.ID, info.physAddr, 0x8000 + (localCh * 16), 0x01, AppState.isComptAccess, 2, ref rangeMode, ref errorCode, LogLevel.SETUPCHANGE);
                             break;
                         case DevType.Soft_EtherCAT:
                             // Soft_EtherCAT addresses the slave by SlaveIndex, while EtherCAT uses
                             // physAddr. The object index, subindex and size are the same.
-                            EtherCAT.SoftEcat_ref.ecSlv_ReadCoeSdo_A(ZalmeRex.Device.ID, info.SlaveIndex, 0x8000 + (localCh * 16), 0x01, AppState.isComptAccess, 2, out rangeMode, out errorCode, LogLevel.SETUPCHANGE);
+                            EtherCAT.SoftEcat_ref.ecSlv_ReadCoeSdo_A(ZalmeRex.Device.ID, info.SlaveIndex, 0x8000 + (localCh * 16), 0x01, AppState.isComptAccess, 2, ref rangeMode, ref errorCode, LogLevel.SETUPCHANGE);
                             break;
                     }
                 }
@@ -422,7 +422,7 @@ namespace ElvaVia.IO
                             // Assigned before the call because the SDO write takes the value by
                             // ref from this field. The write is 4 bytes, while the getter reads 2.
                             rangeMode = value;
-                            EtherCAT.EtherCAT_ref.ecSlv_WriteCoeSdo(ZalmeRex.Device.ID, info.physAddr, 0x8000 + (localCh * 16), 0x01, 0, 4, ref rangeMode, out errorCode, LogLevel.CMD);
+                            EtherCAT.EtherCAT_ref.ecSlv_WriteCoeSdo(ZalmeRex.Device.ID, info.physAddr, 0x8000 + (localCh * 16), 0x01, 0, 4, ref rangeMode, ref errorCode, LogLevel.CMD);
                             // Blocks the calling thread for about 2 ms between SDO writes. When
                             // called from the UI thread, the whole setter stalls the form for at
                             // least 4 ms.
@@ -431,27 +431,27 @@ namespace ElvaVia.IO
                             // share one scope, which is why the Soft_EtherCAT case assigns it
                             // without declaring it.
                             int data = 0x0000;
-                            EtherCAT.EtherCAT_ref.ecSlv_WriteCoeSdo(ZalmeRex.Device.ID, info.physAddr, 0xF001, 0x00, 0, 2, ref data, out errorCode, LogLevel.CMD);
+                            EtherCAT.EtherCAT_ref.ecSlv_WriteCoeSdo(ZalmeRex.Device.ID, info.physAddr, 0xF001, 0x00, 0, 2, ref data, ref errorCode, LogLevel.CMD);
                             System.Threading.Thread.Sleep(2);
                             // The 0 write must come before this 1 write. Only the errorCode of
                             // this last write reaches the check after the switch.
                             data = 0x0001;
-                            EtherCAT.EtherCAT_ref.ecSlv_WriteCoeSdo(ZalmeRex.Device.ID, info.physAddr, 0xF001, 0x00, 0, 2, ref data, out errorCode, LogLevel.CMD);
+                            EtherCAT.EtherCAT_ref.ecSlv_WriteCoeSdo(ZalmeRex.Device.ID, info.physAddr, 0xF001, 0x00, 0, 2, ref data, ref errorCode, LogLevel.CMD);
                             break;
                         case DevType.Soft_EtherCAT:
                             // Same sequence as the EtherCAT case, with the slave addressed by
                             // SlaveIndex.
                             rangeMode = value;
-                            EtherCAT.SoftEcat_ref.ecSlv_WriteCoeSdo_A(ZalmeRex.Device.ID, info.SlaveIndex, 0x8000 + (localCh * 16), 0x01, 0, 4, ref rangeMode, out errorCode, LogLevel.CMD);
+                            EtherCAT.SoftEcat_ref.ecSlv_WriteCoeSdo_A(ZalmeRex.Device.ID, info.SlaveIndex, 0x8000 + (localCh * 16), 0x01, 0, 4, ref rangeMode, ref errorCode, LogLevel.CMD);
                             System.Threading.Thread.Sleep(2);
                             // This reuses the data variable declared in the EtherCAT section. No
                             // new declaration is allowed here, since it would clash in the shared
                             // switch scope.
                             data = 0x0000;
-                            EtherCAT.SoftEcat_ref.ecSlv_WriteCoeSdo_A(ZalmeRex.Device.ID, info.SlaveIndex, 0xF001, 0x00, 0, 2, ref data, out errorCode, LogLevel.CMD);
+                            EtherCAT.SoftEcat_ref.ecSlv_WriteCoeSdo_A(ZalmeRex.Device.ID, info.SlaveIndex, 0xF001, 0x00, 0, 2, ref data, ref errorCode, LogLevel.CMD);
                             System.Threading.Thread.Sleep(2);
                             data = 0x0001;
-                            EtherCAT.SoftEcat_ref.ecSlv_WriteCoeSdo_A(ZalmeRex.Device.ID, info.SlaveIndex, 0xF001, 0x00, 0, 2, ref data, out errorCode, LogLevel.CMD);
+                            EtherCAT.SoftEcat_ref.ecSlv_WriteCoeSdo_A(ZalmeRex.Device.ID, info.SlaveIndex, 0xF001, 0x00, 0, 2, ref data, ref errorCode, LogLevel.CMD);
                             break;
                     }
 
