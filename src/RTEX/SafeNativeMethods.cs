@@ -16,7 +16,7 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int AdvFwDnFrameVerify(int deviceID, int frameType, uint[] frameData, int frameSize);
         [DllImport("RTEX.dll")]
-        public static extern int AdvFwGetBootFlag(int deviceID, ref int value);
+        public static extern int AdvFwGetBootFlag(int deviceID, ref int bootFlag);
         [DllImport("RTEX.dll")]
         public static extern int AdvFwGetFwuBit(int deviceID, int isAnswer, ref int value);
         [DllImport("RTEX.dll")]
@@ -24,11 +24,11 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int AdvFwGetVersion(int deviceID, ref int fwVerMs, ref int fwVerLs);
         [DllImport("RTEX.dll")]
-        public static extern int AdvFwSetBootFlag(int deviceID, int value);
+        public static extern int AdvFwSetBootFlag(int deviceID, int bootFlag);
         [DllImport("RTEX.dll")]
         public static extern int AdvFwSetFwuBit(int deviceID, int isAnswer, int value);
         [DllImport("RTEX.dll")]
-        public static extern int AdvFwSystemReset(int deviceID, int resetMode);
+        public static extern int AdvFwSystemReset(int deviceID, int resetType);
         [DllImport("RTEX.dll")]
         public static extern int AdvFwUpdateMode(int deviceID, int isEnable);
 
@@ -58,9 +58,9 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int CfgGetSoftLimit(int deviceID, int axisID, ref int softLimitEnable, ref double softLimitN, ref double softLimitP);
         [DllImport("RTEX.dll")]
-        public static extern int CfgGetSpeedPattern(int deviceID, int axisID, ref int speedMode, ref double workSpeed, ref double accel, ref double decel, ref double iniSpeed, ref double endSpeed);
+        public static extern int CfgGetSpeedPattern(int deviceID, int axisID, ref int speedMode, ref double workSpeed, ref double accel, ref double decel, ref double initSpeed, ref double endSpeed);
         [DllImport("RTEX.dll")]
-        public static extern int CfgGetSpeedPattern_T(int deviceID, int axisID, ref int speedMode, ref double workSpeed, ref double accelTime, ref double decelTime, ref double iniSpeed, ref double endSpeed);
+        public static extern int CfgGetSpeedPattern_T(int deviceID, int axisID, ref int speedMode, ref double workSpeed, ref double accelTime, ref double decelTime, ref double initSpeed, ref double endSpeed);
         [DllImport("RTEX.dll")]
         public static extern int CfgGetUnitDist(int deviceID, int axisID, ref double unitDist);
         [DllImport("RTEX.dll")]
@@ -70,9 +70,9 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int CfgSetSoftLimit(int deviceID, int axisID, int softLimitEnable, double softLimitN, double softLimitP);
         [DllImport("RTEX.dll")]
-        public static extern int CfgSetSpeedPattern(int deviceID, int axisID, int speedMode, double workSpeed, double accel, double decel, double iniSpeed, double endSpeed);
+        public static extern int CfgSetSpeedPattern(int deviceID, int axisID, int speedMode, double workSpeed, double accel, double decel, double initSpeed, double endSpeed);
         [DllImport("RTEX.dll")]
-        public static extern int CfgSetSpeedPattern_T(int deviceID, int axisID, int speedMode, double workSpeed, double accelTime, double decelTime, double iniSpeed, double endSpeed);
+        public static extern int CfgSetSpeedPattern_T(int deviceID, int axisID, int speedMode, double workSpeed, double accelTime, double decelTime, double initSpeed, double endSpeed);
         [DllImport("RTEX.dll")]
         public static extern int CfgSetUnitDist(int deviceID, int axisID, double unitDist);
         [DllImport("RTEX.dll")]
@@ -84,11 +84,11 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int DioGetLogic(int deviceID, int nodeID, int channel, ref int logic);
         [DllImport("RTEX.dll")]
-        public static extern int DioGetMulti(int deviceID, int nodeID, int channelOffset, int channelCount, ref int states);
+        public static extern int DioGetMulti(int deviceID, int nodeID, int chOffset, int chCount, ref int states);
         [DllImport("RTEX.dll")]
         public static extern int DioGetOne(int deviceID, int nodeID, int channel, ref int state);
         [DllImport("RTEX.dll")]
-        public static extern int DioPutMulti(int deviceID, int nodeID, int channelOffset, int channelCount, int putStates);
+        public static extern int DioPutMulti(int deviceID, int nodeID, int chOffset, int chCount, int states);
         [DllImport("RTEX.dll")]
         public static extern int DioPutOne(int deviceID, int nodeID, int channel, int state);
         [DllImport("RTEX.dll")]
@@ -102,7 +102,7 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int GnGetAxisMap(int deviceID, ref int axisMask);
         [DllImport("RTEX.dll")]
-        public static extern int GnGetCommStates(int deviceID, int axisID, int item, ref int commState);
+        public static extern int GnGetCommStates(int deviceID, int axisID, int stateID, ref int commState);
         [DllImport("RTEX.dll")]
         public static extern int GnGetControlMode(int deviceID, int axisID, ref int controlMode);
         [DllImport("RTEX.dll")]
@@ -112,19 +112,19 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int GnGetParam(int deviceID, int axisID, int paramID1, ref int paramData1, int paramID2, ref int paramData2);
         [DllImport("RTEX.dll")]
-        public static extern int GnGetPositionTorqueMode(int deviceID, int axisID, ref int enable);
+        public static extern int GnGetPositionTorqueMode(int deviceID, int axisID, ref int isEnable);
         [DllImport("RTEX.dll")]
         public static extern int GnGetServoOn(int deviceID, int axisID, ref int isOn);
         /// <summary>
-        /// deviceIdList is the first element of an int buffer (callers pass ref vidList[0] of new int[6]);
+        /// vidList is the first element of an int buffer (callers pass ref vidList[0] of new int[6]);
         /// the driver writes numDevices board IDs there (at most 6).
         /// </summary>
         [DllImport("RTEX.dll")]
-        public static extern int GnLoadDevice(ref int numDevices, ref int deviceIdList, ref int numAxes);
+        public static extern int GnLoadDevice(ref int numDevices, ref int vidList, ref int numAxes);
         [DllImport("RTEX.dll")]
         public static extern int GnResetComm(int deviceID);
         [DllImport("RTEX.dll")]
-        public static extern int GnResetDevice(int deviceID, int axisID);
+        public static extern int GnResetDevice(int deviceID, int resetMask);
         [DllImport("RTEX.dll")]
         public static extern int GnSetABSHome(int deviceID, int axisID);
         [DllImport("RTEX.dll")]
@@ -138,7 +138,7 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int GnSetParam(int deviceID, int axisID, int paramID1, int paramData1, int paramID2, int paramData2);
         [DllImport("RTEX.dll")]
-        public static extern int GnSetPositionTorqueMode(int deviceID, int axisID, int enable);
+        public static extern int GnSetPositionTorqueMode(int deviceID, int axisID, int isEnable);
         [DllImport("RTEX.dll")]
         public static extern int GnSetServoOn(int deviceID, int axisID, int isOn);
         [DllImport("RTEX.dll")]
@@ -146,7 +146,7 @@ namespace ElvaVia.RTEX
 
         // ---- Homing (Home) ----
         [DllImport("RTEX.dll")]
-        public static extern int HomeGetConfig(int deviceID, int axisID, int item, ref int value);
+        public static extern int HomeGetConfig(int deviceID, int axisID, int configID, ref int configVal);
         [DllImport("RTEX.dll")]
         public static extern int HomeGetOffset(int deviceID, int axisID, ref double offset);
         [DllImport("RTEX.dll")]
@@ -160,7 +160,7 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int HomeMoveStart(int deviceID, int axisID);
         [DllImport("RTEX.dll")]
-        public static extern int HomeSetConfig(int deviceID, int axisID, int item, int value);
+        public static extern int HomeSetConfig(int deviceID, int axisID, int configID, int configVal);
         [DllImport("RTEX.dll")]
         public static extern int HomeSetOffset(int deviceID, int axisID, double offset);
         [DllImport("RTEX.dll")]
@@ -199,7 +199,7 @@ namespace ElvaVia.RTEX
         /// accel, decel. Same for IxSetSpeedPattern. The parameter names follow the first order.
         /// </summary>
         [DllImport("RTEX.dll")]
-        public static extern int IxGetSpeedPattern(int deviceID, int mapIndex, ref int isVectorSpeed, ref int speedMode, ref double workSpeed, ref double accel, ref double decel, ref double iniSpeed, ref double endSpeed);
+        public static extern int IxGetSpeedPattern(int deviceID, int mapIndex, ref int isVectorSpeed, ref int speedMode, ref double workSpeed, ref double accel, ref double decel, ref double initSpeed, ref double endSpeed);
         [DllImport("RTEX.dll")]
         public static extern int IxIsDone(int deviceID, int mapIndex, ref int isDone);
         [DllImport("RTEX.dll")]
@@ -213,7 +213,7 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int IxMapAxes(int deviceID, int mapIndex, int mapMask, int ixMode);
         [DllImport("RTEX.dll")]
-        public static extern int IxSetSpeedPattern(int deviceID, int mapIndex, int isVectorSpeed, int speedMode, double workSpeed, double accel, double decel, double iniSpeed, double endSpeed);
+        public static extern int IxSetSpeedPattern(int deviceID, int mapIndex, int isVectorSpeed, int speedMode, double workSpeed, double accel, double decel, double initSpeed, double endSpeed);
         [DllImport("RTEX.dll")]
         public static extern int IxStop(int deviceID, int mapIndex, int isWaitComplete, int isBlocking);
         [DllImport("RTEX.dll")]
@@ -227,13 +227,13 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int LmxGetStates(int deviceID, int lmIndex, int statesID, ref int statesVal);
         [DllImport("RTEX.dll")]
-        public static extern int LmxResume(int deviceID, int lmIndex, int resumeMode);
+        public static extern int LmxResume(int deviceID, int lmIndex, int mode);
         [DllImport("RTEX.dll")]
         public static extern int LmxSetNextItemId(int deviceID, int lmIndex, int seqID);
         [DllImport("RTEX.dll")]
-        public static extern int LmxStart(int deviceID, int lmIndex, int startMode, int axisMask);
+        public static extern int LmxStart(int deviceID, int lmIndex, int lmMode, int axisMask);
         [DllImport("RTEX.dll")]
-        public static extern int LmxSuspend(int deviceID, int lmIndex, int suspendMode);
+        public static extern int LmxSuspend(int deviceID, int lmIndex, int mode);
 
         // ---- Master/slave (Ms) ----
         [DllImport("RTEX.dll")]
@@ -245,17 +245,17 @@ namespace ElvaVia.RTEX
 
         // ---- Multi-axis motion (Mx) ----
         [DllImport("RTEX.dll")]
-        public static extern int MxIsDone(int deviceID, int numAxes, int[] axesList, ref int isDone);
+        public static extern int MxIsDone(int deviceID, int numAxes, int[] axisList, ref int isDone);
         [DllImport("RTEX.dll")]
-        public static extern int MxMoveStart(int deviceID, int numAxes, int[] axesList, double[] distList);
+        public static extern int MxMoveStart(int deviceID, int numAxes, int[] axisList, double[] distList);
         [DllImport("RTEX.dll")]
-        public static extern int MxMoveToStart(int deviceID, int numAxes, int[] axesList, double[] posList);
+        public static extern int MxMoveToStart(int deviceID, int numAxes, int[] axisList, double[] posList);
         [DllImport("RTEX.dll")]
-        public static extern int MxStop(int deviceID, int numAxes, int[] axesList);
+        public static extern int MxStop(int deviceID, int numAxes, int[] axisList);
         [DllImport("RTEX.dll")]
-        public static extern int MxStopEmg(int deviceID, int numAxes, int[] axesList);
+        public static extern int MxStopEmg(int deviceID, int numAxes, int[] axisList);
         [DllImport("RTEX.dll")]
-        public static extern int MxVMoveStart(int deviceID, int numAxes, int[] axesList, int[] dirList);
+        public static extern int MxVMoveStart(int deviceID, int numAxes, int[] axisList, int[] dirList);
 
         // ---- Override ----
         [DllImport("RTEX.dll")]
@@ -265,9 +265,9 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int PmCfgGetCtrlMode(int deviceID, int nodeID, int axisID, ref int ctrlMode);
         [DllImport("RTEX.dll")]
-        public static extern int PmCfgGetFilter(int deviceID, int nodeID, int axisID, ref int enable);
+        public static extern int PmCfgGetFilter(int deviceID, int nodeID, int axisID, ref int isEnable);
         [DllImport("RTEX.dll")]
-        public static extern int PmCfgGetFilterAB(int deviceID, int nodeID, int axisID, int target, ref int enable);
+        public static extern int PmCfgGetFilterAB(int deviceID, int nodeID, int axisID, int target, ref int isEnable);
         [DllImport("RTEX.dll")]
         public static extern int PmCfgGetInMode(int deviceID, int nodeID, int axisID, ref int inMode, ref int isReverse);
         [DllImport("RTEX.dll")]
@@ -277,7 +277,7 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int PmCfgGetOutMode(int deviceID, int nodeID, int axisID, ref int outMode);
         [DllImport("RTEX.dll")]
-        public static extern int PmCfgGetRingCntr(int deviceID, int nodeID, int axisID, int target, ref int enable, ref int maxCount);
+        public static extern int PmCfgGetRingCntr(int deviceID, int nodeID, int axisID, int target, ref int isEnable, ref int maxCount);
         [DllImport("RTEX.dll")]
         public static extern int PmCfgGetSoftLimit(int deviceID, int nodeID, int axisID, ref int softLimitEnable, ref double softLimitN, ref double softLimitP);
         [DllImport("RTEX.dll")]
@@ -291,9 +291,9 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int PmCfgSetCtrlMode(int deviceID, int nodeID, int axisID, int ctrlMode);
         [DllImport("RTEX.dll")]
-        public static extern int PmCfgSetFilter(int deviceID, int nodeID, int axisID, int enable);
+        public static extern int PmCfgSetFilter(int deviceID, int nodeID, int axisID, int isEnable);
         [DllImport("RTEX.dll")]
-        public static extern int PmCfgSetFilterAB(int deviceID, int nodeID, int axisID, int target, int enable);
+        public static extern int PmCfgSetFilterAB(int deviceID, int nodeID, int axisID, int target, int isEnable);
         [DllImport("RTEX.dll")]
         public static extern int PmCfgSetInMode(int deviceID, int nodeID, int axisID, int inMode, int isReverse);
         [DllImport("RTEX.dll")]
@@ -303,7 +303,7 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int PmCfgSetOutMode(int deviceID, int nodeID, int axisID, int outMode);
         [DllImport("RTEX.dll")]
-        public static extern int PmCfgSetRingCntr(int deviceID, int nodeID, int axisID, int target, int enable, int maxCount);
+        public static extern int PmCfgSetRingCntr(int deviceID, int nodeID, int axisID, int target, int isEnable, int maxCount);
         [DllImport("RTEX.dll")]
         public static extern int PmCfgSetSoftLimit(int deviceID, int nodeID, int axisID, int softLimitEnable, double softLimitN, double softLimitP);
         [DllImport("RTEX.dll")]
@@ -389,7 +389,7 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int PmStGetSpeed(int deviceID, int nodeID, int axisID, int source, ref double speed);
         [DllImport("RTEX.dll")]
-        public static extern int PmStReadMIOStatus(int deviceID, int nodeID, int axisID, ref int mioStatus);
+        public static extern int PmStReadMIOStatus(int deviceID, int nodeID, int axisID, ref int status);
         [DllImport("RTEX.dll")]
         public static extern int PmStReadMotionState(int deviceID, int nodeID, int axisID, ref int state);
         [DllImport("RTEX.dll")]
@@ -397,7 +397,7 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int PmStSetPosition(int deviceID, int nodeID, int axisID, int source, double position);
         [DllImport("RTEX.dll")]
-        public static extern int PmSxGetOptIniSpeed(int deviceID, int nodeID, int axisID, ref double iniSpeed);
+        public static extern int PmSxGetOptIniSpeed(int deviceID, int nodeID, int axisID, ref double initSpeed);
         [DllImport("RTEX.dll")]
         public static extern int PmSxIsDone(int deviceID, int nodeID, int axisID, ref int isDone);
         [DllImport("RTEX.dll")]
@@ -409,7 +409,7 @@ namespace ElvaVia.RTEX
         [DllImport("RTEX.dll")]
         public static extern int PmSxMoveToStart(int deviceID, int nodeID, int axisID, double position);
         [DllImport("RTEX.dll")]
-        public static extern int PmSxSetOptIniSpeed(int deviceID, int nodeID, int axisID, double iniSpeed);
+        public static extern int PmSxSetOptIniSpeed(int deviceID, int nodeID, int axisID, double initSpeed);
         [DllImport("RTEX.dll")]
         public static extern int PmSxSetSpeedRatio(int deviceID, int nodeID, int axisID, int speedMode, double velRatio, int accRatio, int decRatio);
         [DllImport("RTEX.dll")]

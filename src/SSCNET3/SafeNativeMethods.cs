@@ -16,7 +16,7 @@ namespace ElvaVia.SSCNET3
         [DllImport("SSCNET3.dll")]
         public static extern int AdvFwDnFrameVerify(int deviceID, int frameType, uint[] frameData, int frameSize);
         [DllImport("SSCNET3.dll")]
-        public static extern int AdvFwGetBootFlag(int deviceID, ref int value);
+        public static extern int AdvFwGetBootFlag(int deviceID, ref int bootFlag);
         [DllImport("SSCNET3.dll")]
         public static extern int AdvFwGetFwuBit(int deviceID, int isAnswer, ref int value);
         [DllImport("SSCNET3.dll")]
@@ -24,11 +24,11 @@ namespace ElvaVia.SSCNET3
         [DllImport("SSCNET3.dll")]
         public static extern int AdvFwGetVersion(int deviceID, ref int fwVerMs, ref int fwVerLs);
         [DllImport("SSCNET3.dll")]
-        public static extern int AdvFwSetBootFlag(int deviceID, int value);
+        public static extern int AdvFwSetBootFlag(int deviceID, int bootFlag);
         [DllImport("SSCNET3.dll")]
         public static extern int AdvFwSetFwuBit(int deviceID, int isAnswer, int value);
         [DllImport("SSCNET3.dll")]
-        public static extern int AdvFwSystemReset(int deviceID, int resetMode);
+        public static extern int AdvFwSystemReset(int deviceID, int resetType);
         [DllImport("SSCNET3.dll")]
         public static extern int AdvFwUpdateMode(int deviceID, int isEnable);
 
@@ -38,9 +38,9 @@ namespace ElvaVia.SSCNET3
         [DllImport("SSCNET3.dll")]
         public static extern int CfgGetSoftLimit(int deviceID, int axisID, ref int softLimitEnable, ref double softLimitN, ref double softLimitP);
         [DllImport("SSCNET3.dll")]
-        public static extern int CfgGetSpeedPattern(int deviceID, int axisID, ref int speedMode, ref double workSpeed, ref double accel, ref double decel, ref double iniSpeed, ref double endSpeed);
+        public static extern int CfgGetSpeedPattern(int deviceID, int axisID, ref int speedMode, ref double workSpeed, ref double accel, ref double decel, ref double initSpeed, ref double endSpeed);
         [DllImport("SSCNET3.dll")]
-        public static extern int CfgGetSpeedPattern_T(int deviceID, int axisID, ref int speedMode, ref double workSpeed, ref double accelTime, ref double decelTime, ref double iniSpeed, ref double endSpeed);
+        public static extern int CfgGetSpeedPattern_T(int deviceID, int axisID, ref int speedMode, ref double workSpeed, ref double accelTime, ref double decelTime, ref double initSpeed, ref double endSpeed);
         [DllImport("SSCNET3.dll")]
         public static extern int CfgGetUnitDist(int deviceID, int axisID, ref double unitDist);
         [DllImport("SSCNET3.dll")]
@@ -50,9 +50,9 @@ namespace ElvaVia.SSCNET3
         [DllImport("SSCNET3.dll")]
         public static extern int CfgSetSoftLimit(int deviceID, int axisID, int softLimitEnable, double softLimitN, double softLimitP);
         [DllImport("SSCNET3.dll")]
-        public static extern int CfgSetSpeedPattern(int deviceID, int axisID, int speedMode, double workSpeed, double accel, double decel, double iniSpeed, double endSpeed);
+        public static extern int CfgSetSpeedPattern(int deviceID, int axisID, int speedMode, double workSpeed, double accel, double decel, double initSpeed, double endSpeed);
         [DllImport("SSCNET3.dll")]
-        public static extern int CfgSetSpeedPattern_T(int deviceID, int axisID, int speedMode, double workSpeed, double accelTime, double decelTime, double iniSpeed, double endSpeed);
+        public static extern int CfgSetSpeedPattern_T(int deviceID, int axisID, int speedMode, double workSpeed, double accelTime, double decelTime, double initSpeed, double endSpeed);
         [DllImport("SSCNET3.dll")]
         public static extern int CfgSetUnitDist(int deviceID, int axisID, double unitDist);
         [DllImport("SSCNET3.dll")]
@@ -64,7 +64,7 @@ namespace ElvaVia.SSCNET3
         [DllImport("SSCNET3.dll")]
         public static extern int GnGetAxisMap(int deviceID, ref int axisMask);
         [DllImport("SSCNET3.dll")]
-        public static extern int GnGetCommStates(int deviceID, int axisID, int item, ref int commState);
+        public static extern int GnGetCommStates(int deviceID, int axisID, int stateID, ref int commState);
         [DllImport("SSCNET3.dll")]
         public static extern int GnGetControlMode(int deviceID, int axisID, ref int controlMode);
         [DllImport("SSCNET3.dll")]
@@ -72,19 +72,19 @@ namespace ElvaVia.SSCNET3
         [DllImport("SSCNET3.dll")]
         public static extern int GnGetParam(int deviceID, int axisID, int paramID1, ref int paramData1, int paramID2, ref int paramData2);
         [DllImport("SSCNET3.dll")]
-        public static extern int GnGetPositionTorqueMode(int deviceID, int axisID, ref int enable);
+        public static extern int GnGetPositionTorqueMode(int deviceID, int axisID, ref int isEnable);
         [DllImport("SSCNET3.dll")]
         public static extern int GnGetServoOn(int deviceID, int axisID, ref int isOn);
         /// <summary>
-        /// deviceIdList is the first element of an int buffer (callers pass ref vidList[0] of new int[6]);
+        /// vidList is the first element of an int buffer (callers pass ref vidList[0] of new int[6]);
         /// the driver writes numDevices board IDs there (at most 6).
         /// </summary>
         [DllImport("SSCNET3.dll")]
-        public static extern int GnLoadDevice(ref int numDevices, ref int deviceIdList, ref int numAxes);
+        public static extern int GnLoadDevice(ref int numDevices, ref int vidList, ref int numAxes);
         [DllImport("SSCNET3.dll")]
         public static extern int GnResetComm(int deviceID);
         [DllImport("SSCNET3.dll")]
-        public static extern int GnResetDevice(int deviceID, int axisID);
+        public static extern int GnResetDevice(int deviceID, int resetMask);
         [DllImport("SSCNET3.dll")]
         public static extern int GnSetABSHome(int deviceID, int axisID);
         [DllImport("SSCNET3.dll")]
@@ -98,7 +98,7 @@ namespace ElvaVia.SSCNET3
         [DllImport("SSCNET3.dll")]
         public static extern int GnSetParam(int deviceID, int axisID, int paramID1, int paramData1, int paramID2, int paramData2);
         [DllImport("SSCNET3.dll")]
-        public static extern int GnSetPositionTorqueMode(int deviceID, int axisID, int enable);
+        public static extern int GnSetPositionTorqueMode(int deviceID, int axisID, int isEnable);
         [DllImport("SSCNET3.dll")]
         public static extern int GnSetServoOn(int deviceID, int axisID, int isOn);
         [DllImport("SSCNET3.dll")]
@@ -106,7 +106,7 @@ namespace ElvaVia.SSCNET3
 
         // ---- Homing (Home) ----
         [DllImport("SSCNET3.dll")]
-        public static extern int HomeGetConfig(int deviceID, int axisID, int item, ref int value);
+        public static extern int HomeGetConfig(int deviceID, int axisID, int configID, ref int configVal);
         [DllImport("SSCNET3.dll")]
         public static extern int HomeGetOffset(int deviceID, int axisID, ref double offset);
         [DllImport("SSCNET3.dll")]
@@ -120,7 +120,7 @@ namespace ElvaVia.SSCNET3
         [DllImport("SSCNET3.dll")]
         public static extern int HomeMoveStart(int deviceID, int axisID);
         [DllImport("SSCNET3.dll")]
-        public static extern int HomeSetConfig(int deviceID, int axisID, int item, int value);
+        public static extern int HomeSetConfig(int deviceID, int axisID, int configID, int configVal);
         [DllImport("SSCNET3.dll")]
         public static extern int HomeSetOffset(int deviceID, int axisID, double offset);
         [DllImport("SSCNET3.dll")]
@@ -159,7 +159,7 @@ namespace ElvaVia.SSCNET3
         /// accel, decel. Same for IxSetSpeedPattern. The parameter names follow the first order.
         /// </summary>
         [DllImport("SSCNET3.dll")]
-        public static extern int IxGetSpeedPattern(int deviceID, int mapIndex, ref int isVectorSpeed, ref int speedMode, ref double workSpeed, ref double accel, ref double decel, ref double iniSpeed, ref double endSpeed);
+        public static extern int IxGetSpeedPattern(int deviceID, int mapIndex, ref int isVectorSpeed, ref int speedMode, ref double workSpeed, ref double accel, ref double decel, ref double initSpeed, ref double endSpeed);
         [DllImport("SSCNET3.dll")]
         public static extern int IxIsDone(int deviceID, int mapIndex, ref int isDone);
         [DllImport("SSCNET3.dll")]
@@ -173,7 +173,7 @@ namespace ElvaVia.SSCNET3
         [DllImport("SSCNET3.dll")]
         public static extern int IxMapAxes(int deviceID, int mapIndex, int mapMask, int ixMode);
         [DllImport("SSCNET3.dll")]
-        public static extern int IxSetSpeedPattern(int deviceID, int mapIndex, int isVectorSpeed, int speedMode, double workSpeed, double accel, double decel, double iniSpeed, double endSpeed);
+        public static extern int IxSetSpeedPattern(int deviceID, int mapIndex, int isVectorSpeed, int speedMode, double workSpeed, double accel, double decel, double initSpeed, double endSpeed);
         [DllImport("SSCNET3.dll")]
         public static extern int IxStop(int deviceID, int mapIndex, int isWaitComplete, int isBlocking);
         [DllImport("SSCNET3.dll")]
@@ -187,13 +187,13 @@ namespace ElvaVia.SSCNET3
         [DllImport("SSCNET3.dll")]
         public static extern int LmxGetStates(int deviceID, int lmIndex, int statesID, ref int statesVal);
         [DllImport("SSCNET3.dll")]
-        public static extern int LmxResume(int deviceID, int lmIndex, int resumeMode);
+        public static extern int LmxResume(int deviceID, int lmIndex, int mode);
         [DllImport("SSCNET3.dll")]
         public static extern int LmxSetNextItemId(int deviceID, int lmIndex, int seqID);
         [DllImport("SSCNET3.dll")]
-        public static extern int LmxStart(int deviceID, int lmIndex, int startMode, int axisMask);
+        public static extern int LmxStart(int deviceID, int lmIndex, int lmMode, int axisMask);
         [DllImport("SSCNET3.dll")]
-        public static extern int LmxSuspend(int deviceID, int lmIndex, int suspendMode);
+        public static extern int LmxSuspend(int deviceID, int lmIndex, int mode);
 
         // ---- Master/slave (Ms) ----
         [DllImport("SSCNET3.dll")]
@@ -205,17 +205,17 @@ namespace ElvaVia.SSCNET3
 
         // ---- Multi-axis motion (Mx) ----
         [DllImport("SSCNET3.dll")]
-        public static extern int MxIsDone(int deviceID, int numAxes, int[] axesList, ref int isDone);
+        public static extern int MxIsDone(int deviceID, int numAxes, int[] axisList, ref int isDone);
         [DllImport("SSCNET3.dll")]
-        public static extern int MxMoveStart(int deviceID, int numAxes, int[] axesList, double[] distList);
+        public static extern int MxMoveStart(int deviceID, int numAxes, int[] axisList, double[] distList);
         [DllImport("SSCNET3.dll")]
-        public static extern int MxMoveToStart(int deviceID, int numAxes, int[] axesList, double[] posList);
+        public static extern int MxMoveToStart(int deviceID, int numAxes, int[] axisList, double[] posList);
         [DllImport("SSCNET3.dll")]
-        public static extern int MxStop(int deviceID, int numAxes, int[] axesList);
+        public static extern int MxStop(int deviceID, int numAxes, int[] axisList);
         [DllImport("SSCNET3.dll")]
-        public static extern int MxStopEmg(int deviceID, int numAxes, int[] axesList);
+        public static extern int MxStopEmg(int deviceID, int numAxes, int[] axisList);
         [DllImport("SSCNET3.dll")]
-        public static extern int MxVMoveStart(int deviceID, int numAxes, int[] axesList, int[] dirList);
+        public static extern int MxVMoveStart(int deviceID, int numAxes, int[] axisList, int[] dirList);
 
         // ---- Override ----
         [DllImport("SSCNET3.dll")]
