@@ -519,7 +519,17 @@ namespace ElvaVia
           "F1015032,WELREDEX-DX101,DAQ_DX",
           "F2015032,WELREDEX-DX201,DAQ_DX",
           "F3015032,WELREDEX-DX301,DAQ_DX",
-          "F5015032,WELREDEX-DX501,DAQ_DX"
+          "F5015032,WELREDEX-DX501,DAQ_DX",
+
+          // Soft EtherCAT slaves (DeviceLoad_SoftECAT): EEPROM revision, name, I/O kind, channel count.
+          "5EC00001,SE-CPL,ETC,0",
+          "5EC01016,SE-DI16,DI,16",
+          "5EC02016,SE-DO16,DO,16",
+          "5EC03004,SE-AI4,AI,4",
+          "5EC04004,SE-AO4,AO,4",
+          "5EC05008,SE-DIO8,DIO,8",
+          "5EC06042,SE-AIO42,AIO,6",
+          "5EC07002,SE-SER2,SERIAL,2"
 
     };
   }
