@@ -1,0 +1,3 @@
+LIBS += $(BIN)/libADLibrary_x64.so
+$(BIN)/libADLibrary_x64.so: adlib/adlib.c | $(BIN)
+	$(CC) $(CFLAGS) -o $@ $< $(LDFLAGS)
