@@ -260,10 +260,8 @@ namespace ElvaVia
                                 Log.Add( new LogInfo( AppState.loadingDeviceType, "cedioMode_Get", string.Format( "nodeID = {0}. dioMode = {1}", ch, dioMode ), errorCode, LogLevel.CMD ) );
 
                                 // Each channel of a mode-switchable module appears in both the DI
-                                // and the DO entry, with opposite directions. A mode of 0 marks
-                                // the channel as output in the DI entry and as input in the DO
-                                // entry, so the pair always disagrees per channel.
-                                io.chList[ch - nDevIoModuleNo].IoType = dioMode == 0 ? IoType.DO : IoType.DI;
+                                // and the DO entry, marked in both by its mode: 0 input, 1 output.
+                                io.chList[ch - nDevIoModuleNo].IoType = dioMode == 0 ? IoType.DI : IoType.DO;
                                 dio.chList[ch - nDevIoModuleNo].IoType = dioMode == 0 ? IoType.DI : IoType.DO;
                             }
                             break;
@@ -330,10 +328,9 @@ namespace ElvaVia
                     int diOffset = 0;
                     int doOffset = 0;
 
-                    // The serial-net master is added as its own device, with the node's loop index
-                    // and not its ID. It is linked back to the node device through the parent
-                    // field.
-                    Info_Dev parent2 = new Info_Dev_cEIP( parentName, DevType.ceCM01A, n );
+                    // The serial-net master is added as its own device, with the node's ID. It is
+                    // linked back to the node device through the parent field.
+                    Info_Dev parent2 = new Info_Dev_cEIP( parentName, DevType.ceCM01A, nodeInfo.Node[n].ID );
                     parent2.parent = parent;
                     ZalmeRex.devices.Add( parent2 );
 

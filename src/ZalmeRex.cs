@@ -1895,10 +1895,8 @@ namespace ElvaVia
                         Log.Add(new LogInfo(Devices[deviceIndex].Name, "COMILX_DO_PutOne", string.Format("channel : {0}. state : {1}", globalCh, doState ? 1 : 0), errorCode, LogLevel.CMD));
                         break;
                     case DevType.ceCM01A:
-                        // ceCM01A uses the same single-output call as cEIP here, not a
-                        // cecnet-specific call.
-                        errorCode = STD_cEIP.cedioOne_Put(globalCh, doState ? 1 : 0);
-                        Log.Add(new LogInfo(Devices[deviceIndex].Name, "cedioOne_Put", string.Format("channel : {0}. state : {1}", globalCh, doState ? 1 : 0), errorCode, LogLevel.CMD));
+                        errorCode = STD_cEIP.cecnetMulti_Put(globalCh, 1, doState ? 1u : 0u);
+                        Log.Add(new LogInfo(Devices[deviceIndex].Name, "cecnetMulti_Put", string.Format("channel : {0}. state : {1}", globalCh, doState ? 1 : 0), errorCode, LogLevel.CMD));
                         break;
                     case DevType.CNet:
                         errorCode = STD_CNet.cmnDoPutOne(globalCh, doState ? 1 : 0);

@@ -19,7 +19,8 @@ namespace ElvaVia.Tests
             var daemon = Machine.StartDaemon("ceSDKDaemon");
             try
             {
-                ZalmeRex.DeviceLoad(DevType.MLink3);
+                // Soft_EtherCAT's daemon does not run, so this scans and loads nothing.
+                Assert.False(ZalmeRex.DeviceLoad(DevType.Soft_EtherCAT));
                 var installed = PlatformInfo.t.Platforms.List.Where(p => p.IsInstalled).Select(p => p.Type).OrderBy(t => t);
                 Assert.Equal(new[] { DevType.cEIP, DevType.MLink3, DevType.SSCNET3 }, installed.ToArray());
                 Assert.True(PlatformInfo.t.dicPlatform[DevType.MLink3].IsDriverInstalled);
