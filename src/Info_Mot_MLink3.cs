@@ -17,16 +17,17 @@ namespace ElvaVia
         /// <param name="nodeID">사용 Update Node ID</param>
         public Info_Mot_MLink3(Info_Dev info, int axisCount, int axisOffset = 0, string name = "", int nodeID = 0) : base(info, axisCount, axisOffset, name, nodeID)
         {
-            // GnGetAxisMap fills this bitmask, where each set bit is a servo axis the board has.
-            // The loop below turns each set bit into one axis.
+            // GnGetAxisMap fills this bitmask, where each set bit is an axis or node the board has.
+            // The loop below turns set bits into axes.
             int tempAxisMap = 0;
             errorCode = SafeNativeMethods.GnGetAxisMap(devInfo.ID, ref tempAxisMap);
 
             int int_i = 0;
-            // The loop stops once the accumulated mask reaches the board mask, so it ends right
-            // after the highest set bit. Clear bits only advance the bit position. For example, a
-            // map of 0b1011 gives axis IDs 0, 1 and 3 at list indexes 0, 1 and 2.
-            while (MonitorAxis.prvAxisMask < tempAxisMap)
+            // The loop stops once the accumulated mask reaches the board mask or axisCount axes
+            // are made, so node bits above the plain axes add none. Clear bits only advance the
+            // bit position. For example, a map of 0b1011 gives axis IDs 0, 1 and 3 at list
+            // indexes 0, 1 and 2.
+            while (MonitorAxis.prvAxisMask < tempAxisMap && axisList.Count < axisCount)
             {
                 if (((tempAxisMap >> int_i) & 0x01) == 0)
                 {
@@ -631,7 +632,7 @@ namespace ElvaVia
                 // This overload writes the board's speed pattern straight into the IxSpeed entry
                 // for mapIndex. mapIndex must index into IxSpeed, or the call throws and is
                 // logged.
-                errorCode = SafeNativeMethods.IxGetSpeedPattern(devInfo.ID, mapIndex, ref IxSpeed[mapIndex].isVectorSpeed, ref IxSpeed[mapIndex].speedMode, ref IxSpeed[mapIndex].Init, ref IxSpeed[mapIndex].end, ref IxSpeed[mapIndex].workSpeed, ref IxSpeed[mapIndex].accel, ref IxSpeed[mapIndex].decel);
+                errorCode = SafeNativeMethods.IxGetSpeedPattern(devInfo.ID, mapIndex, ref IxSpeed[mapIndex].isVectorSpeed, ref IxSpeed[mapIndex].speedMode, ref IxSpeed[mapIndex].workSpeed, ref IxSpeed[mapIndex].accel, ref IxSpeed[mapIndex].decel, ref IxSpeed[mapIndex].Init, ref IxSpeed[mapIndex].end);
                 Log.Add(new LogInfo(mapIndex.ToString(), "IxGetSpeedPattern", $"isVectorSpeed = {IxSpeed[mapIndex].isVectorSpeed}. speedMode = {IxSpeed[mapIndex].speedMode}. init = {IxSpeed[mapIndex].Init}, end = {IxSpeed[mapIndex].end}, workSpeed = {IxSpeed[mapIndex].workSpeed}. accel = {IxSpeed[mapIndex].accel}. decel = {IxSpeed[mapIndex].decel}", errorCode, LogLevel.ALL));
             }
             catch (Exception e)
@@ -650,7 +651,7 @@ namespace ElvaVia
             {
                 // This overload sends the cached IxSpeed entry for mapIndex to the board, so that
                 // entry must be filled first, for example by the parameterless IxGetSpeedPattern.
-                errorCode = SafeNativeMethods.IxSetSpeedPattern(devInfo.ID, mapIndex, IxSpeed[mapIndex].isVectorSpeed, IxSpeed[mapIndex].speedMode, IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end, IxSpeed[mapIndex].workSpeed, IxSpeed[mapIndex].accel, IxSpeed[mapIndex].decel);
+                errorCode = SafeNativeMethods.IxSetSpeedPattern(devInfo.ID, mapIndex, IxSpeed[mapIndex].isVectorSpeed, IxSpeed[mapIndex].speedMode, IxSpeed[mapIndex].workSpeed, IxSpeed[mapIndex].accel, IxSpeed[mapIndex].decel, IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end);
                 Log.Add(new LogInfo(mapIndex.ToString(), "IxSetSpeedPattern", $"isVectorSpeed = {IxSpeed[mapIndex].isVectorSpeed}. speedMode = {IxSpeed[mapIndex].speedMode}. init = {IxSpeed[mapIndex].Init}, end = {IxSpeed[mapIndex].end}, workSpeed = {IxSpeed[mapIndex].workSpeed}. accel = {IxSpeed[mapIndex].accel}. decel = {IxSpeed[mapIndex].decel}", errorCode, LogLevel.ALL));
             }
             catch (Exception e)
