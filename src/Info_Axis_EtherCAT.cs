@@ -2226,7 +2226,7 @@ namespace ElvaVia
         [TypeConverter(typeof(ExtStopSourceTypeConverter))]
         [ReadOnly(false)]
         [Browsable(true)]
-        public int ExtStopSourceType { get; set; }
+        public int ExtStopSourceType { get { return extStopSourceType; } set { extStopSourceType = value; } }
 
         [Category("\t\tExtStop")]
         [DisplayName("Offset Distance")]

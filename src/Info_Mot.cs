@@ -478,6 +478,12 @@ namespace ElvaVia
           "A5505032,WELREDEX-LX551,EtherCAT",
           "A5515032,WELREDEX-LX552,EtherCAT",
           "A5525032,WELREDEX-LX554,EtherCAT",
+          // EtherCAT slave modules, found by product code: code, name, kind, channel count.
+          "5032E016,ETS-DI16,DI,16",
+          "5032E116,ETS-DO16,DO,16",
+          "5032E204,ETS-AI04V,AI,4",
+          "5032E304,ETS-AO04,AO,4",
+          "50323552,ETS-CNT03,COUNTER,3",
           "A4125032,WELREDEX-LX412a,CNet",
           "A4135032,WELREDEX-LX412b,CNet",
 

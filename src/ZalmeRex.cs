@@ -385,9 +385,7 @@ namespace ElvaVia
                         Log.Add(new LogInfo(Devices[deviceIndex].Name, "SxCfg_PosCorr_GetEnable", string.Format("deviceID : {0}. axisID : {1}. IsEnable : {2}", Devices[deviceIndex].ID, axisID, isEnable), errorCode, LogLevel.CMD));
                         break;
                     case DevType.EtherCAT:
-                        // The EtherCAT getter's return value is discarded and isEnable stays 0, so
-                        // on EtherCAT this method returns false whatever the board state is.
-                        STD_ECAT.ecmSxCfg_PosCorr_GetEnable(Devices[deviceIndex].ID, axisID, ref errorCode);
+                        isEnable = STD_ECAT.ecmSxCfg_PosCorr_GetEnable(Devices[deviceIndex].ID, axisID, ref errorCode) ? 1 : 0;
                         Log.Add(new LogInfo(Devices[deviceIndex].Name, "SxCfg_PosCorr_GetEnable", string.Format("deviceID : {0}. axisID : {1}. IsEnable : {2}", Devices[deviceIndex].ID, axisID, isEnable), errorCode, LogLevel.CMD));
                         break;
 
@@ -758,9 +756,7 @@ namespace ElvaVia
                         Log.Add(new LogInfo(Devices[deviceIndex].Name, "SxCfg_PosCorr2D_GetEnable", string.Format("deviceID : {0}. axisID : {1}. IsEnable : {2}", Devices[deviceIndex].ID, axisID, isEnable), errorCode, LogLevel.CMD));
                         break;
                     case DevType.EtherCAT:
-                        // As in the 1-D getter, the EtherCAT result is discarded, so this returns
-                        // false on EtherCAT.
-                        STD_ECAT.ecmSxCfg_PosCorr2D_GetEnable(Devices[deviceIndex].ID, axisID, ref errorCode);
+                        isEnable = STD_ECAT.ecmSxCfg_PosCorr2D_GetEnable(Devices[deviceIndex].ID, axisID, ref errorCode) ? 1 : 0;
                         Log.Add(new LogInfo(Devices[deviceIndex].Name, "SxCfg_PosCorr2D_GetEnable", string.Format("deviceID : {0}. axisID : {1}. IsEnable : {2}", Devices[deviceIndex].ID, axisID, isEnable), errorCode, LogLevel.CMD));
                         break;
 
@@ -1037,6 +1033,7 @@ namespace ElvaVia
                             state |= ((UInt64)tempState << 32) & 0xFFFFFFFF00000000;
                         }
                         break;
+                    case DevType.DAQ_LX:
                     case DevType.DAQ_LX1:
                     case DevType.DAQ_LX2:
                         // LX boards return all inputs at once; chOffset and chCount are ignored
@@ -1204,6 +1201,7 @@ namespace ElvaVia
                             Log.Add(new LogInfo(Devices[deviceIndex].Name, "WELREDEX_DO_PutAllEx", string.Format("groupIdx = 1. state : 0x{0:X}", (int)(putMask >> 32 & 0xFFFFFFFF)), errorCode, LogLevel.CMD));
                         }
                         break;
+                    case DevType.DAQ_LX:
                     case DevType.DAQ_LX1:
                     case DevType.DAQ_LX2:
                         // LX ignores chOffset and chCount and writes the low 32 bits to all
@@ -1378,6 +1376,7 @@ namespace ElvaVia
                             state |= (state2 << 32) & 0xFFFFFFFF00000000;
                         }
                         break;
+                    case DevType.DAQ_LX:
                     case DevType.DAQ_LX1:
                     case DevType.DAQ_LX2:
                          state = STD_LX.COMILX_DO_GetAll(Devices[deviceIndex].deviceHandle);
@@ -1413,8 +1412,7 @@ namespace ElvaVia
         }
 
         /// <summary>
-        /// EtherCAT-only read by slave address. It always starts from local channel 0, so the
-        /// chOffset argument is not used.
+        /// EtherCAT-only read by slave address, from local channel chOffset.
         /// </summary>
         public static UInt64 DoGetMulti_L(int deviceIndex, UInt16 slaveAddr, Int32 chOffset, Int32 chCount, ref Int32 errorCode)
         {
@@ -1424,8 +1422,8 @@ namespace ElvaVia
                 switch (Devices[deviceIndex].DeviceType)
                 {
                     case DevType.EtherCAT:
-                        state = STD_ECAT.ecdoGetMulti_L(Devices[deviceIndex].ID, slaveAddr, 0, (byte)chCount, ref errorCode);
-                        Log.Add(new LogInfo(Devices[deviceIndex].Name, "ecdoGetMulti_L", string.Format("netID : {0}. slaveAddr : {1} IniLocalChannel : 0. chCount : {2}. state : 0x{3:X}", Devices[deviceIndex].ID, slaveAddr, chCount, state), errorCode, LogLevel.ALL));
+                        state = STD_ECAT.ecdoGetMulti_L(Devices[deviceIndex].ID, slaveAddr, (uint)chOffset, (byte)chCount, ref errorCode);
+                        Log.Add(new LogInfo(Devices[deviceIndex].Name, "ecdoGetMulti_L", string.Format("netID : {0}. slaveAddr : {1} IniLocalChannel : {2}. chCount : {3}. state : 0x{4:X}", Devices[deviceIndex].ID, slaveAddr, chOffset, chCount, state), errorCode, LogLevel.ALL));
                         break;
                 }
             }
@@ -1502,6 +1500,7 @@ namespace ElvaVia
                         isOn = STD_CPSD.WELREDEX_DI_GetOne(Devices[deviceIndex].deviceHandle, globalCh);
                         Log.Add(new LogInfo(Devices[deviceIndex].Name, "WELREDEX_DI_GetOne", string.Format("channel : {0}. state : 0x{1:X}", globalCh, isOn), errorCode, LogLevel.ALL));
                         break;
+                    case DevType.DAQ_LX:
                     case DevType.DAQ_LX1:
                     case DevType.DAQ_LX2:
                         isOn = STD_LX.COMILX_DI_GetOne(Devices[deviceIndex].deviceHandle, globalCh);
@@ -1762,6 +1761,7 @@ namespace ElvaVia
                         isOn = STD_CPSD.WELREDEX_DO_GetOne(Devices[deviceIndex].deviceHandle, globalCh);
                         Log.Add(new LogInfo(Devices[deviceIndex].Name, "WELREDEX_DO_GetOne", string.Format("channel : {0}. state : {1}", globalCh, isOn), errorCode, LogLevel.ALL));
                         break;
+                    case DevType.DAQ_LX:
                     case DevType.DAQ_LX1:
                     case DevType.DAQ_LX2:
                         isOn = STD_LX.COMILX_DO_GetOne(Devices[deviceIndex].deviceHandle, globalCh);
@@ -1887,6 +1887,7 @@ namespace ElvaVia
                         errorCode = STD_CPSD.WELREDEX_DO_PutOne(Devices[deviceIndex].deviceHandle, globalCh, doState ? 1 : 0);
                         Log.Add(new LogInfo(Devices[deviceIndex].Name, "WELREDEX_DO_PutOne", string.Format("channel : {0}. state : {1}", globalCh, doState ? 1 : 0), errorCode, LogLevel.CMD));
                         break;
+                    case DevType.DAQ_LX:
                     case DevType.DAQ_LX1:
                     case DevType.DAQ_LX2:
                         // The LX driver's return value is ignored, so errorCode reflects only what
