@@ -78,7 +78,7 @@ namespace ElvaVia
                 // 슬레이브 추가.
                 //
                 string devName = string.Format("[{0}] WELREDEX-LX412b (C-Net)", deviceNo);
-                Info_Dev_Pulse device = new Info_Dev_Pulse(devName, AppState.loadingDeviceType, deviceNo);
+                Info_Dev_CNet device = new Info_Dev_CNet(devName, AppState.loadingDeviceType, deviceNo);
                 ZalmeRex.devices.Add(device);
                 // The device is added to ZalmeRex.devices before its slaves are read, so the
                 // global index sums below already count this device.
@@ -93,10 +93,9 @@ namespace ElvaVia
                 // board. anaCh is reused as the block width.
                 for (int devPos = 0, diCnt = 0, doCnt = 0, aiCnt = 0, aoCnt = 0, anaCh = 0; devPos < deviceList.nTotalDevNumber; devPos++)
                 {
-                    // Bits 1 to 4 of nDevInfo give the type code, with a range of 0 to 15. For
-                    // example, nDevInfo 0x09 gives (9 >> 1) & 0xF = 4, which is "32-00 (DI)".
-                    // Codes 17 and above in the table cannot be reached from this expression.
-                    var isExpensionExistCnet = deviceList.SlaveInfo[devPos].nDevInfo >> 1 & 0xF;
+                    // Bits 1 to 6 of nDevInfo give the type code, with a range of 0 to 63. For
+                    // example, nDevInfo 0x09 gives (9 >> 1) & 0x3F = 4, which is "32-00 (DI)".
+                    var isExpensionExistCnet = deviceList.SlaveInfo[devPos].nDevInfo >> 1 & 0x3F;
                     var slaveDevName = CNetSlaveType.T[isExpensionExistCnet];
                     devName = string.Format("[{0}] {1}", deviceList.SlaveInfo[devPos].nDevNumber.ToString(), slaveDevName);
                     // Types are matched by name, so any change to a name in CNetSlaveType must

@@ -103,6 +103,8 @@ namespace ElvaVia
 
 			for (int i = 0; i < devList.nNumDev; i++)
 			{
+				// Each card starts from the loaded type; the switch below refines it per card.
+				devType = AppState.loadingDeviceType;
                 // The subsystem ID is matched as uppercase hex text with Contains, so a row whose
                 // first field merely contains that text also matches; Find returns the first such
                 // row, or null when none matches.
@@ -131,13 +133,11 @@ namespace ElvaVia
 						deviceHandle = CPSD.SafeNativeMethods.WELREDEX_LoadDevice(devList.DevInfo[i].wSubSysID, (int) devList.DevInfo[i].nInstance);
 					    Log.Add(new LogInfo(AppState.loadingDeviceType, "WELREDEX_LoadDevice", string.Format("SubSysID = {0}. Instance = {1}", devList.DevInfo[i].wSubSysID, devList.DevInfo[i].nInstance), errorCode, LogLevel.CMD));
 
-						// Reads the three characters after the first '-' in the module name, e.g.
-						// "WELREDEX-CP401" gives "CP4", which selects DAQ_CP. A name with fewer
-						// than three characters after the dash throws ArgumentOutOfRangeException
+						// Reads the two characters after the first '-' in the module name, e.g.
+						// "WELREDEX-CP401" gives "CP", which selects DAQ_CP. A name with fewer
+						// than two characters after the dash throws ArgumentOutOfRangeException
 						// here, outside the try block.
-						devType = module_split[1].Substring(module_split[1].IndexOf('-') + 1, 3) == "CP" ? DevType.DAQ_CP : devType;
-						// devType is reassigned inside the loop, so from here on it holds the last
-						// card's refined type rather than the value passed in.
+						devType = module_split[1].Substring(module_split[1].IndexOf('-') + 1, 2) == "CP" ? DevType.DAQ_CP : devType;
 						ioProperty = devType == DevType.DAQ_CP ? (IoProperty.IsCP) : (IoProperty.IsSD);
 
 						// These switches are independent and OR their flags together, so one model
@@ -196,8 +196,6 @@ namespace ElvaVia
 						deviceHandle = LX.SafeNativeMethods.COMILX_LoadDevice(devList.DevInfo[i].wSubSysID, (int) devList.DevInfo[i].nInstance);
 					    Log.Add(new LogInfo(AppState.loadingDeviceType, "COMILX_LoadDevice", string.Format("SubSysID = {0}. Instance = {1}", devList.DevInfo[i].wSubSysID, devList.DevInfo[i].nInstance), errorCode, LogLevel.CMD));
 
-						// Once devType has become DAQ_LX1 or DAQ_LX2, later iterations compare the
-						// next row against that refined type instead of DAQ_LX.
 						devType = module_split[1].Substring(module_split[1].IndexOf('-') + 1, 3) == "LX1" ? DevType.DAQ_LX1 : DevType.DAQ_LX2;
 						ioProperty = devType == DevType.DAQ_LX1 ? (IoProperty.IsLX1) : (IoProperty.IsLX2);
 						ioProperty |= IoProperty.DioUsage | IoProperty.AioRange | IoProperty.AioScan;
@@ -209,7 +207,7 @@ namespace ElvaVia
 
 				// The device is recorded under AppState.loadingDeviceType, the type requested by
 				// the caller, while the channel groups below carry the refined devType.
-				Info_Dev inf = new Info_Dev_Pulse(name, AppState.loadingDeviceType, (int) devList.DevInfo[i].nInstance);
+				Info_Dev inf = new Info_Dev_Default(name, AppState.loadingDeviceType, (int) devList.DevInfo[i].nInstance);
 
 				// The device is added before its channel groups are built, so the Sum over
 				// ZalmeRex.devices already includes it. Its own lists are still empty at that

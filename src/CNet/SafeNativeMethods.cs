@@ -68,7 +68,7 @@ namespace ElvaVia.CNet
         [DllImport("CNet.dll")]
         public static extern int cmnAoSetDigit(int channel, int digit);
 
-        /// <summary>One C-Net slave: 8 bytes (int nDevNumber, int nDevInfo; bits 1..4 of nDevInfo = slave type code).</summary>
+        /// <summary>One C-Net slave: 8 bytes (int nDevNumber, int nDevInfo; bits 1..6 of nDevInfo = slave type code).</summary>
         [StructLayout(LayoutKind.Sequential)]
         public struct TCMNSlaveInfo
         {

@@ -123,83 +123,73 @@ namespace ElvaVia.IO
                             }
                             break;
                         case ElvaVia.DevType.DAQ_SD:
-                            // The -10/10 pair is tested first, so this branch always yields 0 for
-                            // that pair and the later -10/10 test never matches.
-                            if ((vMin == -10) && (vMax == 10))
+                            // The same pair-to-code table as the setter.
+                            if ((vMin == 0)&&(vMax == 1))
                             {
                                 this.rangeMode = 0;
                             }
-                            else if ((vMin == 0)&&(vMax == 1))
+                            else if ((vMin == 0) && (vMax == 2))
                             {
                                 this.rangeMode = 1;
                             }
-                            else if ((vMin == 0) && (vMax == 2))
+                            else if ((vMin == 0) && (vMax == 5))
                             {
                                 this.rangeMode = 2;
                             }
-                            else if ((vMin == 0) && (vMax == 5))
+                            else if ((vMin == 0) && (vMax == 10))
                             {
                                 this.rangeMode = 3;
                             }
-                            else if ((vMin == 0) && (vMax == 10))
+                            else if ((vMin == -1) && (vMax == 1))
                             {
                                 this.rangeMode = 4;
                             }
-                            else if ((vMin == -1) && (vMax == 1))
+                            else if ((vMin == -2) && (vMax == 2))
                             {
                                 this.rangeMode = 5;
                             }
-                            else if ((vMin == -2) && (vMax == 2))
+                            else if ((vMin == -5) && (vMax == 5))
                             {
                                 this.rangeMode = 6;
                             }
-                            else if ((vMin == -5) && (vMax == 5))
-                            {
-                                this.rangeMode = 7;
-                            }
                             else if ((vMin == -10) && (vMax == 10))
                             {
-                                this.rangeMode = 8;
+                                this.rangeMode = 7;
                             }
                             break;
                         case ElvaVia.DevType.DAQ_LX1:
-                            // This uses the same pair-to-code table as DAQ_SD. The -10/10 pair
-                            // resolves to 0 because it is tested first.
-                            if ((vMin == -10) && (vMax == 10))
+                            // This uses the same pair-to-code table as DAQ_SD.
+                            if ((vMin == 0) && (vMax == 1))
                             {
                                 this.rangeMode = 0;
                             }
-                            else if ((vMin == 0) && (vMax == 1))
+                            else if ((vMin == 0) && (vMax == 2))
                             {
                                 this.rangeMode = 1;
                             }
-                            else if ((vMin == 0) && (vMax == 2))
+                            else if ((vMin == 0) && (vMax == 5))
                             {
                                 this.rangeMode = 2;
                             }
-                            else if ((vMin == 0) && (vMax == 5))
+                            else if ((vMin == 0) && (vMax == 10))
                             {
                                 this.rangeMode = 3;
                             }
-                            else if ((vMin == 0) && (vMax == 10))
+                            else if ((vMin == -1) && (vMax == 1))
                             {
                                 this.rangeMode = 4;
                             }
-                            else if ((vMin == -1) && (vMax == 1))
+                            else if ((vMin == -2) && (vMax == 2))
                             {
                                 this.rangeMode = 5;
                             }
-                            else if ((vMin == -2) && (vMax == 2))
+                            else if ((vMin == -5) && (vMax == 5))
                             {
                                 this.rangeMode = 6;
                             }
-                            else if ((vMin == -5) && (vMax == 5))
-                            {
-                                this.rangeMode = 7;
-                            }
                             else if ((vMin == -10) && (vMax == 10))
                             {
-                                this.rangeMode = 8;
+                                this.rangeMode = 7;
                             }
                             break;
                         case ElvaVia.DevType.DAQ_LX2:
@@ -404,10 +394,7 @@ namespace ElvaVia.IO
                             Log.Add(new LogInfo((object)this.Name, "WELREDEX_AD_SetRange", string.Format("channel = {0}. vMin = {1}. vMax = {2}", globalCh, vMin, vMax), errorCode, LogLevel.CMD));
                             break;
                         case ElvaVia.DevType.DAQ_SD:
-                            // This setter numbering starts at 0 for 0 to 1 V. It differs from the
-                            // numbering the getter derives from the same vMin/vMax pairs, so a
-                            // written code and the code read back are not the same number for the
-                            // same range.
+                            // This setter numbering starts at 0 for 0 to 1 V, as the getter's.
                             switch (value)
                             {
                                 case 0:
@@ -447,8 +434,7 @@ namespace ElvaVia.IO
                             Log.Add(new LogInfo((object)this.Name, "WELREDEX_AD_SetRange", string.Format("channel = {0}. vMin = {1}. vMax = {2}", globalCh, vMin, vMax), errorCode, LogLevel.CMD));
                             break;
                         case ElvaVia.DevType.DAQ_LX1:
-                            // vMin/vMax are only updated in memory here, so the getter reports
-                            // this range from these fields.
+                            // The same codes as DAQ_SD.
                             switch (value)
                             {
                                 case 0:
@@ -484,6 +470,7 @@ namespace ElvaVia.IO
                                     vMax = 10;
                                     break;
                             }
+                            errorCode = LX.SafeNativeMethods.COMILX_AD_SetRange(info.hDevice, this.globalCh, vMin, vMax);
                             break;
                         case ElvaVia.DevType.DAQ_LX2:
                             // DAQ_LX2 uses the same four symmetric spans as DAQ_CP. Its driver
@@ -653,10 +640,9 @@ namespace ElvaVia.IO
                             }
                             break;
                     }
-                    // Only a successful call commits the requested code to rangeMode. errorCode is
-                    // never assigned in the DAQ_LX1 branch, and the DAQ_CP and DAQ_SD branches set
-                    // vMin/vMax before their driver call. In those cases, what gets committed
-                    // depends on the errorCode left over from whatever call came before.
+                    // Only a successful call commits the requested code to rangeMode. The DAQ_CP,
+                    // DAQ_SD and DAQ_LX branches set vMin/vMax before their driver call, whatever
+                    // its result.
                     if (errorCode == 0)
                     {
                         this.rangeMode = value;

@@ -96,15 +96,14 @@ namespace ElvaVia.IO
                             Log.Add(new LogInfo(Name, "WELREDEX_ENC_Read", $"channel = {globalCh}. cntValue = {cntValue}", errorCode, LogLevel.ALL));
                         }
                         break;
+                    case DevType.DAQ_LX:
                     case DevType.DAQ_LX1:     // 2021-07-09 신규 LX 표준화 작업
                     case DevType.DAQ_LX2:
                         cntValue = ElvaVia.LX.SafeNativeMethods.COMILX_ReadCounter32(info.hDevice, globalCh);
                         Log.Add(new LogInfo(Name, "COMILX_ReadCounter32", $"channel = {globalCh}. cntValue = {cntValue}", errorCode, LogLevel.ALL));
 
                         break;
-                    // DAQ_LX, Soft_EtherCAT and CNet make no call and return the cached count.
-                    case DevType.DAQ_LX:
-                        break;
+                    // Soft_EtherCAT and CNet make no call and return the cached count.
                     case DevType.DAQ_DX:
                         // Only this DX path makes no log entry on read.
                         errorCode = ElvaVia.DX.SafeNativeMethods.DX_CntGetCount(info.hDevice, globalCh, ref tempCount);
@@ -174,6 +173,7 @@ namespace ElvaVia.IO
                             Log.Add(new LogInfo(Name, "WELREDEX_ENC_Load", $"channel = {globalCh}. cntValue = {cntValue}", errorCode, LogLevel.CMD));
                         }
                         break;
+                    case DevType.DAQ_LX:
                     case DevType.DAQ_LX1:    // 2021-07-09 LX 표준화 작업
                     case DevType.DAQ_LX2:
                         ElvaVia.LX.SafeNativeMethods.COMILX_ClearCounter32(info.hDevice, globalCh);
@@ -183,8 +183,6 @@ namespace ElvaVia.IO
                     case DevType.DAQ_DX:
                         errorCode = ElvaVia.DX.SafeNativeMethods.DX_CntClear(info.hDevice, globalCh);
                         Log.Add(new LogInfo(Name, "DX_CntClear", $"channel = {globalCh}", errorCode, LogLevel.CMD));
-                        break;
-                    case DevType.DAQ_LX:
                         break;
                     case DevType.CNet:
                         break;
