@@ -589,7 +589,7 @@ namespace ElvaVia
         {
             try
             {
-                errorCode = SafeNativeMethods.IxGetSpeedPattern(devInfo.ID, mapIndex, ref IxSpeed[mapIndex].isVectorSpeed, ref IxSpeed[mapIndex].speedMode, ref IxSpeed[mapIndex].Init, ref IxSpeed[mapIndex].end, ref IxSpeed[mapIndex].workSpeed, ref IxSpeed[mapIndex].accel, ref IxSpeed[mapIndex].decel);
+                errorCode = SafeNativeMethods.IxGetSpeedPattern(devInfo.ID, mapIndex, ref IxSpeed[mapIndex].isVectorSpeed, ref IxSpeed[mapIndex].speedMode, ref IxSpeed[mapIndex].workSpeed, ref IxSpeed[mapIndex].accel, ref IxSpeed[mapIndex].decel, ref IxSpeed[mapIndex].Init, ref IxSpeed[mapIndex].end);
                 Log.Add(new LogInfo(mapIndex.ToString(), "IxGetSpeedPattern", string.Format("isVectorSpeed = {0}. speedMode = {1}. init = {2}, end = {3}, workSpeed = {4}. accel = {5}. decel = {6}", IxSpeed[mapIndex].isVectorSpeed,
                     IxSpeed[mapIndex].speedMode, IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end, IxSpeed[mapIndex].workSpeed, IxSpeed[mapIndex].accel, IxSpeed[mapIndex].decel), errorCode, LogLevel.ALL));
             }
@@ -606,7 +606,7 @@ namespace ElvaVia
         {
             try
             {
-                errorCode = SafeNativeMethods.IxSetSpeedPattern(devInfo.ID, mapIndex, IxSpeed[mapIndex].isVectorSpeed, IxSpeed[mapIndex].speedMode, IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end, IxSpeed[mapIndex].workSpeed, IxSpeed[mapIndex].accel, IxSpeed[mapIndex].decel);
+                errorCode = SafeNativeMethods.IxSetSpeedPattern(devInfo.ID, mapIndex, IxSpeed[mapIndex].isVectorSpeed, IxSpeed[mapIndex].speedMode, IxSpeed[mapIndex].workSpeed, IxSpeed[mapIndex].accel, IxSpeed[mapIndex].decel, IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end);
                 Log.Add(new LogInfo(mapIndex.ToString(), "IxSetSpeedPattern", string.Format("isVectorSpeed = {0}. speedMode = {1}. init = {2}, end = {3}, workSpeed = {4}. accel = {5}. decel = {6}", IxSpeed[mapIndex].isVectorSpeed,
                     IxSpeed[mapIndex].speedMode, IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end, IxSpeed[mapIndex].workSpeed, IxSpeed[mapIndex].accel, IxSpeed[mapIndex].decel), errorCode, LogLevel.ALL));
             }
