@@ -17,10 +17,11 @@ namespace ElvaVia
             errorCode = SafeNativeMethods.GnGetAxisMap(devInfo.ID, ref mask);
             int shift = 0;
             // The scan walks bit positions upward and adds each set bit of mask to
-            // MonitorAxis.prvAxisMask, so the loop ends once the accumulated mask reaches mask.
+            // MonitorAxis.prvAxisMask, so the loop ends once the accumulated mask reaches mask or
+            // axisCount axes are made (node bits above the plain axes add none).
             // For example, mask 11 (binary 1011) adds axes at shifts 0, 1 and 3, and the total
             // goes 1, 3, 11. A mask of 0 adds no axes.
-            while (this.MonitorAxis.prvAxisMask < mask)
+            while (this.MonitorAxis.prvAxisMask < mask && axisList.Count < axisCount)
             {
                 if ((mask >> shift & 1) != 0)
                 {
@@ -604,13 +605,13 @@ namespace ElvaVia
         {
             try
             {
-                // The fields are passed in the order isVectorSpeed, speedMode, Init, end,
-                // workSpeed, accel, decel. Keep this order matched with IxSetSpeedPattern(int) so
+                // The fields are passed in the driver's order isVectorSpeed, speedMode, workSpeed,
+                // accel, decel, Init, end. Keep this order matched with IxSetSpeedPattern(int) so
                 // a read and a write refer to the same slots.
                 errorCode = SafeNativeMethods.IxGetSpeedPattern(devInfo.ID, mapIndex,
                             ref IxSpeed[mapIndex].isVectorSpeed, ref IxSpeed[mapIndex].speedMode,
-                            ref IxSpeed[mapIndex].Init, ref IxSpeed[mapIndex].end,
-                            ref IxSpeed[mapIndex].workSpeed, ref IxSpeed[mapIndex].accel, ref IxSpeed[mapIndex].decel);
+                            ref IxSpeed[mapIndex].workSpeed, ref IxSpeed[mapIndex].accel, ref IxSpeed[mapIndex].decel,
+                            ref IxSpeed[mapIndex].Init, ref IxSpeed[mapIndex].end);
                 Log.Add(new LogInfo(mapIndex.ToString(), "IxGetSpeedPattern",
                     string.Format("isVectorSpeed = {0}. speedMode = {1}. init = {2}, end = {3}, workSpeed = {4}. accel = {5}. decel = {6}",
                         IxSpeed[mapIndex].isVectorSpeed, IxSpeed[mapIndex].speedMode, IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end,
@@ -634,8 +635,8 @@ namespace ElvaVia
                 // is read, edited and written back round-trips field for field.
                 errorCode = SafeNativeMethods.IxSetSpeedPattern(devInfo.ID, mapIndex,
                             IxSpeed[mapIndex].isVectorSpeed, IxSpeed[mapIndex].speedMode,
-                            IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end,
-                            IxSpeed[mapIndex].workSpeed, IxSpeed[mapIndex].accel, IxSpeed[mapIndex].decel);
+                            IxSpeed[mapIndex].workSpeed, IxSpeed[mapIndex].accel, IxSpeed[mapIndex].decel,
+                            IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end);
                 Log.Add(new LogInfo(mapIndex.ToString(), "IxSetSpeedPattern",
                     string.Format("isVectorSpeed = {0}. speedMode = {1}. init = {2}, end = {3}, workSpeed = {4}. accel = {5}. decel = {6}",
                         IxSpeed[mapIndex].isVectorSpeed, IxSpeed[mapIndex].speedMode, IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end,

@@ -193,11 +193,6 @@ namespace ElvaVia.RTEX
         public static extern int IxArcPTo(int deviceID, int mapIndex, double xCentPos, double yCentPos, double xEndPos, double yEndPos, int direction, int isBlocking);
         [DllImport("RTEX.dll")]
         public static extern int IxArcPToStart(int deviceID, int mapIndex, double xCentPos, double yCentPos, double xEndPos, double yEndPos, int direction);
-        /// <summary>
-        /// Callers disagree on the order of the five doubles: the explicit overload passes
-        /// workSpeed, accel, decel, init, end; IxGetSpeedPattern(int mapIndex) passes Init, end, workSpeed,
-        /// accel, decel. Same for IxSetSpeedPattern. The parameter names follow the first order.
-        /// </summary>
         [DllImport("RTEX.dll")]
         public static extern int IxGetSpeedPattern(int deviceID, int mapIndex, ref int isVectorSpeed, ref int speedMode, ref double workSpeed, ref double accel, ref double decel, ref double initSpeed, ref double endSpeed);
         [DllImport("RTEX.dll")]

@@ -294,7 +294,7 @@ static int jog(Grp *g, int i, int dir)
     if (e) return e;
     if (speed(x) <= 0) return E_SPEED;
     go(x, 2, x->p, 1, now());
-    x->v = dir ? speed(x) : -speed(x);
+    x->v = dir > 0 ? speed(x) : -speed(x);     /* 1 plus; 0 or -1 minus */
     follow(g, i);
     return 0;
 }

@@ -1,5 +1,7 @@
-/* Stand-in for RTEX.dll (src/RTEX/SafeNativeMethods.cs), built with nemo.c: the LX520 board and
- * StGetTorque, which RTEX reads as a double. */
+/* Stand-in for RTEX.dll (src/RTEX/SafeNativeMethods.cs), built with nemo.c: the LX520 board (ID 0,
+ * firmware 2.1.0.0) with servo axes 0-3 on the network, slave servo nodes (slots 4, 5; DeviceLoad_Nemo
+ * makes their servo modules Info_Mot_RTEX modules) and I/O nodes (slots 6, 7), and StGetTorque,
+ * which RTEX reads as a double: the torque StSetTorque last set. */
 #include "nemo.h"
 
 static const SlotDef lx520[] = {
