@@ -295,6 +295,8 @@ namespace ElvaVia
                         motInfo.ID, NodeID, ID, servoOnState[1], tempServoOn == 1),
                         errorCode, LogLevel.ALL));
 
+                if (errorCode == 0)
+                    servoOnState[0] = tempServoOn == 1;
                 return servoOnState[0];
             }
             set

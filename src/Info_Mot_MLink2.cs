@@ -15,14 +15,15 @@ namespace ElvaVia
         public Info_Mot_MLink2(Info_Dev info, int axisCount, int axisOffset = 0, string name = "", int nodeID = 0)
             : base(info, axisCount, axisOffset, name, nodeID)
         {
-            // The native call fills this mask. Bit n set means axis n is present.
+            // The native call fills this mask. Bit n set means axis or node n is present.
             int mask = 0;
             this.errorCode = ElvaVia.MLink2.SafeNativeMethods.GnGetAxisMap(this.devInfo.ID, ref mask);
             
-            // The loop ends once the accumulated mask reaches the device mask, so it stops right
-            // after the highest set bit. With mask 0 it never runs and no axes are added. Example:
-            // mask 0b1011 gives axis IDs 0, 1 and 3 with list indexes 0, 1 and 2.
-            for (int axisIndex = 0; this.MonitorAxis.prvAxisMask < mask; axisIndex++)
+            // The loop ends once the accumulated mask reaches the device mask or axisCount axes
+            // are made, so node bits above the plain axes add none. With mask 0 it never runs and
+            // no axes are added. Example: mask 0b1011 gives axis IDs 0, 1 and 3 with list indexes
+            // 0, 1 and 2.
+            for (int axisIndex = 0; this.MonitorAxis.prvAxisMask < mask && this.axisList.Count < axisCount; axisIndex++)
             {
                 // Clear bits are gaps in the axis numbering. They are skipped without using up a
                 // list index.
@@ -829,8 +830,8 @@ namespace ElvaVia
             {
                 this.errorCode = ElvaVia.MLink2.SafeNativeMethods.IxGetSpeedPattern(devInfo.ID, mapIndex,
                                                                       ref this.IxSpeed[mapIndex].isVectorSpeed, ref this.IxSpeed[mapIndex].speedMode,
-                                                                      ref this.IxSpeed[mapIndex].Init, ref this.IxSpeed[mapIndex].end, ref this.IxSpeed[mapIndex].workSpeed,
-                                                                      ref this.IxSpeed[mapIndex].accel, ref this.IxSpeed[mapIndex].decel);
+                                                                      ref this.IxSpeed[mapIndex].workSpeed, ref this.IxSpeed[mapIndex].accel, ref this.IxSpeed[mapIndex].decel,
+                                                                      ref this.IxSpeed[mapIndex].Init, ref this.IxSpeed[mapIndex].end);
                 Log.Add(new LogInfo(mapIndex.ToString(), 
                                     "IxGetSpeedPattern",
                                     string.Format("isVectorSpeed = {0}. speedMode = {1}. init = {2}, end = {3}, workSpeed = {4}. accel = {5}. decel = {6}",
@@ -857,8 +858,8 @@ namespace ElvaVia
             {
                 this.errorCode = ElvaVia.MLink2.SafeNativeMethods.IxSetSpeedPattern(devInfo.ID, mapIndex,
                                                                        this.IxSpeed[mapIndex].isVectorSpeed, this.IxSpeed[mapIndex].speedMode,
-                                                                       this.IxSpeed[mapIndex].Init, this.IxSpeed[mapIndex].end, this.IxSpeed[mapIndex].workSpeed,
-                                                                       this.IxSpeed[mapIndex].accel, this.IxSpeed[mapIndex].decel);
+                                                                       this.IxSpeed[mapIndex].workSpeed, this.IxSpeed[mapIndex].accel, this.IxSpeed[mapIndex].decel,
+                                                                       this.IxSpeed[mapIndex].Init, this.IxSpeed[mapIndex].end);
 
                 Log.Add(new LogInfo(mapIndex.ToString(), "IxSetSpeedPattern",
                                     string.Format("isVectorSpeed = {0}. speedMode = {1}. init = {2}, end = {3}, workSpeed = {4}. accel = {5}. decel = {6}",

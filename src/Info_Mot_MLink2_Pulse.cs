@@ -20,7 +20,7 @@ namespace ElvaVia
 
             for (int a = 0; a < this.axisCount; a++)
             {
-                axisList.Add(new Info_Axis_RTEX_Pulse(this, new AInfo { axisIndex = a, nodeID = this.nodeID, axisID = a + axisOffset, axisOffset = axisOffset }));
+                axisList.Add(new Info_Axis_MLink2_Pulse(this, new AInfo { axisIndex = a, nodeID = this.nodeID, axisID = a + axisOffset, axisOffset = axisOffset }));
 
                 // Each axis adds its own bit to the shared monitor mask, so axis offset 4 with
                 // three axes adds bits 4, 5 and 6 (16 + 32 + 64 = 112). The sum equals a bitwise
@@ -564,7 +564,7 @@ namespace ElvaVia
                 // The ref fields are passed positionally. Their order must match the order the
                 // driver's signature expects.
                 errorCode = SafeNativeMethods.IxGetSpeedPattern(devInfo.ID, mapIndex, ref IxSpeed[mapIndex].isVectorSpeed, ref IxSpeed[mapIndex].speedMode,
-                    ref IxSpeed[mapIndex].Init, ref IxSpeed[mapIndex].end, ref IxSpeed[mapIndex].workSpeed, ref IxSpeed[mapIndex].accel, ref IxSpeed[mapIndex].decel);
+                    ref IxSpeed[mapIndex].workSpeed, ref IxSpeed[mapIndex].accel, ref IxSpeed[mapIndex].decel, ref IxSpeed[mapIndex].Init, ref IxSpeed[mapIndex].end);
 
                 Log.Add(new LogInfo($"{mapIndex}", "IxGetSpeedPattern",
                     $"isVectorSpeed = {IxSpeed[mapIndex].isVectorSpeed}. speedMode = {IxSpeed[mapIndex].speedMode}. init = {IxSpeed[mapIndex].Init}, end = {IxSpeed[mapIndex].end}, " +
@@ -588,7 +588,7 @@ namespace ElvaVia
             try
             {
                 errorCode = SafeNativeMethods.IxSetSpeedPattern(devInfo.ID, mapIndex, IxSpeed[mapIndex].isVectorSpeed, IxSpeed[mapIndex].speedMode,
-                    IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end, IxSpeed[mapIndex].workSpeed, IxSpeed[mapIndex].accel, IxSpeed[mapIndex].decel);
+                    IxSpeed[mapIndex].workSpeed, IxSpeed[mapIndex].accel, IxSpeed[mapIndex].decel, IxSpeed[mapIndex].Init, IxSpeed[mapIndex].end);
 
                 Log.Add(new LogInfo($"{mapIndex}", "IxSetSpeedPattern",
                     $"isVectorSpeed = {IxSpeed[mapIndex].isVectorSpeed}. speedMode = {IxSpeed[mapIndex].speedMode}. init = {IxSpeed[mapIndex].Init}, end = {IxSpeed[mapIndex].end}, " +

@@ -20,7 +20,7 @@ namespace ElvaVia
 
             for (int a = 0; a < AxisCount; a++)
             {
-                axisList.Add(new Info_Axis_MLink2_Pulse(this, new AInfo() { axisIndex = a, nodeID = nodeID, axisID = a + axisOffset, axisOffset = axisOffset }));
+                axisList.Add(new Info_Axis_RTEX_Pulse(this, new AInfo() { axisIndex = a, nodeID = nodeID, axisID = a + axisOffset, axisOffset = axisOffset }));
                 // Each axis owns the bit at its global number. For example, with axisOffset = 4
                 // and axisCount = 2, bits 4 and 5 are added, giving 16 + 32 = 48.
                 MonitorAxis.prvAxisMask += 1 << (a + axisOffset);

@@ -1,5 +1,7 @@
-/* Stand-in for MLink2.dll (src/MLink2/SafeNativeMethods.cs), built with nemo.c: the LX530S board
- * and StGetTorque (int). */
+/* Stand-in for MLink2.dll (src/MLink2/SafeNativeMethods.cs), built with nemo.c: the LX530S board,
+ * StGetTorque (int) and what differs on MLink2: the pulse nodes have no interpolation speed of
+ * their own (MLink2 has no PmIxSetSpeedPattern), so a node's map k runs at the speed pattern that
+ * IxSetSpeedPattern gave the board's map k. */
 #include "nemo.h"
 
 static const SlotDef lx530s[] = {
@@ -19,3 +21,5 @@ int StGetTorque(int d, int a, int *v)
     if (!e) *v = x->torque;
     return e;
 }
+
+Map *nemo_ixspd(Grp *g, int m) { return &g->b->g.map[m]; }

@@ -9,7 +9,8 @@
  *   on, no alarm and no emergency; the emergency stops every axis and trips the servo-on ones
  *   (alarm, servo off) until their alarm is reset. A master's moves are copied to its slaves.
  * - interpolation (Ix, PmIx) moves the mapped axes together at the map's vector speed (or the first
- *   axis' speed): lines over all mapped axes, arcs over the first two.
+ *   axis' speed; nemo_ixspd, which a bus file may replace, picks the map that holds the speed):
+ *   lines over all mapped axes, arcs over the first two.
  * - list motion (Lmx): between LmxStart and LmxEnd the board's motion commands on the list's axes
  *   are queued and run one after the other, each after the delay LmxSetNextItemId set.
  * - node I/O: DIN inputs read the node's first DOUT outputs (channel by channel), DIO pins in input
@@ -227,6 +228,7 @@ static int pm(int d, int n, int a, Slot **s, Axis **x)
 }
 
 __attribute__((weak)) double nemo_corr(int d, int a, Slot *s, double pre) { return pre; }
+__attribute__((weak)) Map *nemo_ixspd(Grp *g, int m) { return &g->map[m]; }
 
 /* servo axis a of board d as x (and its board b); pulse axis a of node n of board d as x (slot s) */
 #define SV(fn, args, ...) int fn args { Board *b; Axis *x; int e = sva(d, a, &b, &x); if (e) return e; __VA_ARGS__; return 0; }
@@ -358,6 +360,7 @@ static int run(Grp *g, Cmd *c)
     }
     if (!(n = mask_axes(g, m->mask, ax))) return E_IXMAP;
     for (k = 0; k < n; k++) if ((e = canmove(gax(g, ax[k])))) return e;
+    m = nemo_ixspd(g, c->i);
     sp = m->vec ? m->spd[0] : speed(gax(g, ax[0]));
     if (sp <= 0) return E_SPEED;
     if (c->op == OP_LINE) {

@@ -89,5 +89,6 @@ typedef struct Board {
 /* nemo.c services for the bus files */
 NEMO_LOCAL int nemo_sv(int d, int a, Slot **s, Axis **x);       /* servo axis a of board d */
 NEMO_LOCAL double nemo_corr(int d, int a, Slot *s, double pre);   /* position after correction (weak: none) */
+NEMO_LOCAL Map *nemo_ixspd(Grp *g, int m);                      /* speed pattern of map m of g (weak: its own) */
 
 #endif
