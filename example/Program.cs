@@ -32,6 +32,7 @@ namespace ElvaVia.Example
             {
                 ZalmeRex.Device = ZalmeRex.Devices[int.Parse(args[2])];
                 Axes.Axis = ZalmeRex.Motion[int.Parse(args[3])];
+                Axes.Axis.IsServoOn = true;
                 bool done = Axes.Axis.SxMove(double.Parse(args[4]), 1);
                 Console.WriteLine($"SxMove {Axes.Axis}: {done}, command {Axes.Axis.CommandPosition}, feedback {Axes.Axis.FeedbackPosition}");
             }
