@@ -55,7 +55,7 @@ namespace ElvaVia
             int input = 0x0002;
             // Object 0x605D is the CiA 402 halt option code; it is set to 2 for this halt and put
             // back to 1 at the end, so later SxStop calls keep the value 1.
-            EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.devInfo.Index, info.physAddr, 0x605D, 0x00, 0x00, 2, ref input, ref errorCode, LogLevel.CMD);
+            EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x605D, 0x00, 0x00, 2, ref input, ref errorCode, LogLevel.CMD);
 
             if (inPDO.Modes_of_Operation_Display != 1)
             {
@@ -73,7 +73,7 @@ namespace ElvaVia
             System.Threading.Thread.Sleep(1);
 
             int input2 = 0x0001;
-            EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.devInfo.Index, info.physAddr, 0x605D, 0x00, 0x00, 2, ref input2, ref errorCode, LogLevel.CMD);
+            EtherCAT_ref.ecSlv_WriteCoeSdo(motInfo.ID, info.physAddr, 0x605D, 0x00, 0x00, 2, ref input2, ref errorCode, LogLevel.CMD);
             // Only the last SDO write's result decides success; a failure of the first write is
             // overwritten.
             return (errorCode == 0);

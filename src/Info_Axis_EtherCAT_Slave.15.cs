@@ -19,10 +19,12 @@ namespace ElvaVia
             if (info.servoType != Item.ServoType.ETS_MC02P) return;
 
             outPDO.Control_Word |= 0x80;
+            WriteOutPDO();
             Thread.Sleep(2);
             // Only bit 0x80 is cleared. Any other control word bits set during the 2 ms wait stay
             // as they are.
             outPDO.Control_Word &= ~0x80;
+            WriteOutPDO();
         }
 
         /// <summary>
@@ -90,7 +92,7 @@ namespace ElvaVia
                         // untouched, the field gets 0 instead of the previous entry's reading.
                         value = 0.0f;
                         EtherCAT_ref.ecSlv_ReadCoeSdo(motInfo.ID, info.physAddr, 0x607F + (indexOnSlave * pdoEntryOffset), 0, AppState.isComptAccess, 4, ref value, ref errorCode,LogLevel.SETUPCHANGE);
-                        axisSpeed[4] = iBuf_4;
+                        axisSpeed[4] = value;
                         if (errorCode == -5020)
                         {
                             connectState = 0; return;; 

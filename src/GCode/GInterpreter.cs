@@ -67,6 +67,7 @@ namespace ElvaVia.GCode
                 if (isRun)
                 {
                     (ZalmeRex.Device as iListMotion).LmStart(index);
+                    IsBuildRunning = true;
                     Task.Factory.StartNew(() => Run());
                     Task.Factory.StartNew(() => StateCheck());
                 }
@@ -106,8 +107,8 @@ namespace ElvaVia.GCode
                     var axisIndex = ZalmeRex.Motion.axisToIndex[axisList[a]];
                     ZalmeRex.Motion[axisIndex].IsServoOn = true;
                     double unitDistance = project.machineInfo.usingInch ? project.machineInfo.axisSetup[a].unitDist_inch : project.machineInfo.axisSetup[a].unitDist_mm;
-                    ZalmeRex.Device.Motion.axisList[a].UnitDistance = unitDistance;
-                    ZalmeRex.Device.Motion.axisList[a].UnitSpeed = unitDistance;      // mm/min
+                    ZalmeRex.Motion[axisIndex].UnitDistance = unitDistance;
+                    ZalmeRex.Motion[axisIndex].UnitSpeed = unitDistance;      // mm/min
                     this.speedScale = (float)(unitDistance / 60); // mm/min -> mm/m
                     this.maxSpeed = project.machineInfo.axisSetup[a].maxSpeed;
 
@@ -359,7 +360,7 @@ namespace ElvaVia.GCode
                 bool isBusy = false;
                 while (true)
                 {
-                    if (timer.ElapsedMilliseconds > project.machineInfo.homingTimeOut)
+                    if (timer.ElapsedMilliseconds > timeOut_ms)
                     {
                         isTimeOut = true;
                         break;
@@ -367,7 +368,7 @@ namespace ElvaVia.GCode
 
                     for (int a = 0; a < this.axisList.Length; a++)
                     {
-                        isBusy = SafeNativeMethods.ecmHomeSt_IsBusy(netID, ZalmeRex.Motion[a].ID, ref this.errorCode);
+                        isBusy = SafeNativeMethods.ecmHomeSt_IsBusy(netID, this.axisList[a], ref this.errorCode);
                         if (isBusy) break;
                     }
                     if (isBusy)
@@ -381,7 +382,7 @@ namespace ElvaVia.GCode
                         var isComt = true;
                         for (int a = 0; a < this.axisList.Length; a++)
                         {
-                            flag.word = SafeNativeMethods.ecmHomeSt_GetFlags(netID, ZalmeRex.Motion[a].ID, ref this.errorCode);
+                            flag.word = SafeNativeMethods.ecmHomeSt_GetFlags(netID, this.axisList[a], ref this.errorCode);
                             isComt = ((flag.word >> 2) & 1) == 1;
                             if (!isComt)
                             {

@@ -1,19 +1,36 @@
 /* Stand-in for WelredexEcatSdk.dll, the EtherCAT master library that
    ElvaVia.EtherCAT.SafeNativeMethods declares (src/EtherCAT/SafeNativeMethods.cs), written from
-   its callers. It simulates one LX550 board (PhysId 0 = net 0) whose EtherCAT net holds:
+   its callers. Its boards are the PCI boards of the stand-in PC: the Win32_PnPEntity lines of the
+   device list (the file named by ELVAVIA_MACHINE, or machine.txt beside this library), numbered
+   0, 1, ... in list order (PhysId = net). Two board types:
+   LX550 (SUBSYS_A55F5032), whose EtherCAT net holds
      slave 0  16-channel digital input      slave 4  3-channel counter (3-byte records in its InPDO)
      slave 1  16-channel digital output     slave 5-7 servo drives = axes 0, 1, 2 (axis 1 has the
      slave 2  4-channel analog input                   vendor ID the library treats as OMRON)
      slave 3  4-channel analog output
+   LX551 (SUBSYS_A5505032), whose net holds a 16-channel digital input (slave 0) and the CiA 402
+   slave drives the library runs through their process data (Info_Axis_EtherCAT_Slave):
+     slave 1  EMS (1 axis)    slave 2  ETS-MC02P (2 axes)    slave 3  ETS-OHT (2 axes)
+     slave 4  CMC (6 axes, then a SUM record); their aliases number the axes 0 to 10.
    The machine is wired: DI channel n reads DO channel n, AI channel n reads AO channel n, counter
    channel n counts the rising edges of DO channel n. Every slave keeps CoE SDO objects, its slice
    of the net's InPDO/OutPDO images, an EEPROM and ESC registers. Axes move in time at their speed
    (positions are computed from the clock when asked); blocking calls wait until the move ends.
-   List motion only keeps its settings and counts the items queued. Every call returns its error
-   code (0 = success) unless it returns a value, and writes it to the last parameter.
-   ecGn_LoadDevice (re)initialises the whole machine; ecGn_LoadDeviceEx is left out, the loader
-   falls back to ecGn_LoadDevice. */
+   List motion: while a list is begun, interpolated moves of its axes and delays are queued (each
+   with the speed pattern and step ID set at that time); a running list starts them one after the
+   other, each where the last one ended in time, and reports the running step and the steps left.
+   The slave drives run in a bus cycle of their own (a thread, every 0.2 ms): each reads its
+   OutPDO record (control word, mode, target) and answers in its InPDO record as a CiA 402 drive:
+   state machine, profile position moves on the rising edge of bit 4 (bit 6 relative, bit 8 halt)
+   at the profile velocity 0x6081, homing to the home switch, fault reset on bit 7, position reset
+   on bit 11, and a fault when the axis runs past the end of its travel.
+   Every call returns its error code (0 = success) unless it returns a value, and writes it to the
+   last parameter. ecGn_LoadDevice (re)initialises the whole machine; ecGn_LoadDeviceEx is left
+   out, the loader falls back to ecGn_LoadDevice. */
+#define _GNU_SOURCE
+#include <dlfcn.h>
 #include <math.h>
+#include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -31,13 +48,16 @@ enum {
 
 #define MAX_SLV 16
 #define MAX_AX 8
-#define MAX_SDO 48
+#define MAX_SDO 160
 #define IMG 1024
 #define EEPR 512
 #define REGS 0x1000
 #define PC1 256
 #define PC2 64
 #define NMAP 16
+#define LMQ 128
+#define MAX_BOARDS 4
+#define MAX_DRV 16
 #define HOME_SENSOR -10000.0   /* machine position of each axis's home sensor, in pulses */
 
 /* ---- slave types ---- */
@@ -46,7 +66,16 @@ typedef struct {
     uint8_t axisType, axisCount;     /* TEcModDevType: 0 I/O module, 1 drive axis of the master */
     int di, dout, ai, ao, cnt;       /* channel counts */
     int inSize, outSize;             /* PDO bytes */
+    int drv;                         /* slave drive kind (D_...), its axes are axisCount */
 } SlvType;
+
+/* Slave drives: PDO record sizes per axis, offsets of Velocity_Actual_Value and Digital_Input in
+   the InPDO record (0 = none), and whether the target and the drive's objects are floats; as the
+   structs of src/EtherCAT/Slave.cs (Pack = 1). */
+enum { D_NONE, D_OHT, D_MC02P, D_EMS, D_CMC };
+static const struct { int in, out, vel, di, flt; } DK[] = {
+    { 0, 0, 0, 0, 0 }, { 11, 9, 0, 7, 0 }, { 15, 9, 7, 11, 1 }, { 15, 9, 7, 11, 0 }, { 11, 13, 7, 0, 0 },
+};
 
 #define OWN 0xAAAAAAAAu
 static const SlvType T_DI16 = { OWN, 0x5032E016, 0, 0, 16, 0, 0, 0, 0, 2, 0 };
@@ -57,11 +86,17 @@ static const SlvType T_CNT3 = { OWN, 0x50323552, 0, 0, 0, 0, 0, 0, 3, 9, 0 };
 static const SlvType T_SERVO = { 0x00000100, 0x00010001, 1, 1, 0, 0, 0, 0, 0, 10, 10 };
 static const SlvType T_SERVO_O = { 0x00000083, 0x00020001, 1, 1, 0, 0, 0, 0, 0, 10, 10 };
 
+static const SlvType T_EMS = { OWN, 0x5032B761, 2, 1, 0, 0, 0, 0, 0, 15, 9, D_EMS };
+static const SlvType T_MC02P = { OWN, 0x50324762, 2, 2, 0, 0, 0, 0, 0, 30, 18, D_MC02P };
+static const SlvType T_OHT = { OWN, 0x5032D752, 2, 2, 0, 0, 0, 0, 0, 22, 18, D_OHT };
+static const SlvType T_CMC = { OWN, 0x50323766, 2, 6, 0, 0, 0, 0, 0, 77, 91, D_CMC };
+
 static const SlvType *const NET0[] = { &T_DI16, &T_DO16, &T_AI4, &T_AO4, &T_CNT3, &T_SERVO, &T_SERVO_O, &T_SERVO };
-static const struct { int physId, prodId, nslv; const SlvType *const *slv; } BOARDS[] = {
-    { 0, 0xA55F, 8, NET0 },
+static const SlvType *const NET1[] = { &T_DI16, &T_EMS, &T_MC02P, &T_OHT, &T_CMC };
+static const struct { const char *subsys; int prodId, nslv; const SlvType *const *slv; } BTYPES[] = {
+    { "SUBSYS_A55F5032", 0xA55F, 8, NET0 },
+    { "SUBSYS_A5505032", 0xA550, 5, NET1 },
 };
-#define NBOARDS ((int)(sizeof BOARDS / sizeof BOARDS[0]))
 
 /* ---- structs mirrored from the wrapper ---- */
 typedef struct { int PhysId, ProdId; } TEcDevInfo;
@@ -110,9 +145,26 @@ typedef struct {
     int pc2En; TEcmPC2DHeader pc2; float pc2Tab[PC2 * PC2];
 } Axis;
 
-typedef struct { int n, ax[MAX_AX], vec, mode; double ini, end, work, acc, dec; } IxMap;
+typedef struct { int vec, mode; double ini, end, work, acc, dec; } IxSpd;
+typedef struct { int n, ax[MAX_AX]; IxSpd s; } IxMap;
 typedef struct { int active, arc; double t0, dur, p0[MAX_AX], p1[MAX_AX], cx, cy, r, a0, sweep; } IxMove;
-typedef struct { int begun, running, mask1, mask2, depth, stepId, queued, state; } LmMap;
+
+/* A list step: an interpolated move of map m (op, its arguments) or a delay, queued at time tq. */
+enum { OP_LINE = 1, OP_ARC_ANG, OP_ARC_POS, OP_ARC_3P, OP_DELAY };
+typedef struct { int op, m, rel, dir, stepId; double a[MAX_AX], tq; IxSpd s; } LmItem;
+typedef struct {
+    int begun, running, stopping, paused, cur, mask1, mask2, depth, stepId, head, count;
+    double last, end;                           /* end time of the last step, of a running delay */
+    LmItem q[LMQ], run;                         /* queue ring, the running (or last) step */
+} LmMap;
+
+/* One axis of a slave drive: CiA 402 state, motion in drive units (org = position value at the
+   machine's zero), homing status (1 attained, 2 error). */
+enum { S_SOD, S_RTSO, S_SO, S_OE };
+typedef struct {
+    int slv, k, kind, state, fault, lastCw, ack, mode, moving, homing, hstat;
+    double pos, org, p0, dist, sgn, v, t0;
+} Drive;
 
 typedef struct {
     int id, prodId, nslv, nax, semg, semgDecel;
@@ -122,10 +174,17 @@ typedef struct {
     IxMap map[NMAP];
     IxMove ix[NMAP];
     LmMap lm[NMAP];
+    int ndrv;
+    Drive drv[MAX_DRV];
 } Net;
 
-static Net nets[NBOARDS];
-static int loaded;
+static Net nets[MAX_BOARDS];
+static int nboards, btype[MAX_BOARDS], loaded;
+/* mx guards the master's axes, interpolation and lists (the G-code run polls from two threads),
+   dmx the slave drives and the CoE objects (the drives' bus cycle runs in its own thread). */
+static pthread_mutex_t mx = PTHREAD_RECURSIVE_MUTEX_INITIALIZER_NP, dmx = PTHREAD_RECURSIVE_MUTEX_INITIALIZER_NP;
+#define LOCK(m) pthread_mutex_lock(&m)
+#define UNLOCK(m) pthread_mutex_unlock(&m)
 
 static double now(void)
 {
@@ -154,17 +213,148 @@ static void sdo_put(Slave *s, int idx, int sub, int len, uint32_t v)
     memcpy(o->data, &v, 4);
 }
 
+/* Numeric objects: 4-byte objects of a float drive hold floats, the others integers. */
+static void obj_put(Slave *s, int idx, int sub, int len, int flt, double v)
+{
+    uint32_t raw = (uint32_t)(int32_t)lround(v);
+    float f = (float)v;
+    if (flt && len == 4) memcpy(&raw, &f, 4);
+    sdo_put(s, idx, sub, len, raw);
+}
+
+static double obj_get(Slave *s, int idx, int sub, int flt)
+{
+    SdoObj *o = sdo_find(s, idx, sub, 0);
+    int32_t i = 0;
+    float f;
+    if (!o) return 0;
+    if (flt && o->len == 4) return memcpy(&f, o->data, 4), f;
+    memcpy(&i, o->data, o->len < 4 ? o->len : 4);
+    return o->len == 1 ? (int8_t)i : o->len == 2 ? (int16_t)i : i;
+}
+
+/* ---- slave drives (CiA 402) ---- */
+#define TRAVEL 1000000.0    /* end of travel on either side of the machine's zero, drive units */
+#define HOME_SW -2000.0     /* machine position of the home switch */
+
+/* The objects of axis k: CiA 402 ones 0x800 apart, the maker's 0x2000/0x2001 blocks 16 apart. */
+static const struct { uint16_t idx, step; uint8_t sub, len; double v; } DRV_OBJ[] = {
+    { 0x6081, 0x800, 0, 4, 100000 }, { 0x6083, 0x800, 0, 4, 1000000 }, { 0x6084, 0x800, 0, 4, 1000000 },
+    { 0x6086, 0x800, 0, 2, 0 }, { 0x607F, 0x800, 0, 4, 1000000 }, { 0x607D, 0x800, 1, 4, -TRAVEL },
+    { 0x607D, 0x800, 2, 4, TRAVEL }, { 0x6098, 0x800, 0, 1, 0 }, { 0x6099, 0x800, 1, 4, 20000 },
+    { 0x6099, 0x800, 2, 4, 2000 }, { 0x609A, 0x800, 0, 4, 1000000 }, { 0x607C, 0x800, 0, 4, 0 },
+    { 0x605D, 0x800, 0, 2, 1 }, { 0x2001, 16, 1, 4, 1 }, { 0x2001, 16, 2, 4, 1 },
+    { 0x2000, 16, 1, 1, 0 }, { 0x2000, 16, 2, 1, 0 }, { 0x2000, 16, 3, 1, 0 }, { 0x2000, 16, 4, 1, 0 },
+    { 0x2000, 16, 6, 1, 0 }, { 0x2000, 16, 7, 1, 0 }, { 0x2000, 16, 9, 1, 0 }, { 0x2000, 16, 0xA, 1, 0 },
+};
+
+static double drv_obj(Net *n, Drive *d, int idx, int sub)
+{
+    return obj_get(&n->slv[d->slv], idx + (idx >= 0x6000 ? 0x800 : 16) * d->k, sub, DK[d->kind].flt);
+}
+
+static void drv_go(Drive *d, double target, double v, double t)
+{
+    if (!(v > 0)) return;
+    d->p0 = d->pos, d->dist = fabs(target - d->pos), d->sgn = target >= d->pos ? 1 : -1;
+    d->v = v, d->t0 = t, d->moving = 1;
+}
+
+/* One bus cycle of one drive axis: read its OutPDO record, move, answer in its InPDO record. */
+static void drv_cycle(Net *n, Drive *d, double t)
+{
+    static const uint16_t SW[] = { 0x40, 0x21, 0x23, 0x27 };
+    Slave *s = &n->slv[d->slv];
+    uint8_t *o = n->out + s->outOfs + d->k * DK[d->kind].out, *in = n->in + s->inOfs + d->k * DK[d->kind].in;
+    int32_t cw, ti;
+    float tf;
+    memcpy(&cw, o, 4), memcpy(&ti, o + 5, 4), memcpy(&tf, o + 5, 4);
+    double target = DK[d->kind].flt ? tf : ti;
+    int rise = cw & ~d->lastCw;
+    d->lastCw = cw;
+    if (d->moving) {
+        double run = d->v * (t - d->t0);
+        d->pos = d->p0 + d->sgn * fmin(run, d->dist);
+        if (run >= d->dist) {
+            d->moving = 0;
+            if (d->homing) d->homing = 0, d->hstat = 1, d->pos = drv_obj(n, d, 0x607C, 0), d->org = d->pos - HOME_SW;
+        }
+        if (fabs(d->pos - d->org) > TRAVEL)
+            d->pos = d->org + copysign(TRAVEL, d->pos - d->org), d->moving = d->homing = 0, d->fault = 1;
+    }
+    /* The drive walks through the states the control word allows; a fault waits for bit 7. */
+    if (d->fault) { if (rise & 0x80) d->fault = 0, d->state = S_SOD; }
+    else d->state = (cw & 6) != 6 ? S_SOD : !(cw & 1) ? S_RTSO : !(cw & 8) ? S_SO : S_OE;
+    if (o[4] == 1 || o[4] == 6) d->mode = o[4];
+    if (d->state != S_OE || d->fault || (cw & 0x100)) d->moving = d->homing = 0;
+    else if ((rise & 0x10) && d->mode == 6) {
+        double v = drv_obj(n, d, 0x6099, 1);
+        d->hstat = v > 0 ? 0 : 2;
+        if (v > 0) drv_go(d, d->org + HOME_SW, v, t), d->homing = 1;
+    } else if (rise & 0x10) {
+        double tgt = cw & 0x40 ? d->pos + target : target;
+        if (drv_obj(n, d, 0x2000, 0xA)) tgt = fmin(fmax(tgt, drv_obj(n, d, 0x607D, 1)), drv_obj(n, d, 0x607D, 2));
+        drv_go(d, tgt, drv_obj(n, d, 0x6081, 0), t);
+    }
+    if ((rise & 0x800) && !d->moving) d->org -= d->pos, d->pos = 0;
+    d->ack = (cw & 0x10) && (d->ack || (rise & 0x10));
+    uint16_t sw = (uint16_t)((d->fault ? 0x08 : SW[d->state]) | 0x200 | !d->moving << 10
+        | (d->mode == 6 ? (d->hstat == 1) << 12 | (d->hstat == 2) << 13 : d->ack << 12));
+    int32_t p = (int32_t)lround(d->pos), v = d->moving ? (int32_t)lround(d->sgn * d->v) : 0;
+    uint32_t di = (uint32_t)d->fault | (uint32_t)(!d->fault && d->state != S_SOD) << 1 | (uint32_t)(!d->fault && d->state == S_OE) << 16;
+    memcpy(in, &sw, 2), in[2] = (uint8_t)d->mode, memcpy(in + 3, &p, 4);
+    if (DK[d->kind].vel) memcpy(in + DK[d->kind].vel, &v, 4);
+    if (DK[d->kind].di) memcpy(in + DK[d->kind].di, &di, 4);
+}
+
+static void *bus_cycle(void *arg)
+{
+    for (;;) {
+        int any = 0;
+        LOCK(dmx);
+        double t = now();
+        for (int b = 0; b < nboards; b++)
+            for (int i = 0; i < nets[b].ndrv; i++) drv_cycle(&nets[b], &nets[b].drv[i], t), any = 1;
+        UNLOCK(dmx);
+        usleep(any ? 200 : 10000);
+    }
+    return NULL;
+}
+
+static void start_bus(void)
+{
+    pthread_t th;
+    if (!pthread_create(&th, NULL, bus_cycle, NULL)) pthread_detach(th);
+}
+
 /* ---- load ---- */
+/* The boards are the PCI boards of the stand-in PC's device list, in list order. */
+static void find_boards(void)
+{
+    char path[4096] = "machine.txt", line[1024];
+    const char *env = getenv("ELVAVIA_MACHINE");
+    Dl_info info;
+    if (env && *env) snprintf(path, sizeof path, "%s", env);
+    else if (dladdr((void *)find_boards, &info) && info.dli_fname && strrchr(info.dli_fname, '/'))
+        snprintf(path, sizeof path, "%.*s/machine.txt", (int)(strrchr(info.dli_fname, '/') - info.dli_fname), info.dli_fname);
+    FILE *f = fopen(path, "r");
+    nboards = 0;
+    while (f && nboards < MAX_BOARDS && fgets(line, sizeof line, f))
+        for (int t = 0; strstr(line, "Win32_PnPEntity") && t < (int)(sizeof BTYPES / sizeof BTYPES[0]); t++)
+            if (strstr(line, BTYPES[t].subsys)) btype[nboards++] = t;
+    if (f) fclose(f);
+}
+
 static void init_net(Net *n, int b)
 {
-    int in = 0, out = 0, di = 0, dout = 0, ai = 0, ao = 0;
+    int in = 0, out = 0, di = 0, dout = 0, ai = 0, ao = 0, type = btype[b];
     memset(n, 0, sizeof *n);
-    n->id = BOARDS[b].physId;
-    n->prodId = BOARDS[b].prodId;
-    n->nslv = BOARDS[b].nslv;
+    n->id = b;
+    n->prodId = BTYPES[type].prodId;
+    n->nslv = BTYPES[type].nslv;
     for (int i = 0; i < n->nslv; i++) {
         Slave *s = &n->slv[i];
-        const SlvType *t = s->t = BOARDS[b].slv[i];
+        const SlvType *t = s->t = BTYPES[type].slv[i];
         s->phys = (uint16_t)(0x3E9 + i);
         s->inOfs = in, s->outOfs = out, s->diCh = di, s->doCh = dout, s->aiCh = ai, s->aoCh = ao;
         in += t->inSize, out += t->outSize, di += t->di, dout += t->dout, ai += t->ai, ao += t->ao;
@@ -201,26 +391,38 @@ static void init_net(Net *n, int b)
             a->msMaster = -1, a->msRatio = 1;
             n->nax++;
         }
+        if (t->drv) s->alias = (uint16_t)(n->ndrv + 1);
+        for (int k = 0; t->drv && k < t->axisCount; k++) {
+            Drive *d = &n->drv[n->ndrv++];
+            d->slv = i, d->k = k, d->kind = t->drv, d->state = S_SOD;
+            for (int j = 0; j < (int)(sizeof DRV_OBJ / sizeof DRV_OBJ[0]); j++)
+                obj_put(s, DRV_OBJ[j].idx + DRV_OBJ[j].step * k, DRV_OBJ[j].sub, DRV_OBJ[j].len, DK[t->drv].flt, DRV_OBJ[j].v);
+        }
     }
 }
 
 int ecGn_LoadDevice(int *err)
 {
-    for (int b = 0; b < NBOARDS; b++) init_net(&nets[b], b);
+    static pthread_once_t once = PTHREAD_ONCE_INIT;
+    pthread_once(&once, start_bus);
+    LOCK(mx), LOCK(dmx);
+    find_boards();
+    for (int b = 0; b < nboards; b++) init_net(&nets[b], b);
     loaded = 1;
+    UNLOCK(dmx), UNLOCK(mx);
     return *err = 0;
 }
 
 int ecGn_GetNumDevices(int *err)
 {
     *err = loaded ? 0 : E_NOT_LOADED;
-    return loaded ? NBOARDS : 0;
+    return loaded ? nboards : 0;
 }
 
 int ecGn_GetDevInfo(int devIndex, TEcDevInfo *d, int *err)
 {
     if (!loaded) return *err = E_NOT_LOADED;
-    if (devIndex < 0 || devIndex >= NBOARDS) return *err = E_DEVIDX;
+    if (devIndex < 0 || devIndex >= nboards) return *err = E_DEVIDX;
     d->PhysId = nets[devIndex].id;
     d->ProdId = nets[devIndex].prodId;
     return *err = 0;
@@ -231,7 +433,7 @@ static Net *net_of(int id, int *err)
 {
     *err = 0;
     if (!loaded) { *err = E_NOT_LOADED; return NULL; }
-    for (int i = 0; i < NBOARDS; i++) if (nets[i].id == id) return &nets[i];
+    for (int i = 0; i < nboards; i++) if (nets[i].id == id) return &nets[i];
     *err = E_NETID;
     return NULL;
 }
@@ -262,6 +464,7 @@ static Slave *slv_phys(int net, int phys, Net **pn, int *err)
 }
 
 static void update(Net *n, Axis *a);
+static void lm_poll(Net *n);
 
 static Axis *ax_of(int net, int ax, Net **pn, int *err)
 {
@@ -269,6 +472,7 @@ static Axis *ax_of(int net, int ax, Net **pn, int *err)
     if (pn) *pn = n;
     if (!n) return NULL;
     if (ax < 0 || ax >= n->nax) { *err = E_CHANNEL; return NULL; }
+    lm_poll(n);
     update(n, &n->ax[ax]);
     return &n->ax[ax];
 }
@@ -569,17 +773,18 @@ static int sdo_rw(Slave *s, int idx, int sub, int size, void *buf, int wr, int *
 {
     if (!s) return *err;
     if (size < 1 || size > 64) return *err = E_FUNC_ARG;
+    LOCK(dmx);
     SdoObj *o = sdo_find(s, idx, sub, wr);
-    if (!o) return *err = E_SDO_ABORT;
-    if (wr) {
+    if (o && wr) {
         memset(o->data, 0, sizeof o->data);
         memcpy(o->data, buf, (size_t)size);
         o->len = (uint8_t)size;
-    } else {
+    } else if (o) {
         memset(buf, 0, (size_t)size);
         memcpy(buf, o->data, (size_t)(size < o->len ? size : o->len));
     }
-    return 0;
+    UNLOCK(dmx);
+    return *err = o ? 0 : E_SDO_ABORT;
 }
 
 #define SDO_A(name, T, wr) int name(int net, int idx, int index, int sub, int compt, int size, T buf, int *err) \
@@ -631,6 +836,7 @@ static void ix_update(Net *n, int m);
 
 static void update(Net *n, Axis *a)
 {
+    LOCK(mx);
     if (a->kind == M_PTP || a->kind == M_VEL || a->kind == M_HOME) {
         double d = (now() - a->t0) * a->v;
         if (d < a->dist) a->pos = a->p0 + a->sgn * d;
@@ -645,6 +851,7 @@ static void update(Net *n, Axis *a)
         if (!m->msOn) update(n, m);
         a->pos = a->msBase + a->msRatio * (m->pos - a->msMBase);
     }
+    UNLOCK(mx);
 }
 
 static double interp(const double *x, const double *y, int cnt, double v)
@@ -823,12 +1030,16 @@ int ecmMxSt_IsBusy(int net, int cnt, int *axes, int *err)
 }
 
 /* ---- interpolation: maps 0..15, the first two mapped axes form the arc plane ---- */
+static void lm_poll(Net *n);
+static __thread int inList;            /* set while a list starts one of its steps */
+
 static IxMap *map_of(int net, int m, Net **pn, int *err)
 {
     Net *n = net_of(net, err);
     *pn = n;
     if (!n) return NULL;
     if (m < 0 || m >= NMAP) { *err = E_IXMAP; return NULL; }
+    lm_poll(n);
     return &n->map[m];
 }
 
@@ -858,7 +1069,9 @@ int ecmIxCfg_SetSpeedPatt(int net, int m, int vec, int mode, double ini, double 
     IxMap *p = map_of(net, m, &n, err);
     if (!p) return *err;
     if (!(work > 0)) return *err = E_SPEED;
-    p->vec = vec, p->mode = mode, p->ini = ini, p->end = end, p->work = work, p->acc = acc, p->dec = dec;
+    LOCK(mx);
+    p->s = (IxSpd){ vec, mode, ini, end, work, acc, dec };
+    UNLOCK(mx);
     return 0;
 }
 
@@ -867,7 +1080,9 @@ int ecmIxCfg_GetSpeedPatt(int net, int m, int *vec, int *mode, double *ini, doub
     Net *n;
     IxMap *p = map_of(net, m, &n, err);
     if (!p) return *err;
-    *vec = p->vec, *mode = p->mode, *ini = p->ini, *end = p->end, *work = p->work, *acc = p->acc, *dec = p->dec;
+    LOCK(mx);
+    *vec = p->s.vec, *mode = p->s.mode, *ini = p->s.ini, *end = p->s.end, *work = p->s.work, *acc = p->s.acc, *dec = p->s.dec;
+    UNLOCK(mx);
     return 0;
 }
 
@@ -875,9 +1090,9 @@ static void ix_update(Net *n, int m)
 {
     IxMove *x = &n->ix[m];
     IxMap *p = &n->map[m];
-    if (!x->active) return;
-    double s = x->dur > 0 ? fmin(1, (now() - x->t0) / x->dur) : 1;
-    for (int k = 0; k < p->n; k++) {
+    LOCK(mx);
+    double s = x->active ? (x->dur > 0 ? fmin(1, (now() - x->t0) / x->dur) : 1) : 0;
+    for (int k = 0; x->active && k < p->n; k++) {
         Axis *a = &n->ax[p->ax[k]];
         double u = x->p0[k] + (x->p1[k] - x->p0[k]) * s;
         if (x->arc && k < 2) u = k == 0 ? x->cx + x->r * cos(x->a0 + x->sweep * s) : x->cy + x->r * sin(x->a0 + x->sweep * s);
@@ -885,6 +1100,26 @@ static void ix_update(Net *n, int m)
         if (s >= 1) a->kind = M_IDLE;
     }
     if (s >= 1) x->active = 0;
+    UNLOCK(mx);
+}
+
+/* While a list whose axis mask holds all axes of map m is begun, a move of m is queued there:
+   returns 1 (and the queue's error) instead of moving. */
+static int lm_push(Net *n, LmMap *l, int op, int m, int rel, int dir, const double *a, int na);
+
+static int lm_capture(int net, int m, int op, int rel, int dir, const double *a, int na, int *err)
+{
+    int e, found = 0;
+    Net *n = net_of(net, &e);
+    if (!n || inList || m < 0 || m >= NMAP) return 0;
+    LOCK(mx);
+    unsigned mask = 0;
+    for (int k = 0; k < n->map[m].n; k++) mask |= 1u << n->map[m].ax[k];
+    for (int i = 0; i < NMAP && !found; i++)
+        if (n->lm[i].begun && mask && (n->lm[i].mask1 & mask) == mask)
+            found = 1, *err = lm_push(n, &n->lm[i], op, m, rel, dir, a, na);
+    UNLOCK(mx);
+    return found;
 }
 
 /* Prepares a move of map m: p0 is the start, the caller fills p1 (and the arc). */
@@ -893,7 +1128,7 @@ static IxMove *ix_begin(int net, int m, Net **pn, int minAxes, int *err)
     IxMap *p = map_of(net, m, pn, err);
     if (!p) return NULL;
     if (p->n < minAxes || p->n == 0) { *err = E_IX_AXES; return NULL; }
-    if (!(p->work > 0)) { *err = E_SPEED; return NULL; }
+    if (!(p->s.work > 0)) { *err = E_SPEED; return NULL; }
     for (int k = 0; k < p->n; k++) {
         Axis *a = &(*pn)->ax[p->ax[k]];
         update(*pn, a);
@@ -905,27 +1140,38 @@ static IxMove *ix_begin(int net, int m, Net **pn, int minAxes, int *err)
     return x;
 }
 
-static int ix_go(Net *n, int m, int wait, int *err)
+static int ix_go(Net *n, int m, int *err)
 {
     IxMove *x = &n->ix[m];
     IxMap *p = &n->map[m];
     double lin = 0;
     for (int k = x->arc ? 2 : 0; k < p->n; k++) lin += (x->p1[k] - x->p0[k]) * (x->p1[k] - x->p0[k]);
-    x->dur = (x->arc ? hypot(fabs(x->sweep) * x->r, sqrt(lin)) : sqrt(lin)) / p->work;
+    x->dur = (x->arc ? hypot(fabs(x->sweep) * x->r, sqrt(lin)) : sqrt(lin)) / p->s.work;
     x->t0 = now();
     x->active = 1;
     for (int k = 0; k < p->n; k++) n->ax[p->ax[k]].kind = M_IX, n->ax[p->ax[k]].ixmap = m;
-    if (wait) wait_idle(n, &n->ax[p->ax[0]]);
     return *err = 0;
+}
+
+/* A blocking call waits for the move outside the lock. */
+static int ix_wait(int net, int m, int wait, int *err)
+{
+    int e;
+    Net *n = net_of(net, &e);
+    if (n && !*err && wait) wait_idle(n, &n->ax[n->map[m].ax[0]]);
+    return *err;
 }
 
 static int ix_line(int net, int m, const double *v, int relative, int wait, int *err)
 {
     Net *n;
+    if (lm_capture(net, m, OP_LINE, relative, 0, v, MAX_AX, err)) return *err;
+    LOCK(mx);
     IxMove *x = ix_begin(net, m, &n, 1, err);
-    if (!x) return *err;
-    for (int k = 0; k < n->map[m].n; k++) x->p1[k] = relative ? x->p0[k] + v[k] : v[k];
-    return ix_go(n, m, wait, err);
+    for (int k = 0; x && k < n->map[m].n; k++) x->p1[k] = relative ? x->p0[k] + v[k] : v[k];
+    if (x) ix_go(n, m, err);
+    UNLOCK(mx);
+    return ix_wait(net, m, wait, err);
 }
 
 int ecmIxMot_Line(int net, int m, double *d, int *err) { return ix_line(net, m, d, 1, 1, err); }
@@ -934,7 +1180,7 @@ int ecmIxMot_LineTo(int net, int m, double *p, int *err) { return ix_line(net, m
 int ecmIxMot_LineToStart(int net, int m, double *p, int *err) { return ix_line(net, m, p, 0, 0, err); }
 
 /* Arc around (cx, cy) from the current point, turning sweep radians (positive counter-clockwise). */
-static int ix_arc(int net, int m, double cx, double cy, int relative, double sweep, int wait, int *err)
+static int ix_arc(int net, int m, double cx, double cy, int relative, double sweep, int *err)
 {
     Net *n;
     IxMove *x = ix_begin(net, m, &n, 2, err);
@@ -946,7 +1192,7 @@ static int ix_arc(int net, int m, double cx, double cy, int relative, double swe
     x->sweep = sweep;
     x->p1[0] = cx + x->r * cos(x->a0 + sweep);
     x->p1[1] = cy + x->r * sin(x->a0 + sweep);
-    return ix_go(n, m, wait, err);
+    return ix_go(n, m, err);
 }
 
 static double rad(double deg) { return deg * M_PI / 180; }
@@ -962,7 +1208,12 @@ static double sweep_to(double a0, double a1, int ccw)
 
 static int arc_ang(int net, int m, double cx, double cy, double ang, int relative, int wait, int *err)
 {
-    return ix_arc(net, m, cx, cy, relative, rad(ang), wait, err);
+    double a[] = { cx, cy, ang };
+    if (lm_capture(net, m, OP_ARC_ANG, relative, 0, a, 3, err)) return *err;
+    LOCK(mx);
+    ix_arc(net, m, cx, cy, relative, rad(ang), err);
+    UNLOCK(mx);
+    return ix_wait(net, m, wait, err);
 }
 
 /* Current point of the first two axes of map m, in units. */
@@ -982,27 +1233,36 @@ static void plane(int net, int m, double p[2])
 /* direction 0 clockwise, 1 counter-clockwise; the end point is given absolute or relative. */
 static int arc_pos(int net, int m, double cx, double cy, double ex, double ey, int dir, int relative, int wait, int *err)
 {
-    double p[2];
+    double p[2], a[] = { cx, cy, ex, ey };
+    if (lm_capture(net, m, OP_ARC_POS, relative, dir, a, 4, err)) return *err;
+    LOCK(mx);
     plane(net, m, p);
     if (relative) cx += p[0], cy += p[1], ex += p[0], ey += p[1];
-    double s = sweep_to(atan2(p[1] - cy, p[0] - cx), atan2(ey - cy, ex - cx), dir);
-    return ix_arc(net, m, cx, cy, 0, s, wait, err);
+    ix_arc(net, m, cx, cy, 0, sweep_to(atan2(p[1] - cy, p[0] - cx), atan2(ey - cy, ex - cx), dir), err);
+    UNLOCK(mx);
+    return ix_wait(net, m, wait, err);
 }
 
 /* Arc through the current point, P2 and P3; endAngle 0 ends at P3, otherwise turns that angle. */
 static int arc_3p(int net, int m, double x2, double y2, double x3, double y3, double ang, int relative, int wait, int *err)
 {
-    double p[2];
+    double p[2], a[] = { x2, y2, x3, y3, ang };
+    if (lm_capture(net, m, OP_ARC_3P, relative, 0, a, 5, err)) return *err;
+    LOCK(mx);
     plane(net, m, p);
     if (relative) x2 += p[0], y2 += p[1], x3 += p[0], y3 += p[1];
     double d = 2 * (p[0] * (y2 - y3) + x2 * (y3 - p[1]) + x3 * (p[1] - y2));
-    if (fabs(d) < 1e-12) return *err = E_FUNC_ARG;
-    double s1 = p[0] * p[0] + p[1] * p[1], s2 = x2 * x2 + y2 * y2, s3 = x3 * x3 + y3 * y3;
-    double cx = (s1 * (y2 - y3) + s2 * (y3 - p[1]) + s3 * (p[1] - y2)) / d;
-    double cy = (s1 * (x3 - x2) + s2 * (p[0] - x3) + s3 * (x2 - p[0])) / d;
-    int ccw = d > 0;
-    double s = ang != 0 ? (ccw ? 1 : -1) * fabs(rad(ang)) : sweep_to(atan2(p[1] - cy, p[0] - cx), atan2(y3 - cy, x3 - cx), ccw);
-    return ix_arc(net, m, cx, cy, 0, s, wait, err);
+    if (fabs(d) < 1e-12) *err = E_FUNC_ARG;
+    else {
+        double s1 = p[0] * p[0] + p[1] * p[1], s2 = x2 * x2 + y2 * y2, s3 = x3 * x3 + y3 * y3;
+        double cx = (s1 * (y2 - y3) + s2 * (y3 - p[1]) + s3 * (p[1] - y2)) / d;
+        double cy = (s1 * (x3 - x2) + s2 * (p[0] - x3) + s3 * (x2 - p[0])) / d;
+        int ccw = d > 0;
+        double s = ang != 0 ? (ccw ? 1 : -1) * fabs(rad(ang)) : sweep_to(atan2(p[1] - cy, p[0] - cx), atan2(y3 - cy, x3 - cx), ccw);
+        ix_arc(net, m, cx, cy, 0, s, err);
+    }
+    UNLOCK(mx);
+    return ix_wait(net, m, wait, err);
 }
 
 int ecmIxMot_ArcAng_A_NB(int net, int m, double cx, double cy, double a, int *err) { return arc_ang(net, m, cx, cy, a, 0, 0, err); }
@@ -1018,16 +1278,20 @@ int ecmIxMot_Arc3P_A_Start(int net, int m, double x2, double y2, double x3, doub
 int ecmIxMot_Arc3P_R_NB(int net, int m, double x2, double y2, double x3, double y3, double a, int *err) { return arc_3p(net, m, x2, y2, x3, y3, a, 1, 0, err); }
 int ecmIxMot_Arc3P_R_Start(int net, int m, double x2, double y2, double x3, double y3, double a, int *err) { return arc_3p(net, m, x2, y2, x3, y3, a, 1, 0, err); }
 
+static void ix_halt(Net *n, int m)
+{
+    LOCK(mx);
+    ix_update(n, m);
+    for (int k = 0; n->ix[m].active && k < n->map[m].n; k++) n->ax[n->map[m].ax[k]].kind = M_IDLE;
+    n->ix[m].active = 0;
+    UNLOCK(mx);
+}
+
 int ecmIxMot_Stop(int net, int m, int isDecel, int isWait, int *err)
 {
     Net *n;
-    IxMap *p = map_of(net, m, &n, err);
-    if (!p) return *err;
-    ix_update(n, m);
-    if (n->ix[m].active)
-        for (int k = 0; k < p->n; k++) n->ax[p->ax[k]].kind = M_IDLE;
-    n->ix[m].active = 0;
-    return 0;
+    if (map_of(net, m, &n, err)) ix_halt(n, m);
+    return *err;
 }
 
 int ecmIxSt_IsBusy(int net, int m, int *err)
@@ -1643,27 +1907,107 @@ int ecmSxCfg_PosCorr2D_SetTableFromFile(int net, int ax, const char *file, int *
     return 0;
 }
 
-/* ---- list motion: maps 0..15 keep their settings; commands queue while a list is begun ---- */
+/* ---- list motion: lists 0..15; while begun they queue the moves of their axes and delays ---- */
+static int lm_push(Net *n, LmMap *l, int op, int m, int rel, int dir, const double *a, int na)
+{
+    if (l->count >= LMQ || (l->depth && l->count >= l->depth)) return E_BUFFER;
+    LmItem *it = &l->q[(l->head + l->count++) % LMQ];
+    memset(it, 0, sizeof *it);
+    it->op = op, it->m = m, it->rel = rel, it->dir = dir, it->stepId = l->stepId, it->tq = now();
+    memcpy(it->a, a, sizeof(double) * (size_t)na);
+    if (m >= 0) it->s = n->map[m].s;
+    return 0;
+}
+
+/* Starts a step at time t with the speed pattern it was queued with; the map keeps its own. */
+static void lm_start(Net *n, LmMap *l, const LmItem *it, double t)
+{
+    int err = 0;
+    l->run = *it, l->cur = 1, l->end = t + it->a[0] / 1000;
+    if (it->op == OP_DELAY) return;
+    IxSpd keep = n->map[it->m].s;
+    n->map[it->m].s = it->s;
+    inList = 1;
+    if (it->op == OP_LINE) ix_line(n->id, it->m, it->a, it->rel, 0, &err);
+    else if (it->op == OP_ARC_ANG) arc_ang(n->id, it->m, it->a[0], it->a[1], it->a[2], it->rel, 0, &err);
+    else if (it->op == OP_ARC_POS) arc_pos(n->id, it->m, it->a[0], it->a[1], it->a[2], it->a[3], it->dir, it->rel, 0, &err);
+    else arc_3p(n->id, it->m, it->a[0], it->a[1], it->a[2], it->a[3], it->a[4], it->rel, 0, &err);
+    inList = 0;
+    n->map[it->m].s = keep;
+    if (err) l->cur = l->running = 0;           /* a step that cannot start stops the list */
+    else n->ix[it->m].t0 = t;
+}
+
+/* Brings the running lists up to now: a finished step hands on to the next queued one, which
+   starts when the last one ended (or when it was queued, if later). */
+static void lm_poll(Net *n)
+{
+    if (inList) return;
+    LOCK(mx);
+    double t = now();
+    for (int i = 0; i < NMAP; i++) {
+        LmMap *l = &n->lm[i];
+        while (l->cur || (l->running && l->count)) {
+            if (l->cur && l->run.op == OP_DELAY && l->end > t) break;
+            if (l->cur && l->run.op != OP_DELAY) {
+                ix_update(n, l->run.m);
+                if (n->ix[l->run.m].active) break;
+                l->end = n->ix[l->run.m].t0 + n->ix[l->run.m].dur;
+            }
+            if (l->cur) l->cur = 0, l->last = l->end;
+            if (l->stopping) l->running = l->stopping = 0, l->paused = 1;
+            if (!l->running || !l->count) break;
+            LmItem it = l->q[l->head];
+            l->head = (l->head + 1) % LMQ, l->count--;
+            lm_start(n, l, &it, fmax(l->last, it.tq));
+        }
+    }
+    UNLOCK(mx);
+}
+
 static LmMap *lm_of(int net, int m, int *err)
 {
     Net *n = net_of(net, err);
     if (!n) return NULL;
     if (m < 0 || m >= NMAP) { *err = E_LMMAP; return NULL; }
+    lm_poll(n);
     return &n->lm[m];
 }
+
+/* Step state: 0 idle, 1 paused, 2 a step running, 3 running with every queued step done. */
+static int lm_state(const LmMap *l) { return l->cur ? 2 : l->running ? (l->count ? 2 : 3) : l->paused; }
+
+#define LM_DO(name, stmt) int name(int net, int m, int *err) \
+    { LmMap *l = lm_of(net, m, err); if (l) { LOCK(mx); stmt; UNLOCK(mx); } return *err; }
+LM_DO(ecmLmCtl_End, l->begun = 0)
+LM_DO(ecmLmCtl_ClearQue, l->count = 0)
 
 int ecmLmCtl_Begin(int net, int m, unsigned mask1, int mask2, int *err)
 {
     LmMap *l = lm_of(net, m, err);
-    if (l) l->begun = 1, l->mask1 = (int)mask1, l->mask2 = mask2, l->state = 1;
+    if (l) LOCK(mx), l->begun = 1, l->mask1 = (int)mask1, l->mask2 = mask2, UNLOCK(mx);
     return *err;
 }
 
-int ecmLmCtl_End(int net, int m, int *err) { LmMap *l = lm_of(net, m, err); if (l) l->begun = 0; return *err; }
-int ecmLmCtl_Run(int net, int m, int *err) { LmMap *l = lm_of(net, m, err); if (l) l->running = 1, l->state = 2; return *err; }
-int ecmLmCtl_ClearQue(int net, int m, int *err) { LmMap *l = lm_of(net, m, err); if (l) l->queued = 0; return *err; }
-int ecmLmCfg_SetStepId(int net, int m, int id, int *err) { LmMap *l = lm_of(net, m, err); if (l) l->stepId = id; return *err; }
-int ecmLmSt_GetRemStepCount(int net, int m, int *err) { LmMap *l = lm_of(net, m, err); return l ? l->queued : 0; }
+int ecmLmCtl_Run(int net, int m, int *err)
+{
+    LmMap *l = lm_of(net, m, err);
+    if (!l) return *err;
+    LOCK(mx);
+    if (!l->running) l->last = fmax(l->last, now());
+    l->running = 1, l->stopping = l->paused = 0;
+    UNLOCK(mx);
+    return 0;
+}
+
+int ecmLmCfg_SetStepId(int net, int m, int id, int *err)
+{
+    LmMap *l = lm_of(net, m, err);
+    if (l) LOCK(mx), l->stepId = id, UNLOCK(mx);
+    return *err;
+}
+
+int ecmLmSt_GetRemStepCount(int net, int m, int *err) { LmMap *l = lm_of(net, m, err); return l ? l->count : 0; }
 
 int ecmLmCfg_SetQueDepth(int net, int m, int depth, int *err)
 {
@@ -1676,32 +2020,50 @@ int ecmLmCfg_SetQueDepth(int net, int m, int depth, int *err)
 
 int ecmLmCmd_Delay(int net, int m, int ms, int *err)
 {
+    int e;
+    double a = ms;
     LmMap *l = lm_of(net, m, err);
     if (!l) return *err;
     CHECK(ms >= 0, E_FUNC_ARG)
-    if (l->begun) l->queued++;
-    return 0;
+    LOCK(mx);
+    *err = l->begun ? lm_push(net_of(net, &e), l, OP_DELAY, -1, 0, 0, &a, 1) : 0;
+    UNLOCK(mx);
+    return *err;
 }
 
+/* Stop: after the running step (comptCur), the list pauses; otherwise the step halts at once. */
 int ecmLmCtl_Stop(int net, int m, int comptCur, int decelMs, int *err)
 {
+    int e;
     LmMap *l = lm_of(net, m, err);
-    if (l) l->running = 0, l->state = 0;
-    return *err;
+    if (!l) return *err;
+    LOCK(mx);
+    if (comptCur && l->cur) l->stopping = 1;
+    else {
+        if (l->cur && l->run.op != OP_DELAY) ix_halt(net_of(net, &e), l->run.m);
+        l->paused = comptCur && l->running, l->running = l->cur = l->stopping = 0;
+    }
+    UNLOCK(mx);
+    return 0;
 }
 
 int ecmLmSt_GetRunStepInfo(int net, int m, int *cmd, int *param, int *state, int *err)
 {
     LmMap *l = lm_of(net, m, err);
-    if (l) *cmd = 0, *param = l->stepId, *state = l->state;
+    if (l) LOCK(mx), *cmd = l->run.op, *param = l->run.stepId, *state = lm_state(l), UNLOCK(mx);
     return *err;
 }
 
 int ecmLmResetAll(int net, int *err)
 {
     Net *n = net_of(net, err);
-    if (n) memset(n->lm, 0, sizeof n->lm);
-    return *err;
+    if (!n) return *err;
+    LOCK(mx);
+    for (int i = 0; i < NMAP; i++)
+        if (n->lm[i].cur && n->lm[i].run.op != OP_DELAY) ix_halt(n, n->lm[i].run.m);
+    memset(n->lm, 0, sizeof n->lm);
+    UNLOCK(mx);
+    return 0;
 }
 
 /* ---- axis list ---- */
