@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using ElvaVia.IO;
@@ -24,16 +23,6 @@ namespace ElvaVia.Tests
                 body();
             }
             finally { Machine.Stop(daemon); }
-        }
-
-        static void WaitWhile(Func<bool> busy)
-        {
-            var watch = Stopwatch.StartNew();
-            while (busy())
-            {
-                Assert.True(watch.ElapsedMilliseconds < 5000, "still busy after 5 s");
-                Thread.Sleep(5);
-            }
         }
 
         static string Io(DevInfo_IO io) => $"{io.Name} {io.chOffset}+{io.chCount}";
@@ -194,10 +183,10 @@ namespace ElvaVia.Tests
                 Assert.True(ax.SxIsBusy());
                 Assert.Equal(1, ax.MotorState);
                 Assert.True(ax.CommandSpeed > 0);
-                WaitWhile(ax.SxIsBusy);
+                Machine.WaitWhile(ax.SxIsBusy);
                 Assert.Equal((500.0, 0), (ax.CommandPosition, ax.MotorState));
                 Assert.True(ax.SxMoveToStart(0));
-                WaitWhile(ax.SxIsBusy);
+                Machine.WaitWhile(ax.SxIsBusy);
                 Assert.Equal(0, ax.FeedbackPosition);
 
                 Assert.True(ax.SxVMoveStart(1));                       // jog in the minus direction
@@ -250,7 +239,7 @@ namespace ElvaVia.Tests
                 ax.HomeMoveStart(0);
                 Assert.Equal(1, ax.HomeIsBusy);
                 Assert.Equal(3, ax.MotorState);
-                WaitWhile(() => ax.HomeIsBusy == 1);
+                Machine.WaitWhile(() => ax.HomeIsBusy == 1);
                 Assert.Equal((1, 0.0, 0.0), (ax.HomeSuccess, ax.CommandPosition, ax.FeedbackPosition));
 
                 // with the servo off the axis never reaches the origin sensor
@@ -273,10 +262,10 @@ namespace ElvaVia.Tests
                 int err = 0;
                 Assert.True(m.MxMoveStart(2, xy, new[] { 300.0, -200.0 }));
                 Assert.True(m.MxIsBusy(2, xy));
-                WaitWhile(() => m.MxIsBusy(2, xy));
+                Machine.WaitWhile(() => m.MxIsBusy(2, xy));
                 Assert.Equal((300.0, -200.0), (m[0].CommandPosition, m[1].CommandPosition));
                 Assert.True(m.MxMoveToStart(2, xy, new[] { 0.0, 0.0 }));
-                WaitWhile(() => m.MxIsBusy(2, xy));
+                Machine.WaitWhile(() => m.MxIsBusy(2, xy));
                 Assert.True(m.MxVMoveStart(2, xy, new[] { 0, 1 }));
                 Thread.Sleep(30);
                 Assert.True(m.MxStop(2, xy));
@@ -299,7 +288,7 @@ namespace ElvaVia.Tests
                 At(-500, 0);
                 Assert.True(m.IxLineStart(0, new[] { 500.0, 0 }, ref err));
                 Assert.True(m.IxIsBusy(0, ref err));
-                WaitWhile(() => m.IxIsBusy(0, ref err));
+                Machine.WaitWhile(() => m.IxIsBusy(0, ref err));
                 At(0, 0);
                 Assert.True(m.IxLineStart(0, new[] { 1e6, 1e6 }, ref err));
                 Assert.True(m.IxStop(0, 0, ref err));
@@ -327,7 +316,7 @@ namespace ElvaVia.Tests
 
                 dev.LmStart(0);
                 Assert.True(m[1].SxIsBusy());
-                WaitWhile(() => m[0].SxIsBusy() || m[1].SxIsBusy());
+                Machine.WaitWhile(() => m[0].SxIsBusy() || m[1].SxIsBusy());
                 Assert.Equal((200.0, -50.0), (m[0].CommandPosition, m[1].CommandPosition));
 
                 dev.LmStart(0);

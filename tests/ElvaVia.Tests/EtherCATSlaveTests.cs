@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using ElvaVia.EtherCAT;
 using Xunit;
@@ -32,15 +31,7 @@ namespace ElvaVia.Tests
         static Info_Axis_EtherCAT_Slave Axis(Info_Dev dev, int id) => (Info_Axis_EtherCAT_Slave)dev.Motion.axisList.Single(a => a.ID == id);
 
         /// <summary>Reads the drive's InPDO until done holds, as a caller's monitor loop does.</summary>
-        static void WaitFor(Info_Axis_EtherCAT_Slave ax, Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            for (ax.ReadInPDO(); !done(); ax.ReadInPDO())
-            {
-                Assert.True(sw.ElapsedMilliseconds < 5000, "timed out");
-                System.Threading.Thread.Sleep(1);
-            }
-        }
+        static void WaitFor(Info_Axis_EtherCAT_Slave ax, Func<bool> done) => Machine.WaitUntil(() => { ax.ReadInPDO(); return done(); });
 
         static Info_Axis_EtherCAT_Slave ServoOn(Info_Dev dev, int id)
         {

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -36,12 +35,6 @@ namespace ElvaVia.Tests
                 ax.WorkSpeed = workSpeed;
             }
             return mot;
-        }
-
-        static void WaitUntil(Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done()) { Assert.True(sw.ElapsedMilliseconds < 5000, "timed out"); System.Threading.Thread.Sleep(2); }
         }
 
         [Fact]
@@ -222,19 +215,19 @@ namespace ElvaVia.Tests
             Assert.Equal(3, ax.MotorState);
             Assert.Equal(1, ax.MioState >> (int)Item.MioState_S_Ecat.BUSY & 1);
             Assert.Equal(5000, ax.CommandSpeed);
-            WaitUntil(() => !ax.SxIsBusy());
+            Machine.WaitUntil(() => !ax.SxIsBusy());
             Assert.Equal(1750, ax.CommandPosition);
             Assert.Equal(0, ax.MotorState);
             Assert.Equal(1, ax.MioState >> (int)Item.MioState_S_Ecat.INP & 1);
             Assert.True(ax.SxMoveToStart(0));
-            WaitUntil(() => !ax.SxIsBusy());
+            Machine.WaitUntil(() => !ax.SxIsBusy());
             Assert.Equal(0, ax.CommandPosition);
             Assert.True(ax.SxMove(1000, 0));                     // not blocking
             Assert.True(ax.SxIsBusy());
-            WaitUntil(() => !ax.SxIsBusy());
+            Machine.WaitUntil(() => !ax.SxIsBusy());
 
             Assert.True(ax.SxVMoveStart(1));
-            WaitUntil(() => ax.CommandPosition > 200);
+            Machine.WaitUntil(() => ax.CommandPosition > 200);
             Assert.True(ax.SxIsBusy());
             Assert.True(ax.SxStop(0));
             Assert.False(ax.SxIsBusy());
@@ -242,7 +235,7 @@ namespace ElvaVia.Tests
             System.Threading.Thread.Sleep(20);
             Assert.Equal(stopped, ax.CommandPosition);
             Assert.True(ax.SxVMoveStart(0));
-            WaitUntil(() => ax.CommandPosition < stopped - 200);
+            Machine.WaitUntil(() => ax.CommandPosition < stopped - 200);
             Assert.True(ax.SxStopEmg());
             Assert.False(ax.SxIsBusy());
 
@@ -272,7 +265,7 @@ namespace ElvaVia.Tests
             ax.HomeMoveStart(0);
             Assert.Equal(1, ax.HomeIsBusy);
             Assert.True(ax.SxIsBusy());
-            WaitUntil(() => ax.HomeIsBusy == 0);
+            Machine.WaitUntil(() => ax.HomeIsBusy == 0);
             Assert.Equal(1, ax.HomeSuccess);
             Assert.Equal(0, ax.CommandPosition);
             Assert.Equal(1, ax.MioState >> (int)Item.MioState_S_Ecat.HOME_DONE & 1);
@@ -291,12 +284,12 @@ namespace ElvaVia.Tests
             int err = 0;
             Assert.True(mot.MxMoveStart(2, new[] { 0, 2 }, new[] { 1000.0, 2000 }));
             Assert.True(mot.MxIsBusy(2, new[] { 0, 2 }));
-            WaitUntil(() => !mot.MxIsBusy(2, new[] { 0, 2 }));
+            Machine.WaitUntil(() => !mot.MxIsBusy(2, new[] { 0, 2 }));
             Assert.Equal(new[] { 1000.0, 0, 2000 }, mot.axisList.Select(a => a.CommandPosition));
             Assert.True(mot.MxMoveToStart(2, new[] { 0, 2 }, new[] { 0.0, 0 }));
-            WaitUntil(() => !mot.MxIsBusy(2, new[] { 0, 2 }));
+            Machine.WaitUntil(() => !mot.MxIsBusy(2, new[] { 0, 2 }));
             Assert.True(mot.MxVMoveStart(2, new[] { 0, 1 }, new[] { 1, 0 }));
-            WaitUntil(() => mot[0].CommandPosition > 100);
+            Machine.WaitUntil(() => mot[0].CommandPosition > 100);
             Assert.True(mot.MxStop(2, new[] { 0, 1 }));
             Assert.False(mot.MxIsBusy(2, new[] { 0, 1 }));
             Assert.True(mot[0].CommandPosition > 0 && mot[1].CommandPosition < 0);
@@ -326,17 +319,17 @@ namespace ElvaVia.Tests
             Assert.True(mot.IxIsBusy(0, ref err));
             double x = mot[0].CommandPosition, y = mot[2].CommandPosition;
             Assert.Equal(100, Math.Sqrt(x * x + y * y), 1);          // on the circle, not the chord
-            WaitUntil(() => !mot.IxIsBusy(0, ref err));
+            Machine.WaitUntil(() => !mot.IxIsBusy(0, ref err));
             Assert.Equal(100, mot[0].CommandPosition, 6);
             Assert.Equal(0, mot[2].CommandPosition, 6);
 
             mot.IxSetSpeedPattern(0, 1, 1, 100000, 1000000, 1000000, 0, 0, ref err);
             Assert.True(mot.IxArcA(0, -100, 0, 90, ref err));      // center 100 to the left, 90 degrees counter-clockwise
-            WaitUntil(() => !mot.IxIsBusy(0, ref err));
+            Machine.WaitUntil(() => !mot.IxIsBusy(0, ref err));
             Assert.Equal(0, mot[0].CommandPosition, 6);
             Assert.Equal(100, mot[2].CommandPosition, 6);
             Assert.True(mot.IxArc3PTo(0, new[] { 100 / Math.Sqrt(2), 100 / Math.Sqrt(2) }, new[] { 100.0, 0 }, 0, ref err));
-            WaitUntil(() => !mot.IxIsBusy(0, ref err));
+            Machine.WaitUntil(() => !mot.IxIsBusy(0, ref err));
             Assert.Equal(100, mot[0].CommandPosition, 6);
             Assert.Equal(0, mot[2].CommandPosition, 6);
 

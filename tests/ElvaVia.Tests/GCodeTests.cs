@@ -23,12 +23,6 @@ namespace ElvaVia.Tests
             return (Info_Dev_EtherCAT)ZalmeRex.Device;
         }
 
-        static void WaitUntil(Func<bool> done, int ms = 5000)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done()) { Assert.True(sw.ElapsedMilliseconds < ms, "timed out"); System.Threading.Thread.Sleep(2); }
-        }
-
         static GMotionBlock Block(MotionType type, double x, double y, double z = 0, float feed = 600, int line = 0)
         {
             var b = new GMotionBlock { MotionType = type, IsMove = true, Feed = feed, LineIndex = line, sourceName = "main.nc" };
@@ -85,13 +79,13 @@ namespace ElvaVia.Tests
 
             dev.LmStart(0);
             Assert.Equal((1, 10, 2, 2), ListState(dev));
-            WaitUntil(() => ListState(dev).step == 11);
+            Machine.WaitUntil(() => ListState(dev).step == 11);
             Assert.Equal((5, 11, 2, 1), ListState(dev));
             Assert.Equal(new[] { 1000.0, 0, 0 }, Position());
-            WaitUntil(() => ListState(dev).step == 12);
-            WaitUntil(() => mot[0].CommandPosition > 1400);
+            Machine.WaitUntil(() => ListState(dev).step == 12);
+            Machine.WaitUntil(() => mot[0].CommandPosition > 1400);
             Assert.Equal((3, 12, 2, 0), ListState(dev));
-            WaitUntil(() => ListState(dev).state == 3);
+            Machine.WaitUntil(() => ListState(dev).state == 3);
             Assert.Equal(new[] { 1000.0, 1000, 0 }, Position());
 
             // Ended, the list no longer takes moves: they run at once.
@@ -123,7 +117,7 @@ namespace ElvaVia.Tests
             Assert.All(ZalmeRex.Motion.axisList, a => Assert.True(a.IsServoOn));
             run.Start();
             Assert.True(run.IsRun);
-            WaitUntil(() => !run.IsRun && lines.Count == 2);
+            Machine.WaitUntil(() => !run.IsRun && lines.Count == 2);
 
             Assert.Empty(run.errorList);
             Assert.Equal(6, run.RegistNo);
@@ -146,16 +140,16 @@ namespace ElvaVia.Tests
             var run = new GInterpreter(Project(1, first, second), 0b111);
             Assert.True(run.Init());
             run.Start();
-            WaitUntil(() => ZalmeRex.Motion[0].CommandPosition > 10);
+            Machine.WaitUntil(() => ZalmeRex.Motion[0].CommandPosition > 10);
             run.Pause();                                                // the running block ends, then the run waits
-            WaitUntil(() => ZalmeRex.Motion[0].CommandPosition == 100);
+            Machine.WaitUntil(() => ZalmeRex.Motion[0].CommandPosition == 100);
             System.Threading.Thread.Sleep(100);
             Assert.Equal(new[] { 100.0, 0, 0 }, Position());
             Assert.True(run.IsRun);
             Assert.Equal(1, run.RemainCount);
 
             run.Resume();
-            WaitUntil(() => ZalmeRex.Motion[1].CommandPosition > 10);
+            Machine.WaitUntil(() => ZalmeRex.Motion[1].CommandPosition > 10);
             run.Stop();
             Assert.False(run.IsRun);
             double y = ZalmeRex.Motion[1].CommandPosition;
@@ -190,24 +184,24 @@ namespace ElvaVia.Tests
             };
 
             run.Start();
-            WaitUntil(() => lines.Contains(2));                         // the break point stops before block 2
+            Machine.WaitUntil(() => lines.Contains(2));                         // the break point stops before block 2
             Assert.True(run.IsRun);
             Assert.Same(b2, run.debugInfo.nextMotionBlock);
             Assert.Equal(new[] { 10.0, 0, 0 }, Position());
             Assert.Equal(new[] { 1000.0, 1000, 0, 0, 1000 }, profile());   // first: speeds up from 0, no slowing down
 
             run.debugInfo.IsRunByStep = true;
-            WaitUntil(() => lines.Contains(3));                         // one step, then it stops again
+            Machine.WaitUntil(() => lines.Contains(3));                         // one step, then it stops again
             Assert.Equal(new[] { 20.0, 0, 0 }, Position());
             Assert.Equal(new[] { 2000.0, 2000, 2000, 1000, 2000 }, profile());   // changed: starts from the previous feed
 
             run.debugInfo.IsRunByStep = true;
-            WaitUntil(() => lines.Contains(4));
+            Machine.WaitUntil(() => lines.Contains(4));
             Assert.Equal(new[] { 30.0, 0, 0 }, Position());
             Assert.Equal(new[] { 2000.0, 0, 0, 2000, 2000 }, profile());   // steady: no ramps
 
             run.Start();                                                // runs on to the end
-            WaitUntil(() => !run.IsRun);
+            Machine.WaitUntil(() => !run.IsRun);
             Assert.Equal(new[] { 40.0, 0, 0 }, Position());
             Assert.Equal(new[] { 2000.0, 0, 2000, 2000, 0 }, profile());   // last: slows down to 0
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using ElvaVia.IO;
@@ -31,16 +30,6 @@ namespace ElvaVia.Tests
             var axis = Servo(id);
             axis.IsServoOn = true;
             return axis;
-        }
-
-        static void Wait(Func<bool> busy)
-        {
-            var clock = Stopwatch.StartNew();
-            while (busy())
-            {
-                Assert.True(clock.ElapsedMilliseconds < 5000, "still busy after 5 s");
-                Thread.Sleep(5);
-            }
         }
 
         [Fact]
@@ -142,7 +131,7 @@ namespace ElvaVia.Tests
             var axis = ServoOn(0);
 
             Assert.True(axis.SxMoveStart(1000));
-            Wait(axis.SxIsBusy);
+            Machine.WaitWhile(axis.SxIsBusy);
             Assert.Equal((1000.0, 1000.0, 0), (axis.CommandPosition, axis.FeedbackPosition, axis.MotorState));
             axis.UnitDistance = 0.5;
             Assert.Equal((2000, 2000), (axis.CommandCount, axis.FeedbackCount));
@@ -152,7 +141,7 @@ namespace ElvaVia.Tests
             Assert.True(axis.SxMoveTo(100, 1));
             Assert.Equal(100, axis.CommandPosition);
             Assert.True(axis.SxMoveToStart(300));
-            Wait(axis.SxIsBusy);
+            Machine.WaitWhile(axis.SxIsBusy);
             Assert.Equal(300, axis.CommandPosition);
 
             Assert.True(axis.SxVMoveStart(1));
@@ -197,7 +186,7 @@ namespace ElvaVia.Tests
             axis.FeedbackPosition = 2010;
             axis.HomeMoveStart(0);
             Assert.Equal((1, 0), (axis.HomeIsBusy, axis.HomeSuccess));
-            Wait(() => axis.HomeIsBusy == 1);
+            Machine.WaitWhile(() => axis.HomeIsBusy == 1);
             Assert.Equal((1, 0.0, 0.0), (axis.HomeSuccess, axis.CommandPosition, axis.FeedbackPosition));
 
             axis.HomeSuccess = 0;
@@ -217,10 +206,10 @@ namespace ElvaVia.Tests
 
             Assert.True(mot.MxMoveStart(2, pair, new[] { 1000.0, -2000 }));
             Assert.True(mot.MxIsBusy(2, pair));
-            Wait(() => mot.MxIsBusy(2, pair));
+            Machine.WaitWhile(() => mot.MxIsBusy(2, pair));
             Assert.Equal((1000, -2000), xy());
             Assert.True(mot.MxMoveToStart(2, pair, new[] { 0.0, 0 }));
-            Wait(() => mot.MxIsBusy(2, pair));
+            Machine.WaitWhile(() => mot.MxIsBusy(2, pair));
             Assert.True(mot.MxVMoveStart(2, pair, new[] { 1, 0 }));
             Thread.Sleep(20);
             Assert.True(mot.MxStop(2, pair));
@@ -232,7 +221,7 @@ namespace ElvaVia.Tests
             Assert.True(mot.IxSetSpeedPattern(0, 1, 1, 5000, 50000, 50000, 0, 0, ref e));
             Assert.True(mot.IxLineToStart(0, new[] { 600.0, 800 }, ref e));
             Assert.True(mot.IxIsBusy(0, ref e));
-            Wait(() => { int x = 0; return mot.IxIsBusy(0, ref x); });
+            Machine.WaitWhile(() => { int x = 0; return mot.IxIsBusy(0, ref x); });
             Assert.Equal((600, 800), xy());
             Assert.True(mot.IxLineTo(0, new[] { 0.0, 0 }, ref e));
             Assert.True(mot.IxLine(0, new[] { 300.0, 400 }, ref e));
@@ -263,48 +252,14 @@ namespace ElvaVia.Tests
         public void IxSpeedCacheOverloadsAgreeWithTheExplicitOnes()
         {
             Load();
-            foreach (var mot in new[] { ZalmeRex.Devices[0].Motion, Node(4).Motion })  // the board and the pulse node
-            {
-                int e = 0, vector = 0, mode = 0;
-                double work = 0, accel = 0, decel = 0, init = 0, end = 0;
-                Assert.True(mot.IxSetSpeedPattern(3, 1, 2, 5000, 40000, 30000, 100, 50, ref e));
-                Assert.True(mot.IxGetSpeedPattern(3));
-                var cache = mot.IxSpeed[3];
-                Assert.Equal(new[] { 5000.0, 40000, 30000, 100, 50 }, new[] { cache.workSpeed, cache.accel, cache.decel, cache.Init, cache.end });
-
-                cache.workSpeed = 7000;
-                Assert.True(mot.IxSetSpeedPattern(3));
-                Assert.True(mot.IxGetSpeedPattern(3, ref vector, ref mode, ref work, ref accel, ref decel, ref init, ref end, ref e));
-                Assert.Equal(new[] { 7000.0, 40000, 30000, 100, 50 }, new[] { work, accel, decel, init, end });
-            }
+            NemoJobs.IxSpeedCacheAgrees(ZalmeRex.Devices[0].Motion);    // the board
+            NemoJobs.IxSpeedCacheAgrees(Node(4).Motion);                // the pulse node
         }
 
         [Fact]
         public void ListMotionQueuesTheListsMovesAndRunsThemInTurn()
         {
-            var dev = Load();
-            var axis = ServoOn(0);
-            int state = 0, done = 0, queued = 0;
-
-            dev.LmxStart(0, 0b1);
-            Assert.True(axis.SxMoveStart(100));
-            dev.LmxSetNextItemId(0, -1000 - 300000);    // the next move waits 300 ms
-            Assert.True(axis.SxMoveStart(200));
-            dev.LmPause(0);
-            dev.LmxGetStates(0, 0, ref state);
-            Assert.Equal(2, state);
-            dev.LmResume(0);
-            dev.LmxEnd(0);
-
-            Wait(() => { dev.LmxGetStates(0, 1, ref done); return done == 0; });
-            dev.LmxGetStates(0, 2, ref queued);
-            Assert.Equal((1, 100.0), (queued, axis.CommandPosition));
-            Wait(() => { dev.LmxGetStates(0, 0, ref state); return state != 0; });
-            dev.LmxGetStates(0, 1, ref done);
-            Assert.Equal((2, 300.0), (done, axis.CommandPosition));
-
-            Assert.True(axis.SxMoveStart(10000));
-            Assert.False(axis.SxMoveStart(10));         // outside a list a running axis refuses the next move
+            NemoJobs.ListMotionRunsInTurn(Load(), ServoOn(0), 0b1);
         }
 
         [Fact]
@@ -455,7 +410,7 @@ namespace ElvaVia.Tests
             Assert.Equal(4000, axis.CommandCount);
             Assert.True(axis.SxMoveToStart(0));
             Assert.True(axis.SxIsBusy());
-            Wait(axis.SxIsBusy);
+            Machine.WaitWhile(axis.SxIsBusy);
             Assert.Equal(0, axis.CommandPosition);
             axis.SetSpeedRatio(0.5);
             Assert.True(axis.SxVMoveStart(0));
@@ -468,22 +423,22 @@ namespace ElvaVia.Tests
             axis.SetHomeSpeed();
             axis.HomeMoveStart(0);
             Assert.Equal(1, axis.HomeIsBusy);
-            Wait(() => axis.HomeIsBusy == 1);
+            Machine.WaitWhile(() => axis.HomeIsBusy == 1);
             Assert.Equal((1, 0.0), (axis.HomeSuccess, axis.CommandPosition));
 
             var both = new[] { 0, 1 };
             Assert.True(mot.MxMoveStart(2, both, new[] { 10.0, 20 }));
-            Wait(() => mot.MxIsBusy(2, both));
+            Machine.WaitWhile(() => mot.MxIsBusy(2, both));
             Assert.Equal((10.0, 20.0), (mot[0].CommandPosition, mot[1].CommandPosition));
             int e = 0;
             Assert.True(mot.IxMapAxes(0, 0b11, 0, ref e));
             Assert.True(mot.IxSetSpeedPattern(0, 1, 1, 1000, 10000, 10000, 0, 0, ref e));
             Assert.True(mot.IxLineToStart(0, new[] { 310.0, 420 }, ref e));  // 500 long at vector speed 1000
             Assert.Equal((600.0, 800.0), (Math.Round(mot[0].CommandSpeed, 6), Math.Round(mot[1].CommandSpeed, 6)));
-            Wait(() => { int x = 0; return mot.IxIsBusy(0, ref x); });
+            Machine.WaitWhile(() => { int x = 0; return mot.IxIsBusy(0, ref x); });
             Assert.Equal((310.0, 420.0), (mot[0].CommandPosition, mot[1].CommandPosition));
             Assert.True(mot.IxArcAToStart(0, 310, 400, 90, ref e));          // a quarter turn about (310, 400)
-            Wait(() => { int x = 0; return mot.IxIsBusy(0, ref x); });
+            Machine.WaitWhile(() => { int x = 0; return mot.IxIsBusy(0, ref x); });
             Assert.Equal((290.0, 400.0), (Math.Round(mot[0].CommandPosition, 6), Math.Round(mot[1].CommandPosition, 6)));
         }
 

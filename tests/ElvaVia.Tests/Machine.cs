@@ -57,5 +57,20 @@ namespace ElvaVia.Tests
             p.Kill();
             p.WaitForExit();
         }
+
+        /// <summary>
+        /// Polls until done() holds; fails the test after ms milliseconds.
+        /// </summary>
+        public static void WaitUntil(Func<bool> done, int ms = 5000)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                Xunit.Assert.True(clock.ElapsedMilliseconds < ms, "timed out");
+                System.Threading.Thread.Sleep(2);
+            }
+        }
+
+        public static void WaitWhile(Func<bool> busy) => WaitUntil(() => !busy());
     }
 }

@@ -22,12 +22,6 @@ namespace ElvaVia.Tests
 
         static Info_Axis_Pulse Axis(int dev, int i) => (Info_Axis_Pulse)ZalmeRex.Devices[dev].Motion[i];
 
-        static void Until(Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done()) { Assert.True(sw.ElapsedMilliseconds < 5000, "timed out"); Thread.Sleep(2); }
-        }
-
         [Fact]
         public void LoadRegistersCardsWithAxesAndIoLists()
         {
@@ -151,7 +145,7 @@ namespace ElvaVia.Tests
             a.WorkSpeed = 40000;
             Assert.True(a.OverrideSpeed());
             Assert.Equal(20000, a.CommandSpeed);
-            Until(() => !a.SxIsBusy());
+            Machine.WaitUntil(() => !a.SxIsBusy());
             Assert.Equal(-2000, a.CommandPosition);
 
             Assert.True(a.SxVMoveStart(0));
@@ -182,7 +176,7 @@ namespace ElvaVia.Tests
             Assert.True(a.SxMove(400, 1));
             a.HomeMoveStart(0);
             Assert.Equal((1, 0), (a.HomeIsBusy, a.HomeSuccess));
-            Until(() => a.HomeIsBusy == 0);
+            Machine.WaitUntil(() => a.HomeIsBusy == 0);
             // Clear mode 1 clears the command position only; the feedback keeps the offset.
             Assert.Equal((1, 0.0, 10.0), (a.HomeSuccess, a.CommandPosition, a.FeedbackPosition));
 
@@ -202,10 +196,10 @@ namespace ElvaVia.Tests
             int[] xy = { 0, 1 };
             Assert.True(m.MxMoveStart(2, xy, new[] { 100.0, 200.0 }));
             Assert.True(m.MxIsBusy(2, xy));
-            Until(() => !m.MxIsBusy(2, xy));
+            Machine.WaitUntil(() => !m.MxIsBusy(2, xy));
             Assert.Equal((100.0, 200.0), (m[0].CommandPosition, m[1].CommandPosition));
             Assert.True(m.MxMoveToStart(2, xy, new[] { 0.0, 0.0 }));
-            Until(() => !m.MxIsBusy(2, xy));
+            Machine.WaitUntil(() => !m.MxIsBusy(2, xy));
             Assert.True(m.MxVMoveStart(2, xy, new[] { 1, 0 }));
             Thread.Sleep(20);
             Assert.True(m.MxStop(2, xy));
@@ -260,22 +254,22 @@ namespace ElvaVia.Tests
             dev.LmEndList(0);
             Assert.Equal(0, a.CommandPosition);
             dev.LmStart(0);
-            Until(() => a.CommandPosition == 150 && !a.SxIsBusy());
+            Machine.WaitUntil(() => a.CommandPosition == 150 && !a.SxIsBusy());
 
             int v = -1;
             dev.LmxStart(1, 0b10);
             dev.LmxSetNextItemId(1, 7);
             Assert.True(b.SxMoveStart(30));
-            Until(() => { dev.LmxGetStates(1, 1, ref v); return v == 7; });
+            Machine.WaitUntil(() => { dev.LmxGetStates(1, 1, ref v); return v == 7; });
             dev.LmxEnd(1);
-            Until(() => { dev.LmxGetStates(1, 0, ref v); return v == 0; });
+            Machine.WaitUntil(() => { dev.LmxGetStates(1, 0, ref v); return v == 0; });
             Assert.Equal((0, 30.0), (dev.errorCode, b.CommandPosition));
 
             dev.LmBeginList(0, 0b1);
             a.SxMoveStart(5000);
             dev.LmEndList(0);
             dev.LmStart(0);
-            Until(() => a.SxIsBusy());
+            Machine.WaitUntil(() => a.SxIsBusy());
             dev.LmStop(0);
             Assert.False(a.SxIsBusy());
             Assert.True(a.CommandPosition < 5150);

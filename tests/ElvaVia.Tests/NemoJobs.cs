@@ -1,0 +1,60 @@
+using Xunit;
+
+namespace ElvaVia.Tests
+{
+    /// <summary>
+    /// Checks that the four NEMO buses (MLink2, MLink3, RTEX, SSCNET3) share: each bus's test runs
+    /// them on its own device, motion and axis classes.
+    /// </summary>
+    static class NemoJobs
+    {
+        /// <summary>
+        /// The IxSpeed cache overloads agree with the explicit ones.
+        /// </summary>
+        public static void IxSpeedCacheAgrees(Info_Mot mot)
+        {
+            int e = 0, vector = 0, mode = 0;
+            double work = 0, accel = 0, decel = 0, init = 0, end = 0;
+            Assert.True(mot.IxSetSpeedPattern(3, 1, 2, 5000, 40000, 30000, 100, 50, ref e));
+            Assert.True(mot.IxGetSpeedPattern(3));
+            var cache = mot.IxSpeed[3];
+            Assert.Equal(new[] { 5000.0, 40000, 30000, 100, 50 }, new[] { cache.workSpeed, cache.accel, cache.decel, cache.Init, cache.end });
+
+            cache.workSpeed = 7000;
+            Assert.True(mot.IxSetSpeedPattern(3));
+            Assert.True(mot.IxGetSpeedPattern(3, ref vector, ref mode, ref work, ref accel, ref decel, ref init, ref end, ref e));
+            Assert.Equal(new[] { 7000.0, 40000, 30000, 100, 50 }, new[] { work, accel, decel, init, end });
+        }
+
+        /// <summary>
+        /// Moves of a servo-on axis made between LmxStart and LmxEnd are queued and run in turn;
+        /// the list reports the running, done and queued items.
+        /// </summary>
+        public static void ListMotionRunsInTurn(Info_Dev dev, Info_Axis axis, int axisMask)
+        {
+            var list = (iListMotionEx)dev;
+            var item = (iListMotionItem)dev;
+            int state = 0, done = 0, queued = 0;
+
+            list.LmxStart(0, axisMask);
+            Assert.True(axis.SxMoveStart(100));
+            item.LmxSetNextItemId(0, -1000 - 300000);    // the next move waits 300 ms
+            Assert.True(axis.SxMoveStart(200));
+            item.LmPause(0);
+            list.LmxGetStates(0, 0, ref state);
+            Assert.Equal(2, state);
+            item.LmResume(0);
+            list.LmxEnd(0);
+
+            Machine.WaitWhile(() => { list.LmxGetStates(0, 1, ref done); return done == 0; });
+            list.LmxGetStates(0, 2, ref queued);
+            Assert.Equal((1, 100.0), (queued, axis.CommandPosition));
+            Machine.WaitWhile(() => { list.LmxGetStates(0, 0, ref state); return state != 0; });
+            list.LmxGetStates(0, 1, ref done);
+            Assert.Equal((2, 300.0), (done, axis.CommandPosition));
+
+            Assert.True(axis.SxMoveStart(10000));
+            Assert.False(axis.SxMoveStart(10));         // outside a list a running axis refuses the next move
+        }
+    }
+}
