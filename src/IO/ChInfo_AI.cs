@@ -123,43 +123,9 @@ namespace ElvaVia.IO
                             }
                             break;
                         case ElvaVia.DevType.DAQ_SD:
+                        case ElvaVia.DevType.DAQ_LX1:
                             // The same pair-to-code table as the setter.
                             if ((vMin == 0)&&(vMax == 1))
-                            {
-                                this.rangeMode = 0;
-                            }
-                            else if ((vMin == 0) && (vMax == 2))
-                            {
-                                this.rangeMode = 1;
-                            }
-                            else if ((vMin == 0) && (vMax == 5))
-                            {
-                                this.rangeMode = 2;
-                            }
-                            else if ((vMin == 0) && (vMax == 10))
-                            {
-                                this.rangeMode = 3;
-                            }
-                            else if ((vMin == -1) && (vMax == 1))
-                            {
-                                this.rangeMode = 4;
-                            }
-                            else if ((vMin == -2) && (vMax == 2))
-                            {
-                                this.rangeMode = 5;
-                            }
-                            else if ((vMin == -5) && (vMax == 5))
-                            {
-                                this.rangeMode = 6;
-                            }
-                            else if ((vMin == -10) && (vMax == 10))
-                            {
-                                this.rangeMode = 7;
-                            }
-                            break;
-                        case ElvaVia.DevType.DAQ_LX1:
-                            // This uses the same pair-to-code table as DAQ_SD.
-                            if ((vMin == 0) && (vMax == 1))
                             {
                                 this.rangeMode = 0;
                             }
