@@ -1,5 +1,5 @@
-/* Stand-in for MLink2.dll (src/MLink2/SafeNativeMethods.cs), built with nemo.c: the LX530S board,
- * StGetTorque (int) and what differs on MLink2: the pulse nodes have no interpolation speed of
+/* Stand-in for MLink2.dll (src/MLink2/SafeNativeMethods.cs), built with nemo.c: the LX530S board
+ * and what differs on MLink2: the pulse nodes have no interpolation speed of
  * their own (MLink2 has no PmIxSetSpeedPattern), so a node's map k runs at the speed pattern that
  * IxSetSpeedPattern gave the board's map k. */
 #include "nemo.h"
@@ -12,14 +12,5 @@ static const SlotDef lx530s[] = {
 };
 const BoardDef nemo_boards[] = { { 0, 0x00000001, 0x00020000, 7, lx530s } };  /* firmware 1.0.0.2 */
 const int nemo_nboards = 1;
-
-int StGetTorque(int d, int a, int *v)
-{
-    Slot *s;
-    Axis *x;
-    int e = nemo_sv(d, a, &s, &x);
-    if (!e) *v = x->torque;
-    return e;
-}
 
 Map *nemo_ixspd(Grp *g, int m) { return &g->b->g.map[m]; }

@@ -1,5 +1,5 @@
-/* Stand-in for MLink3.dll (src/MLink3/SafeNativeMethods.cs), built with nemo.c: the LX530 board,
- * StGetTorque (int) and what only MLink3 has: the library log level and mode, 1-D and 2-D position
+/* Stand-in for MLink3.dll (src/MLink3/SafeNativeMethods.cs), built with nemo.c: the LX530 board
+ * and what only MLink3 has: the library log level and mode, 1-D and 2-D position
  * correction and the positions before correction.
  * Correction: StGetPosition/StGetCount give the corrected position, *_Corr the one before. 1-D: the
  * table pairs command positions with measured motor positions (ascending); the position moves by
@@ -29,15 +29,6 @@ int GnSetLogLevel(int v) { if (v < 0 || v > 4) return E_PARAM; logLevel = v; ret
 int GnGetLogLevel(int *v) { *v = logLevel; return 0; }
 int GnSetLogMode(int v) { if (v < 0 || v > 3) return E_PARAM; logMode = v; return 0; }
 int GnGetLogMode(int *v) { *v = logMode; return 0; }
-
-int StGetTorque(int d, int a, int *v)
-{
-    Slot *s;
-    Axis *x;
-    int e = nemo_sv(d, a, &s, &x);
-    if (!e) *v = x->torque;
-    return e;
-}
 
 static double off1(Corr *k, double p)
 {

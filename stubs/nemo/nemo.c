@@ -1,8 +1,8 @@
 /* Stand-in for the NEMO-family motion drivers MLink2.dll, MLink3.dll, RTEX.dll and SSCNET3.dll
  * (src/<Bus>/SafeNativeMethods.cs): every function the four wrappers share, on simulated boards.
- * Built with one bus file (its boards, StGetTorque and the functions only that bus has) into
- * lib<Bus>.so. GnLoadDevice (re)creates the bus file's boards. Every call returns 0 or a driver
- * error code (nemo.h). Simulation:
+ * Built with one bus file (its boards and the functions only that bus has; RTEX also its own
+ * StGetTorque) into lib<Bus>.so. GnLoadDevice (re)creates the bus file's boards. Every call
+ * returns 0 or a driver error code (nemo.h). Simulation:
  * - motion runs in real time: a move covers its distance at the work speed (x speed ratio), a jog
  *   runs until stopped, homing returns to 0 at the home speed and then clears both positions; a
  *   blocking call ends the motion at once. Soft limits stop an axis at the limit. Moves need servo
@@ -229,6 +229,16 @@ static int pm(int d, int n, int a, Slot **s, Axis **x)
 
 __attribute__((weak)) double nemo_corr(int d, int a, Slot *s, double pre) { return pre; }
 __attribute__((weak)) Map *nemo_ixspd(Grp *g, int m) { return &g->map[m]; }
+
+/* the torque StSetTorque last set, as an int (weak: RTEX reads it as a double) */
+__attribute__((weak)) int StGetTorque(int d, int a, int *v)
+{
+    Slot *s;
+    Axis *x;
+    int e = nemo_sv(d, a, &s, &x);
+    if (!e) *v = x->torque;
+    return e;
+}
 
 /* servo axis a of board d as x (and its board b); pulse axis a of node n of board d as x (slot s) */
 #define SV(fn, args, ...) int fn args { Board *b; Axis *x; int e = sva(d, a, &b, &x); if (e) return e; __VA_ARGS__; return 0; }

@@ -1,5 +1,5 @@
-/* Stand-in for SSCNET3.dll (src/SSCNET3/SafeNativeMethods.cs), built with nemo.c: two LX540 boards
- * and StGetTorque (int). Board 0: servo axes 0-7. Board 1: servo axes 0, 1 and 3 and an I/O node
+/* Stand-in for SSCNET3.dll (src/SSCNET3/SafeNativeMethods.cs), built with nemo.c: two LX540 boards.
+ * Board 0: servo axes 0-7. Board 1: servo axes 0, 1 and 3 and an I/O node
  * at slot 4 (the SSCNET3 wrapper reads no node information, so its loader lists every bit of the
  * axis map as an axis, and the driver refuses servo calls on the node's bit). The I/O of an SSCNET3
  * board are its servo axes' motion I/O (StReadMioStatuses, nemo.c): alarm, soft limits, origin,
@@ -19,11 +19,3 @@ const BoardDef nemo_boards[] = {
 };
 const int nemo_nboards = 2;
 
-int StGetTorque(int d, int a, int *v)
-{
-    Slot *s;
-    Axis *x;
-    int e = nemo_sv(d, a, &s, &x);
-    if (!e) *v = x->torque;
-    return e;
-}
