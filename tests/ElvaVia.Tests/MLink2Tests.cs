@@ -62,30 +62,7 @@ namespace ElvaVia.Tests
         [Fact]
         public void SelectingANodeAndAnAxisSwitchesAndRaisesTheEvents()
         {
-            var board = Load();
-            var pulse = Node(4);
-            int deviceEvents = 0, axisEvents = 0;
-            EventHandler onDevice = (s, e) => deviceEvents++, onAxis = (s, e) => axisEvents++;
-            ZalmeRex.deviceNumberChangeEvent += onDevice;
-            Axes.axisIndexChangeEvent += onAxis;
-            try
-            {
-                ZalmeRex.Device = pulse;
-                ZalmeRex.Device = pulse;
-                Assert.Equal(1, deviceEvents);
-                Assert.Same(board, ZalmeRex.Device_prv);
-                Assert.Same(pulse.Motion, ZalmeRex.Motion);
-                Assert.Same(pulse.Motion[0], Axes.Axis);
-
-                Axes.Axis = pulse.Motion[1];
-                Assert.Equal(1, axisEvents);
-                Assert.Same(pulse.Motion[1], Axes.Axis);
-            }
-            finally
-            {
-                ZalmeRex.deviceNumberChangeEvent -= onDevice;
-                Axes.axisIndexChangeEvent -= onAxis;
-            }
+            NemoJobs.SelectNodeAndAxis(Load(), Node(4));
         }
 
         [Fact]
@@ -173,27 +150,7 @@ namespace ElvaVia.Tests
         public void HomingUsesItsSettingsAndEndsAtZeroWithSuccess()
         {
             Load();
-            var axis = ServoOn(2);
-            axis.Home_Mode = 3; axis.Home_Direction = 1; axis.Home_EzCount = 2; axis.Home_Offset = 5.5;
-            Assert.Equal((3, 1, 2, 5.5), (axis.Home_Mode, axis.Home_Direction, axis.Home_EzCount, axis.Home_Offset));
-            axis.axisHomeWorkSpeed[0] = 8000;
-            axis.SetHomeSpeed();
-            axis.axisHomeWorkSpeed[0] = 0;
-            axis.GetHomeSpeed();
-            Assert.Equal(8000, axis.axisHomeWorkSpeed[0]);
-
-            axis.SxMove(2000, 1);
-            axis.FeedbackPosition = 2010;
-            axis.HomeMoveStart(0);
-            Assert.Equal((1, 0), (axis.HomeIsBusy, axis.HomeSuccess));
-            Machine.WaitWhile(() => axis.HomeIsBusy == 1);
-            Assert.Equal((1, 0.0, 0.0), (axis.HomeSuccess, axis.CommandPosition, axis.FeedbackPosition));
-
-            axis.HomeSuccess = 0;
-            Assert.Equal(0, axis.HomeSuccess);
-            axis.SxMove(100, 1);
-            axis.HomeMove(0, 1);
-            Assert.Equal((1, 0.0), (axis.HomeSuccess, axis.CommandPosition));
+            NemoJobs.HomingEndsAtZero(ServoOn(2));
         }
 
         [Fact]

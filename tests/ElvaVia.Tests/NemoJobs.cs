@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace ElvaVia.Tests
@@ -24,6 +25,64 @@ namespace ElvaVia.Tests
             Assert.True(mot.IxSetSpeedPattern(3));
             Assert.True(mot.IxGetSpeedPattern(3, ref vector, ref mode, ref work, ref accel, ref decel, ref init, ref end, ref e));
             Assert.Equal(new[] { 7000.0, 40000, 30000, 100, 50 }, new[] { work, accel, decel, init, end });
+        }
+
+        /// <summary>
+        /// Selecting a node device of the loaded board, then one of its axes, switches
+        /// ZalmeRex.Device, ZalmeRex.Motion and Axes.Axis and raises each change event once.
+        /// </summary>
+        public static void SelectNodeAndAxis(Info_Dev board, Info_Dev node)
+        {
+            int deviceEvents = 0, axisEvents = 0;
+            EventHandler onDevice = (s, e) => deviceEvents++, onAxis = (s, e) => axisEvents++;
+            ZalmeRex.deviceNumberChangeEvent += onDevice;
+            Axes.axisIndexChangeEvent += onAxis;
+            try
+            {
+                ZalmeRex.Device = node;
+                ZalmeRex.Device = node;
+                Assert.Equal(1, deviceEvents);
+                Assert.Same(board, ZalmeRex.Device_prv);
+                Assert.Same(node.Motion, ZalmeRex.Motion);
+                Assert.Same(node.Motion[0], Axes.Axis);
+
+                Axes.Axis = node.Motion[1];
+                Assert.Equal(1, axisEvents);
+                Assert.Same(node.Motion[1], Axes.Axis);
+            }
+            finally
+            {
+                ZalmeRex.deviceNumberChangeEvent -= onDevice;
+                Axes.axisIndexChangeEvent -= onAxis;
+            }
+        }
+
+        /// <summary>
+        /// The home settings and home speed of a servo-on axis read back; homing, started and
+        /// blocking, ends at position 0 with success.
+        /// </summary>
+        public static void HomingEndsAtZero(Info_Axis axis)
+        {
+            axis.Home_Mode = 3; axis.Home_Direction = 1; axis.Home_EzCount = 2; axis.Home_Offset = 5.5;
+            Assert.Equal((3, 1, 2, 5.5), (axis.Home_Mode, axis.Home_Direction, axis.Home_EzCount, axis.Home_Offset));
+            axis.axisHomeWorkSpeed[0] = 8000;
+            axis.SetHomeSpeed();
+            axis.axisHomeWorkSpeed[0] = 0;
+            axis.GetHomeSpeed();
+            Assert.Equal(8000, axis.axisHomeWorkSpeed[0]);
+
+            axis.SxMove(2000, 1);
+            axis.FeedbackPosition = 2010;
+            axis.HomeMoveStart(0);
+            Assert.Equal((1, 0), (axis.HomeIsBusy, axis.HomeSuccess));
+            Machine.WaitWhile(() => axis.HomeIsBusy == 1);
+            Assert.Equal((1, 0.0, 0.0), (axis.HomeSuccess, axis.CommandPosition, axis.FeedbackPosition));
+
+            axis.HomeSuccess = 0;
+            Assert.Equal(0, axis.HomeSuccess);
+            axis.SxMove(100, 1);
+            axis.HomeMove(0, 1);
+            Assert.Equal((1, 0.0), (axis.HomeSuccess, axis.CommandPosition));
         }
 
         /// <summary>
