@@ -45,6 +45,9 @@ namespace ElvaVia.IO
                         // directly.
                         Log.Add(new LogInfo(name, "ecdoGetMulti", $"netID = {info.devInfo.ID}. iniChannel = {globalCh}. numChannel = 1. state = {doState}", errorCode, LogLevel.ALL));
                         return doState == 1 ? true : false;
+                    case DevType.EtherCAT when info.ioProperty.HasFlag(IoProperty.DriverDO):
+                        // A drive's own outputs by axis: ZalmeRex.DoGetOne takes node 0 as the net's DO.
+                        return EtherCAT.SafeNativeMethods.ecmSxDO_GetOne(info.devInfo.ID, info.axisID, globalCh, ref errorCode);
                     default:
                         return ZalmeRex.DoGetOne(info.devInfo.Index, info.axisID, globalCh, ref errorCode);
                 }
@@ -62,6 +65,9 @@ namespace ElvaVia.IO
                         // copy as of its last get, not from a fresh read.
                         Marshal.StructureToPtr(dioState_CMC, info.hDevice, false);
                         Log.Add(new LogInfo(name, "ecdoPutOne", $"netID = {info.devInfo.ID}. channel = {globalCh}. state = {value}", errorCode, LogLevel.ALL));
+                        break;
+                    case DevType.EtherCAT when info.ioProperty.HasFlag(IoProperty.DriverDO):
+                        EtherCAT.SafeNativeMethods.ecmSxDO_PutOne(info.devInfo.ID, info.axisID, globalCh, value, ref errorCode);
                         break;
                     default:
                         ZalmeRex.DoPutOne(info.devInfo.Index, info.axisID, globalCh, value, ref errorCode);

@@ -307,9 +307,12 @@ static void drv_cycle(Net *n, Drive *d, double t)
     if (DK[d->kind].di) memcpy(in + DK[d->kind].di, &di, 4);
 }
 
+static pthread_t bus_th;
+static volatile int bus_on;
+
 static void *bus_cycle(void *arg)
 {
-    for (;;) {
+    while (bus_on) {
         int any = 0;
         LOCK(dmx);
         double t = now();
@@ -323,8 +326,14 @@ static void *bus_cycle(void *arg)
 
 static void start_bus(void)
 {
-    pthread_t th;
-    if (!pthread_create(&th, NULL, bus_cycle, NULL)) pthread_detach(th);
+    bus_on = 1;
+    if (pthread_create(&bus_th, NULL, bus_cycle, NULL)) bus_on = 0;
+}
+
+/* The bus thread ends before the library is unloaded (or the process exits). */
+__attribute__((destructor)) static void stop_bus(void)
+{
+    if (bus_on) bus_on = 0, pthread_join(bus_th, NULL);
 }
 
 /* ---- load ---- */

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using ElvaVia.EtherCAT;
 using Xunit;
@@ -212,6 +214,29 @@ namespace ElvaVia.Tests
             WaitFor(ax, () => (ax.MioState >> (int)MioState_S_Ecat.ALM & 1) == 0 && ax.IsServoOn);
             Assert.True(ax.SxMove(-5000, 1));
             WaitFor(ax, () => ax.FeedbackPosition == 995000 && !ax.SxIsBusy());
+        }
+
+        /// <summary>
+        /// A process that loaded the LX551 (whose drives a bus thread answers) exits with 0 and
+        /// leaves no crash file: here the first test of this class, run on its own in a folder.
+        /// </summary>
+        [Fact]
+        public void AProcessThatLoadedTheLX551ExitsCleanly()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "elvavia-exit-" + Guid.NewGuid());
+            Directory.CreateDirectory(dir);
+            var start = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName,
+                $"\"{typeof(Machine).Assembly.Location}\" -method {typeof(EtherCATSlaveTests).FullName}.{nameof(EachDriveTypeLoadsAsSlaveAxesOfTheSecondBoard)}")
+            { UseShellExecute = false, WorkingDirectory = dir, RedirectStandardOutput = true };
+            using (var p = Process.Start(start))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                Assert.Contains("Total: 1, Errors: 0, Failed: 0", output);
+                Assert.Equal(0, p.ExitCode);
+            }
+            Assert.Empty(Directory.GetFiles(dir, "mono_crash.*"));
+            Directory.Delete(dir, true);
         }
     }
 }

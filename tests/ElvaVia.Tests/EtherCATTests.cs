@@ -385,6 +385,19 @@ namespace ElvaVia.Tests
         }
 
         [Fact]
+        public void TheDriveOutputsOfAxisZeroReachThatDriveAndNotTheNetOutputs()
+        {
+            var dev = Load();
+            int err = 0;
+            var drvCh = (ChInfo_DO)dev.doList[1].chList[2];       // driver output 2 of axis 0
+            drvCh.State = true;
+            Assert.True(drvCh.State);
+            Assert.True(SafeNativeMethods.ecmSxDO_GetOne(0, 0, 2, ref err));
+            Assert.False(ZalmeRex.DoGetOne(0, 0, 2, ref err));
+            Assert.Equal(0, err);
+        }
+
+        [Fact]
         public void AnalogOutputsFeedTheInputsAndCountersCountOutputEdges()
         {
             var dev = Load();
