@@ -185,7 +185,7 @@ namespace ElvaVia
                                     // motionList.
                                     switch (deviceType)
                                     {
-                                        case DevType.RTEX: axis = new Info_Mot_RTEX(devSlave, 2, iAxis_Child, name, iAxis); break;
+                                        case DevType.RTEX: axis = new Info_Mot_RTEX_Pulse(devSlave, 2, iAxis_Child, name, iAxis); break;
                                         case DevType.MLink3: axis = new Info_Mot_MLink3_Pulse(devSlave, 2, iAxis_Child, name, iAxis); break;
                                         case DevType.MLink2: axis = new Info_Mot_MLink2_Pulse(devSlave, 2, iAxis_Child, name, iAxis); break;
                                     }

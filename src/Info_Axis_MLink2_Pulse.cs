@@ -47,15 +47,18 @@ namespace ElvaVia
         {
             try
             {
-                // Reads the pattern into the shared arrays. Slots 0 to 4 hold work speed, accel,
-                // decel, init and end speed.
-                errorCode = SafeNativeMethods.CfgGetSpeedPattern(motInfo.ID, ID, ref axisSpeedMode,
-                    ref axisSpeed[0], ref axisSpeed[1], ref axisSpeed[2],
-                    ref axisSpeed[3], ref axisSpeed[4]);
+                // Reads the node axis's pattern into the shared arrays: slots 0 to 3 hold work
+                // speed, accel, decel and init speed. The pattern call gives times (time = speed /
+                // rate).
+                errorCode = SafeNativeMethods.PmSxGetOptIniSpeed(motInfo.ID, info.nodeID, ID, ref axisSpeed[3]);
+                errorCode = SafeNativeMethods.PmCfgGetSpeedPattern_T(motInfo.ID, info.nodeID, ID, ref axisSpeedMode,
+                    ref axisSpeed[0], ref axisSpeed[1], ref axisSpeed[2]);
+                axisSpeed[1] = axisSpeed[0] / axisSpeed[1];
+                axisSpeed[2] = axisSpeed[0] / axisSpeed[2];
 
-                Log.Add(new LogInfo(axisName, "CfgSetSpeedPattern", string.Format(
-                    "deviceID = {0}. speedMode = {1}. workSpeed = {2}. accel = {3}. decel = {4}. init = {5}. end = {6}",
-                    motInfo.ID, axisSpeedMode, axisSpeed[0], axisSpeed[1], axisSpeed[2], axisSpeed[3], axisSpeed[4]),
+                Log.Add(new LogInfo(axisName, "PmCfgGetSpeedPattern_T", string.Format(
+                    "deviceID = {0}. nodeID = {1}. speedMode = {2}. workSpeed = {3}. accel = {4}. decel = {5}. init = {6}",
+                    motInfo.ID, info.nodeID, axisSpeedMode, axisSpeed[0], axisSpeed[1], axisSpeed[2], axisSpeed[3]),
                     errorCode, LogLevel.CMD));
             }
             catch (Exception ex)
@@ -71,14 +74,13 @@ namespace ElvaVia
         {
             try
             {
-                // Writes all five pattern values in one call, so every slot must be filled before
-                // calling.
-                errorCode = SafeNativeMethods.CfgSetSpeedPattern(motInfo.ID, ID, axisSpeedMode,
-                    axisSpeed[0], axisSpeed[1], axisSpeed[2], axisSpeed[3], axisSpeed[4]);
+                errorCode = SafeNativeMethods.PmSxSetOptIniSpeed(motInfo.ID, info.nodeID, ID, axisSpeed[3]);
+                errorCode = SafeNativeMethods.PmCfgSetSpeedPattern_T(motInfo.ID, info.nodeID, ID, axisSpeedMode,
+                    axisSpeed[0], axisSpeed[0] / axisSpeed[1], axisSpeed[0] / axisSpeed[2]);
 
-                Log.Add(new LogInfo(axisName, "CfgSetSpeedPattern", string.Format(
-                    "deviceID = {0}. speedMode = {1}. workSpeed = {2}. accel = {3}. decel = {4}. init = {5}. end = {6}",
-                    motInfo.ID, axisSpeedMode, axisSpeed[0], axisSpeed[1], axisSpeed[2], axisSpeed[3], axisSpeed[4]),
+                Log.Add(new LogInfo(axisName, "PmCfgSetSpeedPattern_T", string.Format(
+                    "deviceID = {0}. nodeID = {1}. speedMode = {2}. workSpeed = {3}. accel = {4}. decel = {5}. init = {6}",
+                    motInfo.ID, info.nodeID, axisSpeedMode, axisSpeed[0], axisSpeed[1], axisSpeed[2], axisSpeed[3]),
                     errorCode, LogLevel.CMD));
 
                 appSpeedMode = axisSpeedMode;

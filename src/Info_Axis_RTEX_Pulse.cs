@@ -51,11 +51,15 @@ namespace ElvaVia
         {
             try
             {
-                errorCode = RTEX.SafeNativeMethods.CfgGetSpeedPattern(this.motInfo.ID, this.ID,
-                ref axisSpeedMode, ref axisSpeed[0], ref axisSpeed[1], ref axisSpeed[2], ref axisSpeed[3], ref axisSpeed[4]);
+                // The node's own axis; its pattern call gives times (time = speed / rate).
+                errorCode = RTEX.SafeNativeMethods.PmSxGetOptIniSpeed(this.motInfo.ID, this.info.nodeID, this.ID, ref axisSpeed[3]);
+                errorCode = RTEX.SafeNativeMethods.PmCfgGetSpeedPattern_T(this.motInfo.ID, this.info.nodeID, this.ID,
+                ref axisSpeedMode, ref axisSpeed[0], ref axisSpeed[1], ref axisSpeed[2]);
+                axisSpeed[1] = axisSpeed[0] / axisSpeed[1];
+                axisSpeed[2] = axisSpeed[0] / axisSpeed[2];
 
-                Log.Add(new LogInfo(axisName, "CfgSetSpeedPattern", String.Format("deviceID = {0}. speedMode = {1}. workSpeed = {2}. accel = {3}. decel = {4}. init = {5}. end = {6}",
-                    this.motInfo.ID, axisSpeedMode, axisSpeed[0], axisSpeed[1], axisSpeed[2], axisSpeed[3], axisSpeed[4]), errorCode, LogLevel.CMD));
+                Log.Add(new LogInfo(axisName, "PmCfgGetSpeedPattern_T", String.Format("deviceID = {0}. nodeID = {1}. speedMode = {2}. workSpeed = {3}. accel = {4}. decel = {5}. init = {6}",
+                    this.motInfo.ID, this.info.nodeID, axisSpeedMode, axisSpeed[0], axisSpeed[1], axisSpeed[2], axisSpeed[3]), errorCode, LogLevel.CMD));
             }
             catch (Exception ex)
             {
@@ -67,11 +71,12 @@ namespace ElvaVia
         {
             try
             {
-                errorCode = RTEX.SafeNativeMethods.CfgSetSpeedPattern(this.motInfo.ID, this.ID,
-                axisSpeedMode, axisSpeed[0], axisSpeed[1], axisSpeed[2], axisSpeed[3], axisSpeed[4]);
+                errorCode = RTEX.SafeNativeMethods.PmSxSetOptIniSpeed(this.motInfo.ID, this.info.nodeID, this.ID, axisSpeed[3]);
+                errorCode = RTEX.SafeNativeMethods.PmCfgSetSpeedPattern_T(this.motInfo.ID, this.info.nodeID, this.ID,
+                axisSpeedMode, axisSpeed[0], axisSpeed[0] / axisSpeed[1], axisSpeed[0] / axisSpeed[2]);
 
-                Log.Add(new LogInfo(axisName, "CfgSetSpeedPattern", String.Format("deviceID = {0}. speedMode = {1}. workSpeed = {2}. accel = {3}. decel = {4}. init = {5}. end = {6}",
-                    this.motInfo.ID, axisSpeedMode, axisSpeed[0], axisSpeed[1], axisSpeed[2], axisSpeed[3], axisSpeed[4]), errorCode, LogLevel.CMD));
+                Log.Add(new LogInfo(axisName, "PmCfgSetSpeedPattern_T", String.Format("deviceID = {0}. nodeID = {1}. speedMode = {2}. workSpeed = {3}. accel = {4}. decel = {5}. init = {6}",
+                    this.motInfo.ID, this.info.nodeID, axisSpeedMode, axisSpeed[0], axisSpeed[1], axisSpeed[2], axisSpeed[3]), errorCode, LogLevel.CMD));
 
                 // After a successful or failed driver write alike, the working pattern is copied
                 // into the app-side copy. Slots 0 to 5 are copied, so both arrays must hold at

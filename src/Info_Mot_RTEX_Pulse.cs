@@ -12,11 +12,11 @@ namespace ElvaVia
         /// Registers one axis object per module axis. Global axis numbers run from axisOffset to
         /// axisOffset + axisCount - 1, while local indices start at 0.
         /// </summary>
-        public Info_Mot_RTEX_Pulse(Info_Dev info, int axisCount, int axisOffset = 0)
-            : base(info, axisCount, axisOffset, "", 0)
+        public Info_Mot_RTEX_Pulse(Info_Dev info, int axisCount, int axisOffset, string name, int nodeID)
+            : base(info, axisCount, axisOffset, name, nodeID)
         {
             // Must be set before the loop, because every AInfo created below copies nodeID.
-            nodeID = motionID;
+            this.nodeID = nodeID;
 
             for (int a = 0; a < AxisCount; a++)
             {

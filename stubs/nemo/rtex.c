@@ -1,7 +1,8 @@
 /* Stand-in for RTEX.dll (src/RTEX/SafeNativeMethods.cs), built with nemo.c: the LX520 board (ID 0,
  * firmware 2.1.0.0) with servo axes 0-3 on the network, slave servo nodes (slots 4, 5; DeviceLoad_Nemo
- * makes their servo modules Info_Mot_RTEX modules) and I/O nodes (slots 6, 7), and StGetTorque,
- * which RTEX reads as a double: the torque StSetTorque last set. */
+ * makes their servo modules Info_Mot_RTEX_Pulse modules, whose axes answer through the Pm* calls)
+ * and I/O nodes (slots 6, 7), and StGetTorque, which RTEX reads as a double: the torque StSetTorque
+ * last set. */
 #include "nemo.h"
 
 static const SlotDef lx520[] = {

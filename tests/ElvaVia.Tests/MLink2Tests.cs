@@ -66,6 +66,13 @@ namespace ElvaVia.Tests
         }
 
         [Fact]
+        public void APulseAxisWorkSpeedIsItsOwn()
+        {
+            Load();
+            NemoJobs.PulseWorkSpeedIsItsOwn(Node(4).Motion[1], Servo(1));
+        }
+
+        [Fact]
         public void ServoAxisSettingsAreWrittenAndReadBack()
         {
             Load();

@@ -115,5 +115,24 @@ namespace ElvaVia.Tests
             Assert.True(axis.SxMoveStart(10000));
             Assert.False(axis.SxMoveStart(10));         // outside a list a running axis refuses the next move
         }
+
+        /// <summary>
+        /// A node's pulse axis moves at the WorkSpeed it was given; the board's servo axis of the
+        /// same number keeps its speed pattern.
+        /// </summary>
+        public static void PulseWorkSpeedIsItsOwn(Info_Axis pulse, Info_Axis servo)
+        {
+            servo.GetSpeedPattern();
+            double servoSpeed = servo.WorkSpeed;
+            pulse.IsServoOn = true;
+            pulse.WorkSpeed = 555;
+            pulse.GetSpeedPattern();
+            Assert.Equal(555, pulse.WorkSpeed, 6);
+            Assert.True(pulse.SxMoveStart(1000));
+            Assert.Equal(555, pulse.CommandSpeed, 6);
+            pulse.SxStop(0);
+            servo.GetSpeedPattern();
+            Assert.Equal(servoSpeed, servo.WorkSpeed);
+        }
     }
 }

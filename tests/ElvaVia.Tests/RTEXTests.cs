@@ -48,7 +48,7 @@ namespace ElvaVia.Tests
 
             var servoNode = Node(5);
             Assert.Same(dev, ((Info_Dev_NEMO)servoNode).parent);
-            Assert.IsType<Info_Mot_RTEX>(servoNode.Motion);
+            Assert.IsType<Info_Mot_RTEX_Pulse>(servoNode.Motion);
             Assert.Equal(("[0] Servo", 2), (servoNode.Motion.Name, servoNode.Motion.axisList.Count));
             Assert.Equal((32, 0), (servoNode.diList.Single().chCount, servoNode.diList[0].chOffset));
             var io = Node(6);
@@ -65,6 +65,23 @@ namespace ElvaVia.Tests
         public void SelectingANodeAndAnAxisSwitchesAndRaisesTheEvents()
         {
             NemoJobs.SelectNodeAndAxis(Load(), Node(4));
+        }
+
+        [Fact]
+        public void NodeServoAxesMoveTheirNodesAxesAndNotTheBoards()
+        {
+            Load();
+            Info_Axis axis4 = Node(4).Motion[0], axis5 = Node(5).Motion[1];
+            axis4.IsServoOn = axis5.IsServoOn = true;
+            Assert.True(axis4.SxMove(700, 1));
+            Assert.True(axis5.SxMoveTo(-333, 1));
+            double position = 0;
+            Assert.Equal(0, RTEX.SafeNativeMethods.PmStGetPosition(0, 4, 0, 0, ref position));
+            Assert.Equal(700, position);
+            Assert.Equal(0, RTEX.SafeNativeMethods.PmStGetPosition(0, 5, 1, 0, ref position));
+            Assert.Equal(-333, position);
+            Assert.Equal((0.0, 0.0), (Servo(0).CommandPosition, Servo(1).CommandPosition));
+            NemoJobs.PulseWorkSpeedIsItsOwn(Node(4).Motion[1], Servo(1));
         }
 
         [Fact]
