@@ -314,6 +314,20 @@ namespace ElvaVia
 
 					inf.cntList.Add(devInfo);
 				}
+
+				if (devList.DevInfo[i].nNumPgChan != 0)
+				{
+					DevInfo_IO devInfo = new DevInfo_IO(inf, (int) devList.DevInfo[i].nNumPgChan, 0, Item.IoType.PG)
+                                             {
+                                                 devType = devType,
+                                                 indexOnIoType = ZalmeRex.devices.Sum(x => x.pgList.Count),
+                                                 hDevice = deviceHandle,
+                                                 Name = name,
+												 ioProperty = ioProperty
+                                             };
+
+					inf.pgList.Add(devInfo);
+				}
 			}
 
 

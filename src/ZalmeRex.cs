@@ -1452,14 +1452,15 @@ namespace ElvaVia
 
         /// <summary>
         /// Reads one digital input. Returns true only when the driver's value is exactly 1.
-        /// Unhandled types and exceptions return false.
+        /// Unhandled types and exceptions return false. A channel block of type cEIP_MDIO (a cEIP
+        /// motion module's own inputs) passes that type as blockType.
         /// </summary>
-        public static bool DiGetOne(int deviceIndex, int nodeID, int globalCh, ref int errorCode)
+        public static bool DiGetOne(int deviceIndex, int nodeID, int globalCh, ref int errorCode, DevType blockType = DevType.NONE)
         {
             int isOn = 0;
             try
             {
-                switch (Devices[deviceIndex].DeviceType)
+                switch (blockType == DevType.cEIP_MDIO ? blockType : Devices[deviceIndex].DeviceType)
                 {
                     case DevType.cEIP:
                         errorCode = STD_cEIP.cedioOne_Get(globalCh, ref isOn);
@@ -1707,13 +1708,14 @@ namespace ElvaVia
 
         /// <summary>
         /// Reads the current state of one digital output; true only when the driver reports 1.
+        /// blockType as in DiGetOne.
         /// </summary>
-        public static bool DoGetOne(int deviceIndex, int nodeID, int globalCh, ref int errorCode)
+        public static bool DoGetOne(int deviceIndex, int nodeID, int globalCh, ref int errorCode, DevType blockType = DevType.NONE)
         {
             int isOn = 0;
             try
             {
-                switch (Devices[deviceIndex].DeviceType)
+                switch (blockType == DevType.cEIP_MDIO ? blockType : Devices[deviceIndex].DeviceType)
                 {
                     case DevType.cEIP:
                         errorCode = STD_cEIP.cedioOne_Get(globalCh, ref isOn);
@@ -1833,13 +1835,13 @@ namespace ElvaVia
         }
         /// <summary>
         /// Drives one digital output on or off. Any exception sets errorCode to -80000 so the
-        /// method returns false.
+        /// method returns false. blockType as in DiGetOne.
         /// </summary>
-        public static bool DoPutOne(int deviceIndex, int nodeID ,int globalCh, bool doState, ref int errorCode)
+        public static bool DoPutOne(int deviceIndex, int nodeID ,int globalCh, bool doState, ref int errorCode, DevType blockType = DevType.NONE)
         {
             try
             {
-                switch (Devices[deviceIndex].DeviceType)
+                switch (blockType == DevType.cEIP_MDIO ? blockType : Devices[deviceIndex].DeviceType)
                 {
                     case DevType.cEIP:
                         errorCode = STD_cEIP.cedioOne_Put(globalCh, doState ? 1 : 0);

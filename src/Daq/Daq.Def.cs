@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace ElvaVia.Daq
 {
     /// <summary>
-    /// One DAQ board (SD/CP, LX, DX): 7 x ushort, 14 bytes, no padding.
+    /// One DAQ board (SD/CP, LX, DX): 8 x ushort, 16 bytes, no padding.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct DaqDevInfo
@@ -16,10 +16,11 @@ namespace ElvaVia.Daq
         public ushort nNumAdChan;
         public ushort nNumDaChan;
         public ushort nNumCntrChan;
+        public ushort nNumPgChan;
     }
 
     /// <summary>
-    /// Board list filled by WELREDEX_/COMILX_GetAvailDevList: ushort nNumDev + DaqDevInfo[32], 2 + 32*14 = 450 bytes.
+    /// Board list filled by WELREDEX_/COMILX_GetAvailDevList: ushort nNumDev + DaqDevInfo[32], 2 + 32*16 = 514 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct DaqDevList

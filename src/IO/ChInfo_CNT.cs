@@ -68,7 +68,7 @@ namespace ElvaVia.IO
         {
             get
             {
-                switch (info.devInfo.DeviceType)
+                switch (info.devType)
                 {
                     case DevType.cEIP:
                         errorCode = ElvaVia.cEIP.SafeNativeMethods.cec_Get(globalCh, ref cntValue);
@@ -147,7 +147,7 @@ namespace ElvaVia.IO
             // cleared.
             set
             {
-                switch (info.devInfo.DeviceType)
+                switch (info.devType)
                 {
                     case DevType.cEIP:
                         errorCode = ElvaVia.cEIP.SafeNativeMethods.cecClearOne(globalCh);

@@ -21,7 +21,7 @@ namespace ElvaVia.IO
         /// State addresses by axisID and global channel. State_L addresses by physAddr and local
         /// channel.
         /// </summary>
-        public override bool State => ZalmeRex.DiGetOne(info.devInfo.Index, info.axisID, globalCh, ref errorCode);
+        public override bool State => ZalmeRex.DiGetOne(info.devInfo.Index, info.axisID, globalCh, ref errorCode, info.devType);
         public override bool State_L => ZalmeRex.DiGetOne_L(info.devInfo.Index, info.physAddr, localCh, ref errorCode);
 
         public override bool Logic

@@ -30,8 +30,7 @@ namespace ElvaVia.IO
         {
             get
             {
-                // Switches on info.devType, unlike the counter channel, which uses
-                // devInfo.DeviceType.
+                // Switches on info.devType, the type of this channel block.
                 switch (info.devType)
                 {
                     case DevType.EtherCAT_CMC:
@@ -49,7 +48,7 @@ namespace ElvaVia.IO
                         // A drive's own outputs by axis: ZalmeRex.DoGetOne takes node 0 as the net's DO.
                         return EtherCAT.SafeNativeMethods.ecmSxDO_GetOne(info.devInfo.ID, info.axisID, globalCh, ref errorCode);
                     default:
-                        return ZalmeRex.DoGetOne(info.devInfo.Index, info.axisID, globalCh, ref errorCode);
+                        return ZalmeRex.DoGetOne(info.devInfo.Index, info.axisID, globalCh, ref errorCode, info.devType);
                 }
             }
             set
@@ -70,7 +69,7 @@ namespace ElvaVia.IO
                         EtherCAT.SafeNativeMethods.ecmSxDO_PutOne(info.devInfo.ID, info.axisID, globalCh, value, ref errorCode);
                         break;
                     default:
-                        ZalmeRex.DoPutOne(info.devInfo.Index, info.axisID, globalCh, value, ref errorCode);
+                        ZalmeRex.DoPutOne(info.devInfo.Index, info.axisID, globalCh, value, ref errorCode, info.devType);
                         break;
                 }
                 if (errorCode == 0) doState = value ? 1 : 0;

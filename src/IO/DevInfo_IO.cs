@@ -117,8 +117,8 @@ namespace ElvaVia.IO
         }
 
         /// <summary>
-        /// The getter always asks the driver, but the setter compares with a field the getter never
-        /// updates. Setting 0 before any other assignment sends nothing.
+        /// The getter always asks the driver; the setter sends the value unless the driver already
+        /// has it.
         /// </summary>
         public int DioUsage
         {
@@ -128,7 +128,7 @@ namespace ElvaVia.IO
             }
             set
             {
-                if (dioUsage == value) return;
+                if (DioUsage == value) return;
                 dioUsage = value;
                 ZalmeRex.SetDioUsage(devInfo.Index, dioUsage);
             }

@@ -31,15 +31,15 @@ namespace ElvaVia.IO
             this.info = info;
             globalCh = channel;
             localCh = channel - info.chOffset;
-            // IoType is not set here, unlike the other channel kinds.
+            IoType = info.ioType;
             Name = $"PG_{channel}";
 
             switch (info.devType)
             {
                 case DevType.DAQ_DX:
-                    // Runs inside the DevInfo_IO constructor, before that constructor has assigned
-                    // hDevice.
-                    ElvaVia.DX.SafeNativeMethods.DX_PgGetConfig(info.hDevice, channel, ref setupFrequency, ref duty, ref number);
+                    // Runs inside the DevInfo_IO constructor, before the block's hDevice is
+                    // assigned, so the device's handle is used.
+                    ElvaVia.DX.SafeNativeMethods.DX_PgGetConfig(info.devInfo.deviceHandle, channel, ref setupFrequency, ref duty, ref number);
                     break;
                 default:
                     break;
@@ -50,9 +50,9 @@ namespace ElvaVia.IO
         public bool IsVisible { get; set; }
         public Item.IoType IoType { get; set; }
 
-        public double SetupFrequency { get; set; }
-        public int Duty { get; set; }
-        public int Number { get; set; }
+        public double SetupFrequency { get => setupFrequency; set => setupFrequency = value; }
+        public int Duty { get => duty; set => duty = value; }
+        public int Number { get => number; set => number = value; }
 
         public double ActualFrequency
         {

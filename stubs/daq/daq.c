@@ -11,7 +11,7 @@ void daq_list(DaqDevInfo *o, int i)
     const board_def *d = &daq_defs[i];
     int inst = 0;
     for (int j = 0; j < i; j++) inst += daq_defs[j].sub == d->sub;
-    *o = (DaqDevInfo){ d->sub, inst, d->di, d->dout, d->ad, d->da, d->cnt };
+    *o = (DaqDevInfo){ d->sub, inst, d->di, d->dout, d->ad, d->da, d->cnt, d->pg };
 }
 
 board *daq_load(int i)

@@ -18,11 +18,11 @@
 
 enum { D_CNT32 = 1, D_8254 = 2, D_ENC = 4, D_USAGE = 8 };
 
-/* DaqDevInfo / DaqDevList of src/Daq/Daq.Def.cs: 7 x ushort; ushort + 32 entries */
-typedef struct { uint16_t wSubSysID, nInstance, nNumDiChan, nNumDoChan, nNumAdChan, nNumDaChan, nNumCntrChan; } DaqDevInfo;
+/* DaqDevInfo / DaqDevList of src/Daq/Daq.Def.cs: 8 x ushort; ushort + 32 entries */
+typedef struct { uint16_t wSubSysID, nInstance, nNumDiChan, nNumDoChan, nNumAdChan, nNumDaChan, nNumCntrChan, nNumPgChan; } DaqDevInfo;
 typedef struct { uint16_t nNumDev; DaqDevInfo DevInfo[32]; } DaqDevList;
 
-typedef struct { uint16_t sub; int di, dout, ad, da, cnt, kind; } board_def;
+typedef struct { uint16_t sub; int di, dout, ad, da, cnt, kind, pg; } board_def;
 
 typedef struct {
     const board_def *def;

@@ -9,12 +9,13 @@
    -3 bad argument, -4 no further board. */
 #include "daq.h"
 
+#define NPG 2
+
 const board_def daq_defs[] = {
-    { 0xF101, 16, 16, 4, 2, 2, D_CNT32 },               /* DX101 */
+    { 0xF101, 16, 16, 4, 2, 2, D_CNT32, NPG },          /* DX101 */
 };
 const int daq_ndefs = sizeof daq_defs / sizeof daq_defs[0];
 
-#define NPG 2
 static const float ranges[][2] = { { -10, 10 }, { -5, 5 }, { 0, 10 }, { 0, 5 } };
 static int next;
 

@@ -373,6 +373,15 @@ namespace ElvaVia.Tests
                 Assert.True(((ChInfo_DI)cm.diList[0].chList[5]).State);
                 Assert.True(ZalmeRex.DoPutMulti(1, 0, 4, 0b1010, ref err));
                 Assert.Equal(0b1010UL, ZalmeRex.DiGetMulti(1, 0, 4, ref err));
+
+                // the 2-axis motion modules' own DO k feeds their DI k: node 1 channels 0-5, node 3 6-11
+                var mdo1 = (ChInfo_DO)n1.doList[0].chList[1];
+                var mdi6 = (ChInfo_DI)ZalmeRex.Devices[2].diList[0].chList[0];
+                mdo1.State = true;
+                Assert.True(mdo1.State && ((ChInfo_DI)n1.diList[0].chList[1]).State);
+                Assert.False(mdi6.State);                              // the module's, not node 1's DI 6, which is on
+                ((ChInfo_DO)ZalmeRex.Devices[2].doList[0].chList[0]).State = true;
+                Assert.True(mdi6.State);
             });
         }
 

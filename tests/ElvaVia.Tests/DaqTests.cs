@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using ElvaVia.IO;
 using Xunit;
@@ -100,6 +101,10 @@ namespace ElvaVia.Tests
             ((ChInfo_DO)io.chList[20]).State = false;
             Assert.False(ZalmeRex.DiGetOne(lx.Index, 20, ref err));
             Assert.False(ZalmeRex.DoGetOne(lx.Index, 20, ref err));
+
+            var lx201 = Load(DevType.DAQ_LX)[1];
+            lx201.doList[0].DioUsage = 0;                                         // a fresh list: every port an input
+            Assert.Equal(0, ZalmeRex.GetDioUsage(lx201.Index));
         }
 
         [Fact]
@@ -138,6 +143,27 @@ namespace ElvaVia.Tests
             var dx = (ChInfo_CNT)ZalmeRex.Devices[0].cntList[0].chList[0];
             dx.FilterFreq = 1000;
             Assert.Equal(1000, dx.FilterFreq);
+
+            var cp = Load(DevType.DAQ_SD)[0];
+            var c8254 = (ChInfo_CNT)cp.cntList[0].chList[0];
+            c8254.CntValue = 0;                                                     // programs the 8254 count
+            Pulse(cp, 0, 4);
+            Assert.Equal(4u, c8254.CntValue);
+        }
+
+        [Fact]
+        public void TheDxPulseGeneratorsAreListedAndTheirChannelsReachTheBoard()
+        {
+            var pg = Load(DevType.DAQ_DX)[0].pgList.Single();
+            var ch = pg.chList[1];
+            Assert.Equal((2, Item.IoType.PG), (pg.chCount, ch.IoType));
+            var grid = TypeDescriptor.GetProperties(ch);                            // as a property grid shows it
+            Assert.Equal(new object[] { 1000.0, 50, 0, 1000.0, false },
+                new[] { "SetupFrequency", "Duty", "Number", "ActualFrequency", "IsActive" }.Select(n => grid[n].GetValue(ch)));
+            grid["Inverse"].SetValue(ch, 1);
+            int inverse = 0;
+            Assert.Equal(0, DX.SafeNativeMethods.DX_PgGetInverse(pg.hDevice, 1, ref inverse));
+            Assert.Equal(1, inverse);
         }
 
         [Fact]
