@@ -388,7 +388,7 @@ namespace ElvaVia
         /// <summary>
         /// Inverse 적용여부
         /// </summary>
-        [Category("\t\t\t\t\t\t\t\tMode"), DisplayName("Feedback Inverse"), Description("Feedback Positioin의 입력방향을 설정합니다. \r\n   Enable : Inverse 적용"), TypeConverter(typeof(EnableItem)), ReadOnly(false), Browsable(true)]
+        [Category("\t\t\t\t\t\t\t\tMode"), DisplayName("Feedback Inverse"), Description("Feedback Positioin의 입력방향을 설정합니다. \r\n   Enable : Inverse 적용"), TypeConverter(typeof(EnableConverter)), ReadOnly(false), Browsable(true)]
         public virtual int Input_IsReverse { get; set; }
 
         /// <summary>
@@ -401,7 +401,7 @@ namespace ElvaVia
         /// Encoder에서 실제 모터의 Speed 확인 여부. Servo 에서는 Disable, Pulse에서는 Enable
         /// cmmGnSetVelocityMode
         /// </summary>
-        [Category("\t\t\t\t\t\t\t\tMode"), DisplayName("Feedback Speed Check"), Description("실제 모션의 속도를 확인하는 기능 사용 여부를 설정합니다."), TypeConverter(typeof(EnableItem)), ReadOnly(false), Browsable(true)]
+        [Category("\t\t\t\t\t\t\t\tMode"), DisplayName("Feedback Speed Check"), Description("실제 모션의 속도를 확인하는 기능 사용 여부를 설정합니다."), TypeConverter(typeof(EnableConverter)), ReadOnly(false), Browsable(true)]
         public virtual int Input_IsSpeedCheck { get; set; }
 
         /// <summary>

@@ -130,6 +130,12 @@ namespace ElvaVia
         /// </summary>
         public static bool GetInstalledDeviceList()
         {
+            // moduleList is built once from the comma-separated source rows; each row becomes an
+            // array of columns.
+            if (List.moduleList.Count == 0)
+            {
+                foreach (string str in List.moduleListData) List.moduleList.Add(str.Split(','));
+            }
             if (IsRunDeviceScan) return true;
             devLoadErrorList.Clear();
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PnPEntity");
@@ -247,12 +253,6 @@ namespace ElvaVia
         /// </summary>
         public static bool DeviceLoad(DevType deviceType = DevType.ALL)
         {
-            // moduleList is built once from the comma-separated source rows; each row becomes an
-            // array of columns.
-            if (List.moduleList.Count == 0)
-            {
-                foreach (string str in List.moduleListData) List.moduleList.Add(str.Split(','));
-            }
             GetInstalledDeviceList();
 
             string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\DRAMERIX\\WelredexIDE";

@@ -34,6 +34,35 @@ namespace ElvaVia.Tests
             }
         }
 
+        /// <summary>
+        /// The board scan called first in a fresh AppDomain, as a program may call it before any
+        /// DeviceLoad: the installed platforms, then a DeviceLoad after it.
+        /// </summary>
+        public class ScanFirst : MarshalByRefObject
+        {
+            public string[] Run()
+            {
+                bool scanned = ZalmeRex.GetInstalledDeviceList();
+                var installed = PlatformInfo.t.Platforms.List.Where(p => p.IsInstalled).Select(p => p.Type.ToString()).OrderBy(t => t).ToArray();
+                bool loaded = ZalmeRex.DeviceLoad(DevType.MLink3);
+                return installed.Concat(new[] { $"scan {scanned}", $"MLink3 {loaded} {ZalmeRex.Devices.Count > 0}" }).ToArray();
+            }
+        }
+
+        [Fact]
+        public void TheScanOnItsOwnMarksTheShippedMachinesPlatforms()
+        {
+            var domain = AppDomain.CreateDomain("ScanFirst", null, new AppDomainSetup { ApplicationBase = Machine.Dir });
+            try
+            {
+                var scan = (ScanFirst)domain.CreateInstanceAndUnwrap(typeof(ScanFirst).Assembly.FullName, typeof(ScanFirst).FullName);
+                var platforms = new[] { DevType.CNet, DevType.DAQ_DX, DevType.DAQ_LX, DevType.DAQ_SD, DevType.EtherCAT, DevType.MLink2,
+                                        DevType.MLink3, DevType.PCI_Pulse, DevType.RTEX, DevType.SSCNET3 }.Select(t => t.ToString()).OrderBy(t => t);
+                Assert.Equal(platforms.Concat(new[] { "scan True", "MLink3 True True" }), scan.Run());
+            }
+            finally { AppDomain.Unload(domain); }
+        }
+
         [Fact]
         public void PlatformNotInstalledIsNotLoaded()
         {

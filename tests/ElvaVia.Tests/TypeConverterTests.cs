@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using Xunit;
 
 namespace ElvaVia.Tests
@@ -17,6 +18,18 @@ namespace ElvaVia.Tests
             string mode = (string)home.ConvertTo(null, null, 35, typeof(string));
             Assert.StartsWith("35:", mode);
             Assert.Equal(35, home.ConvertFrom(null, null, mode));
+        }
+
+        [Fact]
+        public void PulseAxisEnableSettingsShowEnableAndDisableInAPropertyGrid()
+        {
+            var grid = TypeDescriptor.GetProperties(typeof(Info_Axis_Pulse));
+            foreach (var name in new[] { "Input_IsReverse", "Input_IsSpeedCheck" })
+            {
+                var converter = grid[name].Converter;
+                Assert.Equal(("Enable", "Disable"), (converter.ConvertToString(1), converter.ConvertToString(0)));
+                Assert.True(converter.GetStandardValuesSupported());
+            }
         }
 
         [Fact]
