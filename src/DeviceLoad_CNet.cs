@@ -153,13 +153,14 @@ namespace ElvaVia
                                 device.diList.Add(io);
                                 diCnt += anaCh;
 
-                                // The output half gets no ioProperty here, unlike every other
+                                // The output half gets the same ioProperty as every other
                                 // block.
                                 io = new DevInfo_IO(device, anaCh, doCnt, Item.IoType.DO)
                                 {
                                     indexOnIoType = ZalmeRex.devices.Sum(x => x.doList.Count),
                                     indexOnDeviceIoType = device.doList.Count,
-                                    Name = devName
+                                    Name = devName,
+                                    ioProperty = IoProperty.IsCnet
                                 };
                                 device.doList.Add(io);
                                 doCnt += anaCh;
