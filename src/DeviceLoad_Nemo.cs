@@ -69,6 +69,7 @@ namespace ElvaVia
 
             for (int iDevice = 0; iDevice < numDevices; iDevice++)
             {
+                AppState.loadingDeviceType = deviceType;
                 int axesMapMask = 0, iAxis = 0, tableAxis = 0, foundMask = 0;
 
                 string name = string.Empty;
@@ -150,7 +151,7 @@ namespace ElvaVia
                         name = $"[{iAxis}] {(Item.NodeMaster)(ZalmeRex.DeviceLoadOption.isAllNet ? deviceType + 20 : deviceType)}";
                         int iDi = 0; int iAi = 0; int iAo = 0;
                         
-                        // This changes AppState.loadingDeviceType for the rest of this call,
+                        // This changes AppState.loadingDeviceType for the rest of this board,
                         // including the closing log line of this board.
                         AppState.loadingDeviceType = deviceType + 20;
                         Info_Dev_NEMO devSlave = new Info_Dev_NEMO(name, AppState.loadingDeviceType, vidList[iDevice]) { parent = dev };
@@ -181,13 +182,13 @@ namespace ElvaVia
                                 case 5:     // Servo
                                     name = $"[{pMask}] {(Item.SlaveNodeType_NEMO)slaveType}";
                                     Info_Mot axis = null;
-                                    // SSCNET3 has no case here, so it adds a null axis to
-                                    // motionList.
+                                    // Each network type adds its own axis type to motionList.
                                     switch (deviceType)
                                     {
                                         case DevType.RTEX: axis = new Info_Mot_RTEX_Pulse(devSlave, 2, iAxis_Child, name, iAxis); break;
                                         case DevType.MLink3: axis = new Info_Mot_MLink3_Pulse(devSlave, 2, iAxis_Child, name, iAxis); break;
                                         case DevType.MLink2: axis = new Info_Mot_MLink2_Pulse(devSlave, 2, iAxis_Child, name, iAxis); break;
+                                        case DevType.SSCNET3: axis = new Info_Mot_SSCNET(devSlave, 2, iAxis_Child, name, iAxis); break;
                                     }
                                     devSlave.motionList.Add(axis);
                                     // Each servo module takes 2 axes, so iAxis_Child is twice the
