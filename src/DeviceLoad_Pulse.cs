@@ -105,11 +105,10 @@ namespace ElvaVia
 
 			for (int i = 0; i < TMotDevEnum.numDevs; i++)
 			{
-                // module_split is used without a null check, so a motion card missing from
-                // moduleList throws NullReferenceException here, outside the caller's try block.
+                // A motion card missing from moduleList is named by its device ID instead.
                 string[] module_split = List.moduleList.Find(x => x[0].Contains(TMotDevEnum.Dev[i].deviceID.ToString("X")));
                 
-				Info_Dev_Pulse inf = new Info_Dev_Pulse(string.Format("[{0}] {1}", i, module_split[1]), AppState.loadingDeviceType, i);
+				Info_Dev_Pulse inf = new Info_Dev_Pulse(string.Format("[{0}] {1}", i, module_split != null ? module_split[1] : TMotDevEnum.Dev[i].deviceID.ToString("X")), AppState.loadingDeviceType, i);
 
 				ZalmeRex.devices.Add(inf);
 				inf.GetVersion();
@@ -201,7 +200,7 @@ namespace ElvaVia
 				// Uses entries 0..numDioDev-1, so standalone DIO cards are assumed to come first
 				// in the DIO enumeration.
 				string[] module_split = List.moduleList.Find(x => x[0].Contains(TDioDevEnum.Dev[i].deviceID.ToString("X")));
-				string DevName = module_split[1];
+				string DevName = module_split != null ? module_split[1] : TDioDevEnum.Dev[i].deviceID.ToString("X");
 
 				// Instance numbers continue after the motion cards with one extra step; e.g. 2
 				// motion cards give 3, 4, and so on.
