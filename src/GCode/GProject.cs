@@ -128,6 +128,7 @@ namespace ElvaVia.GCode {
                     formatter.Serialize(stream, this);
                 }
             } catch {
+                throw;
             }
         }
 
