@@ -41,8 +41,8 @@ namespace ElvaVia.GCode {
         #endregion
 
         #region Scale Group
-        public Word scale = new Word("G50");		    // 축척 가공 설정
-        public Word scaleCancel = new Word("G51");	// 축척 가공 해제
+        public Word scale = new Word("G51");		    // 축척 가공 설정
+        public Word scaleCancel = new Word("G50");	// 축척 가공 해제
         #endregion
 
         #region Space Group
