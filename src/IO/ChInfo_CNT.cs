@@ -118,9 +118,9 @@ namespace ElvaVia.IO
                                 pBuf = ElvaVia.EtherCAT.SafeNativeMethods.ecSlv_InPDO_GetBufPtr(info.devInfo.ID, info.physAddr, 0, ref errorCode);
                                 if (errorCode == 0)
                                 {
-                                    // Each channel's record starts globalCh * 3 bytes into input
-                                    // PDO 0, so channel 2 starts at byte 6.
-                                    rpmSingleData = (RPMData)Marshal.PtrToStructure(pBuf + (globalCh * 3), rpmSingleData.GetType());
+                                    // Each channel's record starts localCh * 3 bytes into input
+                                    // PDO 0, so local channel 2 starts at byte 6.
+                                    rpmSingleData = (RPMData)Marshal.PtrToStructure(pBuf + (localCh * 3), rpmSingleData.GetType());
                                     cntValue = rpmSingleData.rpmValue;
                                 }
                                 // The log runs even when the buffer pointer call failed. cntValue
@@ -128,9 +128,9 @@ namespace ElvaVia.IO
                                 Log.Add(new LogInfo(Name, "ecSlv_InPDO_GetBufPtr", $"netID = {info.devInfo.ID}. slavePhysAddr = {info.physAddr}. pdoIndex = 0. pBuf = {pBuf}. cntValue = {cntValue}", errorCode, LogLevel.ALL));
                                 break;
                             case 12: // CSE-EC8
-                                // Subindex is globalCh + 1, so channel 0 reads subindex 1 of
+                                // Subindex is localCh + 1, so local channel 0 reads subindex 1 of
                                 // object 0x2020, 4 bytes wide.
-                                EtherCAT_ref.ecSlv_ReadCoeSdo(info.devInfo.ID, info.physAddr, 0x2020, globalCh + 1, AppState.isComptAccess, 4, ref tempCount, ref errorCode, LogLevel.ALL);
+                                EtherCAT_ref.ecSlv_ReadCoeSdo(info.devInfo.ID, info.physAddr, 0x2020, localCh + 1, AppState.isComptAccess, 4, ref tempCount, ref errorCode, LogLevel.ALL);
                                 if (errorCode == 0) cntValue = (uint)tempCount;
                                 break;
                         }
