@@ -45,9 +45,8 @@ namespace ElvaVia.IO
             }
             set
             {
-                // Compares against the cache, which only a get refreshes. Setting 0 before any
-                // read sends nothing.
-                if (dioMode == value) return;
+                // Reads the current mode from the device before comparing.
+                if (DioMode == value) return;
                 dioMode = value;
                 ZalmeRex.SetDioMode(info.devInfo.Index, info.axisID, globalCh, dioMode, ref errorCode);
             }
