@@ -37,9 +37,9 @@ namespace ElvaVia.IO
                         // For EtherCAT_CMC, hDevice is read as a pointer to a DioState_CMC block.
                         // Each get refreshes the local copy.
                         dioState_CMC = (DioState_CMC)Marshal.PtrToStructure(info.hDevice, typeof(DioState_CMC));
-                        // For example, state 0x0005 on channel 2 gives 1. Channels 16 and above
-                        // always read 0 from the ushort word.
-                        doState = (dioState_CMC.state >> globalCh) & 0x01;
+                        // For example, state 0x0005 on local channel 2 gives 1. The bit is
+                        // selected by the channel within this device's word.
+                        doState = (dioState_CMC.state >> localCh) & 0x01;
                         // The logged function names are labels only. This path reads memory
                         // directly.
                         Log.Add(new LogInfo(name, "ecdoGetMulti", $"netID = {info.devInfo.ID}. iniChannel = {globalCh}. numChannel = 1. state = {doState}", errorCode, LogLevel.ALL));
@@ -56,12 +56,12 @@ namespace ElvaVia.IO
                 switch (info.devType)
                 {
                     case DevType.EtherCAT_CMC:
-                        // The mask is cut to ushort. For channel 16 and above, setting ORs 0 and
-                        // clearing ANDs 0xFFFF, so the word is unchanged.
-                        if (value) dioState_CMC.state |= (ushort)(1 << globalCh);
-                        else dioState_CMC.state &= (ushort)~(1 << globalCh);
-                        // Writes the whole word back. Other channels' bits come from this object's
-                        // copy as of its last get, not from a fresh read.
+                        // The mask is selected by the channel within this device's ushort word.
+                        dioState_CMC = (DioState_CMC)Marshal.PtrToStructure(info.hDevice, typeof(DioState_CMC));
+                        if (value) dioState_CMC.state |= (ushort)(1 << localCh);
+                        else dioState_CMC.state &= (ushort)~(1 << localCh);
+                        // Writes the whole word back. Other channels' bits come from a fresh read
+                        // just before the change.
                         Marshal.StructureToPtr(dioState_CMC, info.hDevice, false);
                         Log.Add(new LogInfo(name, "ecdoPutOne", $"netID = {info.devInfo.ID}. channel = {globalCh}. state = {value}", errorCode, LogLevel.ALL));
                         break;
