@@ -30,7 +30,7 @@ namespace ElvaVia
 
             //상태 리셋 
             outPDO.Control_Word &= ~(1 << 4);//운전 명령 bit4를 disable
-            outPDO.Control_Word |= (1 << 6);//abs 검출명령 bit6를 enable
+            outPDO.Control_Word &= ~(1 << 6);//bit6를 disable (절대 위치 명령)
             outPDO.Control_Word &= ~(1 << 8);//halt 명령 bit8를 disable
             switch (info.servoType)
             {
