@@ -133,9 +133,13 @@ namespace ElvaVia
             {
                 try
                 {
-                    // Command position is reset by writing a zero target with bit 0x0800 set; the
-                    // passed value is stored locally only when errorCode is 0 afterwards.
+                    // Command position is reset by writing a zero target with bit 0x0800 pulsed
+                    // low then high; the passed value is stored locally only when errorCode is 0
+                    // afterwards.
                     outPDO.Target_Position = 0;
+                    outPDO.Control_Word &= ~0x0800;
+                    WriteOutPDO();
+                    System.Threading.Thread.Sleep(3);
                     outPDO.Control_Word |= 0x0800;
                     WriteOutPDO();
                     if (errorCode == 0) commandPosition = value;
