@@ -54,7 +54,7 @@ namespace ElvaVia
 			{
 				isHomeSpeedChanging = true;
 
-				if (connectState == 0) return;
+				if (connectState == 0) { isHomeSpeedChanging = false; return; }
 
 				// This drive model takes the homing speeds and acceleration as floats; other
 				// models take truncated integers, both written as 4 bytes.
