@@ -171,7 +171,7 @@ namespace ElvaVia
                 {
                     errorCode = SafeNativeMethods.PmCfgGetSpeedRange(motInfo.ID, info.nodeID, ID, ref tempInt);
                     Log.Add(new LogInfo(axisName, "PmCfgGetSpeedRange", string.Format("deviceID = {0}. nodeID = {1}. maxPPS = {2}", motInfo.ID, info.nodeID, axisSpeed[4]), errorCode, LogLevel.ALL));
-                    axisSpeed[5] = tempInt;
+                    axisSpeed[4] = tempInt;
                }
                 catch (Exception ex)
                 {
