@@ -1998,11 +1998,11 @@ namespace ElvaVia
                     home_Mode[1] = home_Mode[0];
                     // PmHomeGetConfig returns all five home settings at once, so every home getter
                     // refreshes the mode, direction, Ez count and offset caches. The escape
-                    // distance comes back as an int in tempInt. Only Home_EscapeDistance and
-                    // Home_Offset copy it into home_EscapeDistance[0]; this getter leaves that
-                    // cache as it was.
+                    // distance comes back as an int in tempInt, and every home getter copies it
+                    // into home_EscapeDistance[0].
                     errorCode = RTEX.SafeNativeMethods.PmHomeGetConfig(this.motInfo.ID, this.info.nodeID, this.ID,
                         ref this.home_Mode[0], ref this.home_Direction[0], ref this.home_EzCount[0], ref this.tempInt, ref this.home_Offset[0]);
+                    this.home_EscapeDistance[0] = this.tempInt;
                     if (home_Mode[1] != home_Mode[0])
                         Log.Add(new LogInfo(axisName, "PmHomeGetConfig", String.Format("deviceID = {0}. nodeID = {1}. homeMode = {2} → {3}. homeDir = {4}. homeEzCount = {5}. homeEscapeDistance = {6}. homeOffset = {7}",
                             this.motInfo.ID, this.info.nodeID, this.home_Mode[1], this.home_Mode[0], this.home_Direction[0], this.home_EzCount[0], this.tempInt, this.home_Offset[0]), errorCode, LogLevel.SETUPCHANGE));
@@ -2045,6 +2045,7 @@ namespace ElvaVia
                     home_Direction[1] = home_Direction[0];
                     errorCode = RTEX.SafeNativeMethods.PmHomeGetConfig(this.motInfo.ID, this.info.nodeID, this.ID,
                         ref this.home_Mode[0], ref this.home_Direction[0], ref this.home_EzCount[0], ref this.tempInt, ref this.home_Offset[0]);
+                    this.home_EscapeDistance[0] = this.tempInt;
                     if (home_Direction[1] != home_Direction[0])
                         Log.Add(new LogInfo(axisName, "PmHomeGetConfig", String.Format("deviceID = {0}. nodeID = {1}. homeMode = {2}. homeDir = {3} → {4}. homeEzCount = {5}. homeEscapeDistance = {6}. homeOffset = {7}",
                             this.motInfo.ID, this.info.nodeID, this.home_Mode[0], this.home_Direction[1], this.home_Direction[0], this.home_EzCount[0], this.tempInt, this.home_Offset[0]), errorCode, LogLevel.SETUPCHANGE));
@@ -2083,6 +2084,7 @@ namespace ElvaVia
                     home_EzCount[1] = home_EzCount[0];
                     errorCode = RTEX.SafeNativeMethods.PmHomeGetConfig(this.motInfo.ID, this.info.nodeID, this.ID,
                         ref this.home_Mode[0], ref this.home_Direction[0], ref this.home_EzCount[0], ref this.tempInt, ref this.home_Offset[0]);
+                    this.home_EscapeDistance[0] = this.tempInt;
                     if (home_EzCount[1] != home_EzCount[0])
                     {
                         Log.Add(new LogInfo(axisName, "PmHomeGetConfig", String.Format("deviceID = {0}. nodeID = {1}. homeMode = {2}. homeDir = {3}. homeEzCount = {4} → {5}. homeEscapeDistance = {6}. homeOffset = {7}",
