@@ -203,7 +203,7 @@ namespace ElvaVia
             if (null != drvPath)
             {
                 infPath = drvPath.Replace(".sys", ".inf");
-                if (File.Exists(drvPath)) ver_Drv = Func.fileVersionInfo(drvPath);
+                if (File.Exists(drvPath)) ver_Drv = Func.fileVersionInfo(drvPath).Replace(",", ".").Replace(" ", "");
                 if (!string.IsNullOrEmpty(ver_Drv))
                 {
                     string[] ver_Corr_Arr = ver_Drv.Split('.');
