@@ -120,7 +120,8 @@ namespace ElvaVia
 
         /// <summary>
         /// The firmware-update helpers below return the native error code; if the native call
-        /// throws, they return the errorCode left from the previous call.
+        /// throws, most return the errorCode left from the previous call, while AdvFwSetFwuBit
+        /// and AdvFwDnFrame pass the exception on to the caller.
         /// </summary>
         public int AdvFwSetFwuBit(int isAnswer, int value)
         {
@@ -133,7 +134,7 @@ namespace ElvaVia
             }
             catch
             {
-                return errorCode;
+                throw;
             }
         }
         public int AdvFwGetFwuBit(int isAnswer, ref int value)
@@ -206,7 +207,7 @@ namespace ElvaVia
             }
             catch
             {
-                return errorCode;
+                throw;
             }
         }
 
