@@ -81,7 +81,7 @@ namespace ElvaVia
 
         /// <summary>
         /// These firmware-update wrappers return the driver code; on an exception they return the
-        /// last stored errorCode, which may belong to an earlier call.
+        /// last stored errorCode, which may belong to an earlier call (AdvFwDnFrame rethrows instead).
         /// </summary>
         public int AdvFwSetFwuBit(int isAnswer, int value)
         {
@@ -167,9 +167,10 @@ namespace ElvaVia
 
                 return errorCode;
             }
-            catch
+            catch (Exception err)
             {
-                return errorCode;
+                Log.Add(new LogInfo(Name, "AdvFwDnFrame", err));
+                throw;
             }
         }
 
