@@ -104,6 +104,7 @@ namespace ElvaVia
     private bool canIx = true;
     private bool isIxSlave;
     private bool isSameModule;
+    private bool isSameType;
     protected string ixAxes = string.Empty;
     protected string ixDist = string.Empty;
     protected int isBlocking = 1;
@@ -231,7 +232,7 @@ namespace ElvaVia
       double accel, double decel, double init, double end, ref int errorCode);
     public bool  CanIx { get{ return canIx;} }
     public bool  IsIxSlave { get{ return isIxSlave;} }
-    public bool  IsSameType { get { return IsSameType; } }
+    public bool  IsSameType { get { return isSameType; } }
     public bool IsSameModule{ get{ return isSameModule;} }
     public void SetEcatSlaveIxMode(bool isIxMode)
     {
@@ -248,6 +249,12 @@ namespace ElvaVia
       List<Info_Axis> infoList = ZalmeRex.Motion.axisList.FindAll(x => x.isSelected);
       
       isSameModule = false;
+      isSameType = false;
+      if (infoList.Count == 0)
+      {
+        errorCode = -81000;
+        return;
+      }
       isIxSlave = infoList[0] is Info_Axis_EtherCAT_Slave;
       tempAddr = infoList[0].info.physAddr;
       foreach( var info in infoList)
@@ -262,6 +269,7 @@ namespace ElvaVia
           return;
         }
       }
+      isSameType = true;
       // Non-slave selections are always allowed to interpolate. isSameModule stays false because
       // no address check is made.
       if( !this.isIxSlave)
