@@ -371,7 +371,7 @@ namespace ElvaVia
 
         /// <summary>
         /// Maps the axes whose bits are set in mapMask to interpolation group mapIndex. Only bits 0
-        /// up to the ID of the last axis in axisList are checked. With mapMask = 0b101 and a last
+        /// up to the ID of the last axis in axisList, and at most bit 31, are checked. With mapMask = 0b101 and a last
         /// ID of 3, axes 0 and 2 are mapped. An empty axisList throws, and the exception is logged.
         /// </summary>
         public override bool IxMapAxes(int mapIndex, int mapMask, int ixMode, ref int errorCode)
@@ -387,7 +387,7 @@ namespace ElvaVia
                 // mapMask는 해당 MapIndex에 매핑될 축 정보가 비트로 나열되는 int 값임.
                 // 해당 장치에 최대 채널 수보다 클 경우 반복문 종료
                 // 비트마스킹을 통해 매핑되는 축 아이디 확인
-                for (int i = 0; !(i > lastChanl); i++)
+                for (int i = 0; !(i > lastChanl) && i < 32; i++)
                     if ((mapMask >> i & 0x01) == 0x01)
                         axesList.Add(i);
 
