@@ -61,11 +61,11 @@ namespace ElvaVia
                 int axisMask = GetMapInfo(numAxes, axesList, distList);
 
                 // errorCode is a field, not a local. If GetMapInfo throws, the driver is not
-                // called and the method returns the result left by an earlier command.
+                // called and the method returns false.
                 errorCode       = SafeNativeMethods.PmMxMoveStart(devInfo.ID, this.nodeID, numAxes, axisMask, distList);
                 Log.Add(new LogInfo(devInfo.Name, "PmMxMoveStart", string.Format("deviceIndex = {0}. nodeID = {1} numAxes = {2}. axisMask = {3}. distList = {4}", devInfo.ID, nodeID, numAxes, axisMask, mxParamList), errorCode, LogLevel.CMD));
             }
-            catch (Exception e) { Log.Add(new LogInfo(this.Name, "MxMoveStart", e)); }
+            catch (Exception e) { Log.Add(new LogInfo(this.Name, "MxMoveStart", e)); return false; }
 
             // Success means only that the driver accepted the start command, not that the move has
             // finished. Use MxIsBusy to wait for completion.
@@ -113,11 +113,9 @@ namespace ElvaVia
             try
             {
                 int axisMask        = GetMapInfo(numAxes, axesList, dirList);
-                // dirMask sets bit (1 << value) for each entry of dirList, so each entry is taken
-                // as a bit position, not as the direction of the axis at the same index. Example:
-                // dirList {0, 2} gives 1 + 4 = 5. Duplicate values are summed, so {1, 1} gives 4,
-                // which is bit 2 rather than bit 1.
-                int dirMask         = (from x in dirList.ToList() select (1 << x)).Sum();
+                // dirMask sets the axis's own bit, as in axisMask, for each plus direction (1) in
+                // dirList. Example: axes {0, 2} with directions {1, 1} give 1 + 4 = 5.
+                int dirMask         = Enumerable.Range(0, numAxes).Where(i => dirList[i] > 0).Sum(i => 1 << axesList[i]);
                 errorCode           = SafeNativeMethods.PmMxVMoveStart(devInfo.ID, this.nodeID, numAxes, axisMask, dirMask);
                 Log.Add(new LogInfo(devInfo.Name, "PmMxVMoveStart", string.Format("deviceIndex = {0}. nodeID = {1} numAxes = {2}. axisMask = {3}. dirMask = {4}", devInfo.ID, nodeID, numAxes, axisMask, mxParamList), errorCode, LogLevel.CMD));
             }
