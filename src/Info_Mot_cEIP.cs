@@ -54,9 +54,10 @@ namespace ElvaVia
             catch (Exception ex)
             {
                 Log.Add(new LogInfo(this.Name, "MxMoveStart", ex));
+                return false;
             }
-            // The result comes from the field errorCode. If an exception is thrown before the
-            // native call, it keeps its prior value.
+            // The result comes from the field errorCode. If an exception is thrown, false is
+            // returned instead.
             return this.errorCode == 0;
         }
         public override bool MxMoveToStart(int numAxes, int[] axesList, double[] posList)
