@@ -536,9 +536,9 @@ namespace ElvaVia
 
         public void Save()
         {
-            // Save writes to a different file than Load reads from, and does nothing if that file
+            // Save writes to the file that Load reads from, and does nothing if that file
             // does not already exist.
-            string filePath = string.Format("{0}\\Data\\EquipConfig.xml", Application.StartupPath);
+            string filePath = string.Format("{0}\\Data\\PlatformInfo.xml", Application.StartupPath);
             if (!File.Exists(filePath)) return;
             using (StreamWriter sr = new StreamWriter(filePath))
             {
@@ -609,7 +609,7 @@ namespace ElvaVia
             if (descriptor == null) return;
 
             ReadOnlyAttribute attrib = (ReadOnlyAttribute)descriptor.Attributes[typeof(ReadOnlyAttribute)];
-            if (attrib == null) return;
+            if (attrib == null || ReferenceEquals(attrib, ReadOnlyAttribute.Default)) return;
 
             // This depends on the framework's private field name. It silently has no effect if
             // that name differs.
@@ -618,8 +618,8 @@ namespace ElvaVia
         }
 
         /// <summary>
-        /// Unlike IsReadOnly, this has no null checks: a property without a BrowsableAttribute, or
-        /// a missing private field, throws.
+        /// It does nothing for a property without its own BrowsableAttribute. Unlike IsReadOnly,
+        /// a missing private field throws.
         /// </summary>
         public static void IsVisible(object obj, string prop, bool isVisible)
         {
@@ -627,6 +627,7 @@ namespace ElvaVia
             if (descriptor == null) return;
 
             BrowsableAttribute attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
+            if (ReferenceEquals(attrib, BrowsableAttribute.Default)) return;
 
             FieldInfo[] fields = attrib.GetType().GetFields();
 

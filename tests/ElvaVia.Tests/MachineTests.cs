@@ -79,20 +79,21 @@ namespace ElvaVia.Tests
         }
 
         [Fact]
-        public void SaveWritesEquipConfigOnlyWhereItExists()
+        public void SaveWritesThePlatformFileThatLoadReadsOnlyWhereItExists()
         {
-            string equip = Path.Combine(Machine.Dir, "Data", "EquipConfig.xml");
-            File.Delete(equip);
-            PlatformInfo.t.Save();
-            Assert.False(File.Exists(equip));
-
-            File.WriteAllText(equip, "");
+            string file = Path.Combine(Machine.Dir, "Data", "PlatformInfo.xml");
+            string shipped = File.ReadAllText(file);
             try
             {
+                File.Delete(file);
                 PlatformInfo.t.Save();
-                Assert.Contains("WelredexEcatSdk.dll", File.ReadAllText(equip));
+                Assert.False(File.Exists(file));
+
+                File.WriteAllText(file, "");
+                PlatformInfo.t.Save();
+                Assert.Contains("WelredexEcatSdk.dll", File.ReadAllText(file));
             }
-            finally { File.Delete(equip); }
+            finally { File.WriteAllText(file, shipped); }
         }
 
         [Fact]
