@@ -77,7 +77,7 @@ namespace ElvaVia
             Log.Add(new LogInfo(Name, "AdvFwGetVersion", string.Format("deviceID = {0}. fwVerMs = {1}. fwVerLs = {2}"
                                 , ID, fwVerMs, fwVerLs), errorCode, LogLevel.CMD));
 
-            int.TryParse(ver_Fw.Replace(".", ""), out curVer_FW);
+            int.TryParse(tempVer_FW.Replace(".", ""), out curVer_FW);
         }
 
         /// <summary>
