@@ -157,9 +157,9 @@ namespace ElvaVia
                     if (tempDevType != null)
                     {
                         // The third column of the moduleList entry names the platform. If no
-                        // platform has that name, p is null and the throw ends the whole scan
-                        // through the catch below.
+                        // platform has that name, the device is skipped and the scan goes on.
                         Platform p = PlatformInfo.t.Platforms.List.Find(x => x.Name.Equals(tempDevType[2]));
+                        if (p == null) continue;
                         p.IsInstalled = true;
                         p.IsDriverInstalled = CheckDriverInstall(tempDevType);
                     }
