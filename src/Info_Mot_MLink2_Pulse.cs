@@ -93,10 +93,9 @@ namespace ElvaVia
             try
             {
                 axisMask = GetMapInfo(numAxes, axesList, dirList);
-                // Each entry is used as a bit position and the bits are summed, so dirList {0, 2}
-                // gives 1 + 4 = 5. Repeated entries add the same bit twice and carry into the next
-                // bit instead of being merged.
-                dirMask = dirList.ToList().Sum(x => (1 << x));
+                // Each plus direction (1) sets the bit of its axis, as in axisMask, so axes {0, 2}
+                // with directions {1, 1} give 1 + 4 = 5.
+                dirMask = Enumerable.Range(0, numAxes).Where(i => dirList[i] > 0).Sum(i => 1 << axesList[i]);
 
                 errorCode = SafeNativeMethods.PmMxVMoveStart(devInfo.ID, nodeID, numAxes, axisMask, dirMask);
 
