@@ -2436,11 +2436,11 @@ namespace ElvaVia
                 try
                 {
                     home_Mode[1] = home_Mode[0];
-                    // The escape distance returned by this read lands in tempInt and is not stored
-                    // in home_EscapeDistance here. Only the EscapeDistance and Offset getters copy
-                    // it into the cache.
+                    // The escape distance returned by this read lands in tempInt, and every home
+                    // getter copies it into home_EscapeDistance.
                     errorCode = SafeNativeMethods.PmHomeGetConfig(motInfo.ID, info.nodeID, ID,
                         ref home_Mode[0], ref home_Direction[0], ref home_EzCount[0], ref tempInt, ref home_Offset[0]);
+                    home_EscapeDistance[0] = tempInt;
 
                     if (home_Mode[1] != home_Mode[0])
                         Log.Add(new LogInfo(axisName, "PmHomeGetConfig", string.Format(
@@ -2492,6 +2492,7 @@ namespace ElvaVia
                     // is logged.
                     errorCode = SafeNativeMethods.PmHomeGetConfig(motInfo.ID, info.nodeID, ID,
                         ref home_Mode[0], ref home_Direction[0], ref home_EzCount[0], ref tempInt, ref home_Offset[0]);
+                    home_EscapeDistance[0] = tempInt;
 
                     if (home_Direction[1] != home_Direction[0])
                         Log.Add(new LogInfo(axisName, "PmHomeGetConfig", string.Format(
@@ -2542,6 +2543,7 @@ namespace ElvaVia
                     // logged.
                     errorCode = SafeNativeMethods.PmHomeGetConfig(motInfo.ID, info.nodeID, ID, ref home_Mode[0],
                         ref home_Direction[0], ref home_EzCount[0], ref tempInt, ref home_Offset[0]);
+                    home_EscapeDistance[0] = tempInt;
 
                     if (home_EzCount[1] != home_EzCount[0])
                         Log.Add(new LogInfo(axisName, "PmHomeGetConfig", string.Format(

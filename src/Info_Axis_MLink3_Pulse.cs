@@ -1828,9 +1828,10 @@ namespace ElvaVia
                 try
                 {
                     home_Mode[1] = home_Mode[0];
-                    // The escape distance comes back in the shared tempInt. This getter logs it
-                    // but does not store it in home_EscapeDistance.
+                    // The escape distance comes back in the shared tempInt, and every home getter
+                    // stores it in home_EscapeDistance.
                     errorCode = SafeNativeMethods.PmHomeGetConfig(motInfo.ID, info.nodeID, ID, ref home_Mode[0], ref home_Direction[0], ref home_EzCount[0], ref tempInt, ref home_Offset[0]);
+                    home_EscapeDistance[0] = tempInt;
                     if (home_Mode[1] != home_Mode[0])
                     {
                         Log.Add(new LogInfo
@@ -1869,6 +1870,7 @@ namespace ElvaVia
                 {
                     home_Direction[1] = home_Direction[0];
                     errorCode = SafeNativeMethods.PmHomeGetConfig(motInfo.ID, info.nodeID, ID, ref home_Mode[0], ref home_Direction[0], ref home_EzCount[0], ref tempInt, ref home_Offset[0]);
+                    home_EscapeDistance[0] = tempInt;
                     if (home_Direction[1] != home_Direction[0])
                     {
                         Log.Add(new LogInfo
@@ -1905,6 +1907,7 @@ namespace ElvaVia
                 {
                     home_EzCount[1] = home_EzCount[0];
                     errorCode = SafeNativeMethods.PmHomeGetConfig(motInfo.ID, info.nodeID, ID, ref home_Mode[0], ref home_Direction[0], ref home_EzCount[0], ref tempInt, ref home_Offset[0]);
+                    home_EscapeDistance[0] = tempInt;
                     if (home_EzCount[1] != home_EzCount[0])
                     {
                         Log.Add(new LogInfo
