@@ -117,9 +117,8 @@ namespace ElvaVia
             }
             catch
             {
-                // If the native call throws, nothing is logged and the error code from the
-                // previous call is returned, so a failure can look like success.
-                return errorCode;
+                // If the native call throws, the exception goes on to the caller.
+                throw;
             }
 
         }
@@ -228,7 +227,7 @@ namespace ElvaVia
             }
             catch
             {
-                return errorCode;
+                throw;
             }
         }
         /// <summary>

@@ -81,7 +81,8 @@ namespace ElvaVia
 
         /// <summary>
         /// These firmware-update wrappers return the driver code; on an exception they return the
-        /// last stored errorCode, which may belong to an earlier call (AdvFwDnFrame rethrows instead).
+        /// last stored errorCode, which may belong to an earlier call (AdvFwSetFwuBit and AdvFwDnFrame
+        /// rethrow instead).
         /// </summary>
         public int AdvFwSetFwuBit(int isAnswer, int value)
         {
@@ -94,7 +95,7 @@ namespace ElvaVia
             }
             catch
             {
-                return errorCode;
+                throw;
             }
         }
 

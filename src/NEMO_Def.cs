@@ -228,7 +228,8 @@ namespace ElvaVia
         }
 
         /// <summary>
-        /// If the native call throws, these helpers return the errorCode of the previous call.
+        /// If the native call throws, these helpers return the errorCode of the previous call,
+        /// while AdvFwSetFwuBit and AdvFwDnFrame pass the exception on to the caller.
         /// </summary>
         public int AdvFwSetFwuBit(int isAnswer, int value)
         {
@@ -241,7 +242,7 @@ namespace ElvaVia
             }
             catch
             {
-                return errorCode;
+                throw;
             }
         }
         public int AdvFwGetFwuBit(int isAnswer, ref int value)
@@ -313,7 +314,7 @@ namespace ElvaVia
             }
             catch
             {
-                return errorCode;
+                throw;
             }
         }
 
