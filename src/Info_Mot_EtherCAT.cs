@@ -242,8 +242,7 @@ namespace ElvaVia
 
         /// <summary>
         /// Starts a relative multi-axis move. The result is true only when the native call left
-        /// errorCode at zero. An exception is logged, not thrown, and the previous errorCode then
-        /// decides the result.
+        /// errorCode at zero. An exception is logged, not thrown, and the result is then false.
         /// </summary>
         public override bool MxMoveStart(int numAxes, int[] axesList, double[] distList)
         {
@@ -259,6 +258,7 @@ namespace ElvaVia
             catch (Exception ex)
             {
                 Log.Add(new LogInfo(Name, "MxMoveStart", ex));
+                return false;
             }
 
             // errorCode is a field shared by every Mx call, so the result shows the last call on
@@ -282,6 +282,7 @@ namespace ElvaVia
             catch (Exception ex)
             {
                 Log.Add(new LogInfo(Name, "MxMoveToStart", ex));
+                return false;
             }
             return errorCode == 0;
         }
@@ -302,6 +303,7 @@ namespace ElvaVia
             catch (Exception ex)
             {
                 Log.Add(new LogInfo(Name, "MxVMoveStart", ex));
+                return false;
             }
             return errorCode == 0;
         }

@@ -73,9 +73,9 @@ namespace ElvaVia
             }
             catch (Exception ex)
             {
-                // If an exception is thrown, errorCode keeps whatever value it had before. The
-                // return value then reflects the earlier command, not this one.
+                // If an exception is thrown, the move did not start and the result is false.
                 Log.Add(new LogInfo(this.Name, "MxMoveStart", ex));
+                return false;
             }
 
             return errorCode == 0;
@@ -102,6 +102,7 @@ namespace ElvaVia
             catch (Exception ex)
             {
                 Log.Add(new LogInfo(this.Name, "MxMoveToStart", ex));
+                return false;
             }
 
             return this.errorCode == 0;
@@ -127,6 +128,7 @@ namespace ElvaVia
             catch (Exception ex)
             {
                 Log.Add(new LogInfo(this.Name, "MxVMoveStart", ex));
+                return false;
             }
 
             return this.errorCode == 0;

@@ -37,7 +37,7 @@ namespace ElvaVia
         /// <summary>
         /// Relative multi-axis move. distList is passed to the driver unchanged, in the order of
         /// axesList. Returns true only when the driver returns Success; an exception is logged and
-        /// the last errorCode decides the result.
+        /// returns false.
         /// </summary>
         public override bool MxMoveStart(int numAxes, int[] axesList, double[] distList)
         {
@@ -54,6 +54,7 @@ namespace ElvaVia
             catch (Exception err)
             {
                 Log.Add(new LogInfo(Name, "MxMoveStart", err));
+                return false;
             }
 
             return errorCode == CConst.Success;
@@ -76,6 +77,7 @@ namespace ElvaVia
             catch (Exception err)
             {
                 Log.Add(new LogInfo(Name, "MxMoveToStart", err));
+                return false;
             }
 
             return errorCode == CConst.Success;
@@ -105,6 +107,7 @@ namespace ElvaVia
             catch (Exception err)
             {
                 Log.Add(new LogInfo(Name, "MxVMoveStart", err));
+                return false;
             }
 
             return errorCode == CConst.Success;

@@ -63,8 +63,7 @@ namespace ElvaVia
         /// </summary>
         public override bool MxMoveStart(int numAxes, int[] axesList, double[] distList)
         {
-            // Any exception is logged, not rethrown. The return value then comes from whatever
-            // errorCode held before the failing step.
+            // Any exception is logged, not rethrown, and the return value is then false.
             try
             {
                 // 다축 intput 번호에 대응하는 실제 동작하는 축 번호로 변환
@@ -76,6 +75,7 @@ namespace ElvaVia
             catch (Exception e)
             {
                 Log.Add(new LogInfo(Name, "MxMoveStart", e));
+                return false;
             }
 
             // True only when the native call reported 0.
@@ -99,6 +99,7 @@ namespace ElvaVia
             catch (Exception e)
             {
                 Log.Add(new LogInfo(Name, "MxMoveToStart", e));
+                return false;
             }
             return errorCode == 0;
         }
@@ -119,6 +120,7 @@ namespace ElvaVia
             catch (Exception e)
             {
                 Log.Add(new LogInfo(Name, "MxVMoveStart", e));
+                return false;
             }
             return errorCode == 0;
         }

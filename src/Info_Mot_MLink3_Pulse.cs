@@ -92,10 +92,9 @@ namespace ElvaVia
                 errorCode       = SafeNativeMethods.PmMxMoveToStart(devInfo.ID, this.nodeID, numAxes, axisMask, posList);
                 Log.Add(new LogInfo(devInfo.Name, "PmMxMoveToStart", string.Format("deviceIndex = {0}. nodeID = {1} numAxes = {2}. axisMask = {3}. posList = {4}", devInfo.ID, nodeID, numAxes, axisMask, mxParamList), errorCode, LogLevel.CMD));
             }
-            catch (Exception e) { Log.Add(new LogInfo(this.Name, "MxMoveToStart", e)); }
+            catch (Exception e) { Log.Add(new LogInfo(this.Name, "MxMoveToStart", e)); return false; }
 
-            // As with MxMoveStart, an exception leaves errorCode unchanged, so the return value
-            // reflects the previous call.
+            // As with MxMoveStart, an exception returns false.
             return errorCode == 0;
         }
 
@@ -119,7 +118,7 @@ namespace ElvaVia
                 errorCode           = SafeNativeMethods.PmMxVMoveStart(devInfo.ID, this.nodeID, numAxes, axisMask, dirMask);
                 Log.Add(new LogInfo(devInfo.Name, "PmMxVMoveStart", string.Format("deviceIndex = {0}. nodeID = {1} numAxes = {2}. axisMask = {3}. dirMask = {4}", devInfo.ID, nodeID, numAxes, axisMask, mxParamList), errorCode, LogLevel.CMD));
             }
-            catch (Exception e) { Log.Add(new LogInfo(this.Name, "MxVMoveStart", e)); }
+            catch (Exception e) { Log.Add(new LogInfo(this.Name, "MxVMoveStart", e)); return false; }
 
             return errorCode == 0;
         }

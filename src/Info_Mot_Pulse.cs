@@ -53,8 +53,7 @@ namespace ElvaVia
         /// </summary>
         public override bool MxMoveStart(int numAxes, int[] axesList, double[] distList)
         {
-            // Any exception is logged and swallowed. The result then comes from whatever errorCode
-            // already held, not from this call.
+            // Any exception is logged and swallowed, and the result is then false.
             try
             {
                 GetMapInfo(numAxes, axesList, distList);
@@ -66,6 +65,7 @@ namespace ElvaVia
             catch (Exception e)
             {
                 Log.Add(new LogInfo(Name, "MxMoveStart", e));
+                return false;
             }
 
             return errorCode == 0;
@@ -87,6 +87,7 @@ namespace ElvaVia
             catch (Exception e)
             {
                 Log.Add(new LogInfo(Name, "MxMoveToStart", e));
+                return false;
             }
 
             return errorCode == 0;
@@ -109,6 +110,7 @@ namespace ElvaVia
             catch (Exception e)
             {
                 Log.Add(new LogInfo(Name, "MxVMoveStart", e));
+                return false;
             }
 
             return errorCode == 0;

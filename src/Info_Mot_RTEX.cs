@@ -64,10 +64,9 @@ namespace ElvaVia
                         devInfo.ID, numAxes, mxAxesList, mxParamList),
                     errorCode, LogLevel.CMD));
             }
-            catch (Exception e) { Log.Add(new LogInfo(Name, "MxMoveStart", e)); }
+            catch (Exception e) { Log.Add(new LogInfo(Name, "MxMoveStart", e)); return false; }
 
-            // If an exception is thrown before the native call returns, errorCode keeps the value
-            // from the previous command, so the result reflects that earlier command.
+            // If an exception is thrown before the native call returns, the result is false.
             return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
 
@@ -84,7 +83,7 @@ namespace ElvaVia
                         devInfo.ID, numAxes, mxAxesList, mxParamList),
                     errorCode, LogLevel.CMD));
             }
-            catch (Exception e) { Log.Add(new LogInfo(Name, "MxMoveToStart", e)); }
+            catch (Exception e) { Log.Add(new LogInfo(Name, "MxMoveToStart", e)); return false; }
 
             return (errorCode == (int)ErrorCode.ERROR_NONE);
         }
@@ -102,7 +101,7 @@ namespace ElvaVia
                         devInfo.ID, numAxes, mxAxesList, mxParamList),
                     errorCode, LogLevel.CMD));
             }
-            catch (Exception e) { Log.Add(new LogInfo(Name, "MxVMoveStart", e)); }
+            catch (Exception e) { Log.Add(new LogInfo(Name, "MxVMoveStart", e)); return false; }
 
             return (errorCode == (int)ErrorCode.ERROR_NONE);
         }

@@ -39,8 +39,7 @@ namespace ElvaVia
             try
             {
                 // Builds the controller bit mask from the requested axes. Any exception here or in
-                // the native call is logged, and the result then comes from the errorCode already
-                // stored.
+                // the native call is logged, and the result is then false.
                 int axisMask = GetMapInfo(numAxes, axesList, distList);
                 errorCode = SafeNativeMethods.PmMxMoveStart(devInfo.ID, nodeID, numAxes, axisMask, distList);
                 Log.Add(new LogInfo(devInfo.Name, "PmMxMoveStart", $"deviceIndex = {devInfo.ID}. nodeID = {nodeID} numAxes = {numAxes}. axisMask = {axisMask}. distList = {mxParamList}", errorCode, LogLevel.CMD));
@@ -48,9 +47,9 @@ namespace ElvaVia
             catch (Exception ex)
             {
                 Log.Add(new LogInfo(Name, nameof(MxMoveStart), ex));
+                return false;
             }
-            // Success means the controller returned 0. If an exception happened before errorCode
-            // was assigned, the value left by an earlier command decides the result.
+            // Success means the controller returned 0.
             return errorCode == 0;
         }
         /// <summary>Multi-axes start immediately motion. Not Supported Axes._독립 운영 금지됨.</summary>
@@ -70,6 +69,7 @@ namespace ElvaVia
             catch (Exception ex)
             {
                 Log.Add(new LogInfo(Name, nameof(MxMoveToStart), ex));
+                return false;
             }
             return errorCode == 0;
         }
@@ -90,6 +90,7 @@ namespace ElvaVia
             catch (Exception ex)
             {
                 Log.Add(new LogInfo(Name, nameof(MxVMoveStart), ex));
+                return false;
             }
             return errorCode == 0;
         }

@@ -65,6 +65,7 @@ namespace ElvaVia
             catch (Exception a)
             {
                 Log.Add(new LogInfo(Name, "MxMoveStart", a));
+                return false;
             }
             // The result is taken from the errorCode field, so it reflects the last value written
             // to that field.
@@ -85,6 +86,7 @@ namespace ElvaVia
             catch (Exception a)
             {
                 Log.Add(new LogInfo(Name, "MxMoveToStart", a));
+                return false;
             }
             return errorCode == 0;
         }
@@ -103,6 +105,7 @@ namespace ElvaVia
             catch (Exception a)
             {
                 Log.Add(new LogInfo(Name, "MxVMoveStart", a));
+                return false;
             }
             return errorCode == 0;
         }

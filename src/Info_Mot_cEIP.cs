@@ -71,6 +71,7 @@ namespace ElvaVia
             catch (Exception ex)
             {
                 Log.Add(new LogInfo(this.Name, "MxMoveToStart", ex));
+                return false;
             }
             return this.errorCode == 0;
         }
@@ -85,6 +86,7 @@ namespace ElvaVia
             catch (Exception ex)
             {
                 Log.Add(new LogInfo(this.Name, "MxVMoveStart", ex));
+                return false;
             }
             return this.errorCode == 0;
         }
