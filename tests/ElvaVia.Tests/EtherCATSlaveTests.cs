@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using ElvaVia.EtherCAT;
+using ElvaVia.IO;
 using Xunit;
 using static ElvaVia.Item;
 
@@ -102,6 +103,10 @@ namespace ElvaVia.Tests
 
                 ax.FeedbackPosition = 0;                                // position reset, bit 11
                 WaitFor(ax, () => ax.FeedbackPosition == 0);
+                Assert.True(ax.SxMove(100, 1));
+                WaitFor(ax, () => ax.FeedbackPosition == 100 && !ax.SxIsBusy());
+                ax.CommandPosition = 0;                                 // the next reset raises bit 11 again
+                WaitFor(ax, () => ax.FeedbackPosition == 0);
 
                 ax.IsServoOn = false;
                 WaitFor(ax, () => !ax.IsServoOn);
@@ -140,6 +145,37 @@ namespace ElvaVia.Tests
             Assert.Equal(0, ax.HomeSuccess);
             Assert.Equal(0, ax.HomeIsBusy);
             Assert.Equal(325, ax.FeedbackPosition);
+        }
+
+        [Fact]
+        public void SlaveInterpolationIsAllowedForTheAxesOfOneMC02P()
+        {
+            var dev = Load();
+            ZalmeRex.Device = dev;
+            int err = 0;
+            dev.Motion.GetIxSlaveInfo(ref err);                         // nothing selected
+            Assert.Equal((-81000, false), (err, dev.Motion.IsSameType));
+
+            err = 0;
+            Axis(dev, 1).isSelected = Axis(dev, 2).isSelected = true;   // both axes of the MC02P
+            dev.Motion.GetIxSlaveInfo(ref err);
+            Assert.Equal((0, true, true, true, true), (err, dev.Motion.IsIxSlave, dev.Motion.IsSameType, dev.Motion.IsSameModule, dev.Motion.CanIx));
+            Axis(dev, 0).isSelected = true;                             // the EMS is another module
+            dev.Motion.GetIxSlaveInfo(ref err);
+            Assert.Equal((-81000, false), (err, dev.Motion.CanIx));
+        }
+
+        [Fact]
+        public void TheCmcOutputsAreSetOneByOneWithoutClearingEachOther()
+        {
+            var outputs = Load().doList.Single(io => io.devType == DevType.EtherCAT_CMC);
+            ChInfo_DO out0 = (ChInfo_DO)outputs.chList[0], out1 = (ChInfo_DO)outputs.chList[1];
+            Assert.False(out1.State);
+            out0.State = true;
+            out1.State = true;
+            Assert.Equal((true, true), (out0.State, out1.State));
+            out0.State = false;
+            Assert.Equal((false, true), (out0.State, out1.State));
         }
 
         [Fact]

@@ -73,6 +73,13 @@ namespace ElvaVia.Tests
         }
 
         [Fact]
+        public void APulseNodeJogsAndKeepsItsHomeSetup()
+        {
+            Load();
+            NemoJobs.PulseNodeJogsAndKeepsItsHomeSetup(Node(4).Motion, esc => MLink2.SafeNativeMethods.PmHomeSetConfig(0, 4, 1, 0, 0, 0, esc, 0));
+        }
+
+        [Fact]
         public void ServoAxisSettingsAreWrittenAndReadBack()
         {
             Load();

@@ -73,6 +73,13 @@ namespace ElvaVia.Tests
         }
 
         [Fact]
+        public void APulseNodeJogsAndKeepsItsHomeSetup()
+        {
+            Load();
+            NemoJobs.PulseNodeJogsAndKeepsItsHomeSetup(Node(4).Motion, esc => MLink3.SafeNativeMethods.PmHomeSetConfig(1, 4, 1, 0, 0, 0, esc, 0));
+        }
+
+        [Fact]
         public void ServoAxisSettingsAreWrittenAndReadBack()
         {
             Load();

@@ -15,6 +15,7 @@ namespace ElvaVia.Tests
                 @"Win32_PnPEntity | DeviceID=PCI\VEN_5032&DEV_0530&SUBSYS_A5305032&REV_01\4&0&0020",
                 @"Win32_PnPEntity | DeviceID=PCI\VEN_5032&DEV_0540&SUBSYS_A5405032&REV_01\4&0&0030",
                 @"Win32_PnPEntity | DeviceID=PCI\VEN_8086&DEV_10D3&SUBSYS_0000E000&REV_00\3&0&C8",
+                @"Win32_PnPEntity | DeviceID=PCI\VEN_1000&DEV_0001&SUBSYS_5EC01016&REV_00\3&0&D0",   // a module-list row of no platform
                 "Win32_SystemDriver | Name=MLink3");
             var daemon = Machine.StartDaemon("ceSDKDaemon");
             try

@@ -134,5 +134,23 @@ namespace ElvaVia.Tests
             servo.GetSpeedPattern();
             Assert.Equal(servoSpeed, servo.WorkSpeed);
         }
+
+        /// <summary>
+        /// A node's two pulse axes jog each its own way. A home setting made after reading the
+        /// others keeps the escape distance that the drive holds (set here by setDriveEscape).
+        /// </summary>
+        public static void PulseNodeJogsAndKeepsItsHomeSetup(Info_Mot pulse, Action<int> setDriveEscape)
+        {
+            Info_Axis a0 = pulse[0], a1 = pulse[1];
+            a0.IsServoOn = a1.IsServoOn = true;
+            Assert.True(pulse.MxVMoveStart(2, new[] { 0, 1 }, new[] { 0, 1 }));    // axis 0 minus, axis 1 plus
+            Machine.WaitUntil(() => a0.CommandPosition < 0 && a1.CommandPosition > 0);
+            Assert.True(pulse.MxStop(2, new[] { 0, 1 }));
+
+            setDriveEscape(30);
+            Assert.Equal(0, a1.Home_Mode);
+            a1.Home_Mode = 2;
+            Assert.Equal(30, a1.Home_EscapeDistance);
+        }
     }
 }
