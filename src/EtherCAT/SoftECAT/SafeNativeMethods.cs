@@ -29,7 +29,7 @@ namespace ElvaVia.EtherCAT.SoftECAT
         public static extern int ecSlv_ReadCoeSdo_A(int netID, int slaveIndex, int index, int subIndex, int isComptAccess, int dataSize, byte[] pBuf, ref int errorCode);
         /// <summary>
         /// The ref int overload returns bool (4-byte BOOL, i.e. the same int result as the others,
-        /// nonzero = true) because SoftEcat_ref.2.cs assigns it to a bool.
+        /// nonzero = true) because SoftEcat_ref.WriteCoeSdo_A.cs assigns it to a bool.
         /// </summary>
         [DllImport("WelredexSWEcatSdk.dll", EntryPoint = "ecSlv_WriteCoeSdo_A")]
         public static extern bool ecSlv_WriteCoeSdo_A(int netID, int slaveIndex, int index, int subIndex, int isComptAccess, int dataSize, ref int pBuf, ref int errorCode);
