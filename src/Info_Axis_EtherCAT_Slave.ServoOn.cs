@@ -12,7 +12,7 @@ public partial class Info_Axis_EtherCAT_Slave : Info_Axis_PulseBase{
 		{
 			if (this.connectState == 0)
 			{
-                this.errorCode = -80100;
+                this.errorCode = (int)ErrorCode.SLAVE_NOT_CONNECNT;
 				return false;
 			}
 			else
@@ -25,7 +25,7 @@ public partial class Info_Axis_EtherCAT_Slave : Info_Axis_PulseBase{
 		{
 			if (this.connectState == 0)
 			{
-                this.errorCode = -80100;
+                this.errorCode = (int)ErrorCode.SLAVE_NOT_CONNECNT;
 			}
 			else
 			{

@@ -14,7 +14,7 @@ namespace ElvaVia
         {
             if (connectState == 0)
             {
-                errorCode = -80100; //서보 전원이 꺼짐
+                errorCode = (int)ErrorCode.SLAVE_NOT_CONNECNT; //서보 전원이 꺼짐
                 return false;
             }
 
@@ -45,7 +45,7 @@ namespace ElvaVia
         {
             if (connectState == 0)
             {
-                errorCode = -80100; //서보 전원이 꺼짐
+                errorCode = (int)ErrorCode.SLAVE_NOT_CONNECNT; //서보 전원이 꺼짐
                 return false;
             }
 
@@ -87,7 +87,7 @@ namespace ElvaVia
         {
             if (connectState == 0)
             {
-                errorCode = -80100; //서보 전원이 꺼짐
+                errorCode = (int)ErrorCode.SLAVE_NOT_CONNECNT; //서보 전원이 꺼짐
                 return false;
             }
 

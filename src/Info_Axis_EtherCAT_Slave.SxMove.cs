@@ -16,7 +16,7 @@ namespace ElvaVia
             // With no connection the move fails with -80100 and no PDO is written.
             if (this.connectState == 0)
             {
-                this.errorCode = -80100;
+                this.errorCode = (int)ErrorCode.SLAVE_NOT_CONNECNT;
                 return false;
             }
             if (this.motInfo.IsSlaveIxMode == 1)this.motInfo.SetEcatSlaveIxMode(false);

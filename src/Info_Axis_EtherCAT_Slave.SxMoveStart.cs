@@ -14,7 +14,7 @@ namespace ElvaVia
         /// <returns>성공여부</returns>
         public override bool SxMoveStart(double distance)
         {
-            // An unlinked drive sets DEVICE_NAME_IS_NOLINK and writes nothing.
+            // An unlinked drive sets SLAVE_NOT_CONNECNT and writes nothing.
             if (connectState == 0)
             {
                 errorCode = (int)ErrorCode.SLAVE_NOT_CONNECNT;

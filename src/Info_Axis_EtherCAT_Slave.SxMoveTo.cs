@@ -10,7 +10,7 @@ namespace ElvaVia
         #region MOTOR FUNTION
         public override bool SxMoveTo(double position, int isBlocking)
         {
-            if (connectState == 0) { errorCode = -80100; return false; }
+            if (connectState == 0) { errorCode = (int)ErrorCode.SLAVE_NOT_CONNECNT; return false; }
 
             if (motInfo.IsSlaveIxMode == 1) motInfo.SetEcatSlaveIxMode(false);
 

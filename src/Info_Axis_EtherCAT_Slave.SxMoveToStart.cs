@@ -11,7 +11,7 @@ namespace ElvaVia
         /// <returns>发送成功或失败</returns>
         public override bool SxMoveToStart(double position)
         {
-            if (connectState == 0) { errorCode = -80100; return false; }
+            if (connectState == 0) { errorCode = (int)ErrorCode.SLAVE_NOT_CONNECNT; return false; }
             if (motInfo.IsSlaveIxMode == 1) motInfo.SetEcatSlaveIxMode(false);
             if (inPDO.Modes_of_Operation_Display != 1)
             {

@@ -16,7 +16,7 @@ namespace ElvaVia
             // leaves the PDO untouched.
             if (connectState == 0)
             {
-                errorCode = -80100; //컨넥트 안되어 있음
+                errorCode = (int)ErrorCode.SLAVE_NOT_CONNECNT; //컨넥트 안되어 있음
                 return false;
             }
             if (motInfo.IsSlaveIxMode == 1) motInfo.SetEcatSlaveIxMode(false);

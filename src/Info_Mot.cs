@@ -252,7 +252,7 @@ namespace ElvaVia
       isSameType = false;
       if (infoList.Count == 0)
       {
-        errorCode = -81000;
+        errorCode = (int)ErrorCode.TYPE_NOT_SAME;
         return;
       }
       isIxSlave = infoList[0] is Info_Axis_EtherCAT_Slave;
@@ -264,7 +264,7 @@ namespace ElvaVia
         // whatever it held from the previous call.
         if( isSlv != isIxSlave)
         {
-          errorCode = -81000;
+          errorCode = (int)ErrorCode.TYPE_NOT_SAME;
           Log.Add(new LogInfo(devInfo.Name, "GetIxSlaveInfo", string.Format("The type is not the same. They must all be slaves or not all. (netID = {0})", this.ID), errorCode, LogLevel.ERROR));
           return;
         }
@@ -284,7 +284,7 @@ namespace ElvaVia
           if( info.info.physAddr != tempAddr)
           {
             canIx = false;
-            errorCode = -81000;
+            errorCode = (int)ErrorCode.MODULE_NOT_SAME;
             Log.Add(new LogInfo(devInfo.Name, "GetIxSlaveInfo", string.Format("Check the AxesList, All axis should belong in the same module. "), errorCode, LogLevel.ERROR));
             return;
           }
