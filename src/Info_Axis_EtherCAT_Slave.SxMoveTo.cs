@@ -21,7 +21,7 @@ namespace ElvaVia
                 WriteOutPDO();
             }
 
-            if ((Item.ServoType)info.servoType == Item.ServoType.ETS_MC02P)
+            if (info.servoType == Item.ServoType.ETS_MC02P)
                 outPDO.Target_Position = (float)position;
             else
                 outPDO.Target_Position = (int)position;

@@ -2340,7 +2340,7 @@ namespace ElvaVia
                 try
                 {
                     // The offset is already double, so the conversion leaves its value unchanged.
-                    errorCode = SafeNativeMethods.cemHomeConfig_Set(this.ID, home_Mode[0], home_Direction[0], value, home_EscapeDistance[0], Convert.ToDouble(home_Offset[0]));
+                    errorCode = SafeNativeMethods.cemHomeConfig_Set(this.ID, home_Mode[0], home_Direction[0], value, home_EscapeDistance[0], home_Offset[0]);
                     Log.Add(new LogInfo(axisName, "cemHomeConfig_Get", string.Format("homeMode = {0}. homeDir = {1}. homeEzCount = {2}. homeEscapeDistance = {3}. homeOffset = {4}",
                         home_Mode[0], home_Direction[0], value, home_EscapeDistance[0], home_Offset[0]), errorCode, LogLevel.CMD));
 
@@ -2381,7 +2381,7 @@ namespace ElvaVia
             {
                 try
                 {
-                    errorCode = SafeNativeMethods.cemHomeConfig_Set(this.ID, home_Mode[0], home_Direction[0], home_EzCount[0], value, Convert.ToDouble(home_Offset[0]));
+                    errorCode = SafeNativeMethods.cemHomeConfig_Set(this.ID, home_Mode[0], home_Direction[0], home_EzCount[0], value, home_Offset[0]);
                     Log.Add(new LogInfo(axisName, "cemHomeConfig_Get", string.Format("homeMode = {0}. homeDir = {1}. homeEzCount = {2}. homeEscapeDistance = {3}. homeOffset = {4}",
                         home_Mode[0], home_Direction[0], home_EzCount[0], value, home_Offset[0]), errorCode, LogLevel.CMD));
 
