@@ -203,6 +203,15 @@ namespace ElvaVia
       return (Enumerable.ToList(axesList)).Sum(x => (1 << x));
     }
 
+    /// <summary>
+    /// The direction mask that goes with GetMapInfo's axis mask: each plus direction (1) in dirList
+    /// sets the bit of its axis, so axes {0, 2} with directions {1, 1} give 1 + 4 = 5.
+    /// </summary>
+    protected int GetDirMask(int numAxes, int[] axesList, int[] dirList)
+    {
+      return Enumerable.Range(0, numAxes).Where(i => dirList[i] > 0).Sum(i => 1 << axesList[i]);
+    }
+
     public abstract bool IxMapAxes(int mapIndex, int mapMask, int ixMode, ref int errorCode);
     public abstract bool IxUnMapAxes(int mapIndex, ref int errorCode);
     public abstract bool IxLine(int mapIndex, double[] distList, ref int errorCode);

@@ -95,9 +95,7 @@ namespace ElvaVia
             try
             {
                 axisMask = GetMapInfo(numAxes, axesList, dirList);
-                // Each plus direction (1) sets the bit of its axis, as in axisMask, so axes {0, 2}
-                // with directions {1, 1} give 1 + 4 = 5.
-                dirMask = Enumerable.Range(0, numAxes).Where(i => dirList[i] > 0).Sum(i => 1 << axesList[i]);
+                dirMask = GetDirMask(numAxes, axesList, dirList);
 
                 errorCode = SafeNativeMethods.PmMxVMoveStart(devInfo.ID, nodeID, numAxes, axisMask, dirMask);
 

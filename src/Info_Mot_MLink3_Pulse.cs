@@ -112,9 +112,7 @@ namespace ElvaVia
             try
             {
                 int axisMask        = GetMapInfo(numAxes, axesList, dirList);
-                // dirMask sets the axis's own bit, as in axisMask, for each plus direction (1) in
-                // dirList. Example: axes {0, 2} with directions {1, 1} give 1 + 4 = 5.
-                int dirMask         = Enumerable.Range(0, numAxes).Where(i => dirList[i] > 0).Sum(i => 1 << axesList[i]);
+                int dirMask         = GetDirMask(numAxes, axesList, dirList);
                 errorCode           = SafeNativeMethods.PmMxVMoveStart(devInfo.ID, this.nodeID, numAxes, axisMask, dirMask);
                 Log.Add(new LogInfo(devInfo.Name, "PmMxVMoveStart", string.Format("deviceIndex = {0}. nodeID = {1} numAxes = {2}. axisMask = {3}. dirMask = {4}", devInfo.ID, nodeID, numAxes, axisMask, mxParamList), errorCode, LogLevel.CMD));
             }

@@ -83,7 +83,7 @@ namespace ElvaVia
             try
             {
                 axisMask = GetMapInfo(numAxes, axesList, dirList);
-                dirMask = Enumerable.Range(0, numAxes).Where(i => dirList[i] > 0).Sum(i => 1 << axesList[i]);
+                dirMask = GetDirMask(numAxes, axesList, dirList);
                 errorCode = SafeNativeMethods.PmMxVMoveStart(devInfo.ID, nodeID, numAxes, axisMask, dirMask);
                 Log.Add(new LogInfo(devInfo.Name, "PmMxVMoveStart", $"deviceIndex = {devInfo.ID}. nodeID = {nodeID} numAxes = {numAxes}. axisMask = {axisMask}. dirMask = {mxParamList}", errorCode, LogLevel.CMD));
             }
