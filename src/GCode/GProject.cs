@@ -2,6 +2,8 @@ namespace ElvaVia.GCode {
     using System;
     using System.IO;
     using System.Collections.Generic;
+    using System.Drawing;
+    using System.Runtime.Serialization;
     using System.Runtime.Serialization.Formatters.Binary;
     using Enums;
     using System.Xml.Serialization;
@@ -133,10 +135,28 @@ namespace ElvaVia.GCode {
         }
 
         public GProject Load(string filePath) {
-            BinaryFormatter formatter = new BinaryFormatter();
+            BinaryFormatter formatter = new BinaryFormatter { Binder = new ProjectBinder() };
 
             using (Stream stream = new FileStream(filePath, FileMode.Open)) {
                 return (GProject)formatter.Deserialize(stream);
+            }
+        }
+
+        /// <summary>
+        /// Lets a project file name only the types a project is made of: this library's, the
+        /// generic collections and arrays of them, primitives, strings, enums and colours.
+        /// </summary>
+        private sealed class ProjectBinder : SerializationBinder {
+            public override Type BindToType(string assemblyName, string typeName) {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsProjectType(type)) throw new SerializationException("Not a project type: " + typeName);
+                return type;
+            }
+
+            private static bool IsProjectType(Type type) {
+                if (type.IsArray) return IsProjectType(type.GetElementType());
+                if (type.IsGenericType) return type.Assembly == typeof(List<>).Assembly && type.Namespace == "System.Collections.Generic" && Array.TrueForAll(type.GetGenericArguments(), IsProjectType);
+                return type.Assembly == typeof(GProject).Assembly || type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(Color);
             }
         }
     }

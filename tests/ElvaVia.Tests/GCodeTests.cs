@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using ElvaVia.EtherCAT;
 using ElvaVia.GCode;
 using ElvaVia.GCode.Enums;
@@ -270,6 +272,10 @@ namespace ElvaVia.Tests
             var b = back.motionBlockList.Single();
             Assert.Equal((MotionType.CW, 30.0, 20.0, 20.0, 25.0), (b.MotionType, b.space.X.Pos, b.space.Y.Pos, b.space.X.Pos_Center, b.space.Y.Pos_Center));
             Assert.True(b.IsBreak && b.HasIOControl && b.IoChannel == 3);
+
+            string other = Path.GetTempFileName();                     // a file that holds no project
+            using (var s = File.Create(other)) new BinaryFormatter().Serialize(s, new Version(1, 2));
+            Assert.Throws<SerializationException>(() => new GProject().Load(other));
         }
     }
 }
