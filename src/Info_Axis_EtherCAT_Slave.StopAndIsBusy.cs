@@ -106,6 +106,20 @@ namespace ElvaVia
         }
 
         /// <summary>
+        /// With a non-zero isBlocking, waits until the drive has taken the new set point (status
+        /// word bit 12) and reached it (bit 10), or has left operation enabled.
+        /// </summary>
+        private void WaitMoveDone(int isBlocking)
+        {
+            if (isBlocking == 0) return;
+            do
+            {
+                System.Threading.Thread.Sleep(1);
+                ReadInPDO();
+            } while (connectState != 0 && (inPDO.Status_Word & 0x6F) == 0x27 && (((inPDO.Status_Word >> 12) & 1) == 0 || SxIsBusy()));
+        }
+
+        /// <summary>
         /// 속도 지령을 변경하는 함수
         /// </summary>
         public override bool OverrideSpeed()

@@ -41,6 +41,7 @@ namespace ElvaVia
             System.Threading.Thread.Sleep(2);
             this.outPDO.Control_Word |= 16;
             WriteOutPDO();
+            WaitMoveDone(isBlocking);
             return true;
         }
     }

@@ -36,6 +36,7 @@ namespace ElvaVia
             // edge that starts the move.
             outPDO.Control_Word |= (1 << 4);
             WriteOutPDO();
+            WaitMoveDone(isBlocking);
 
             Log.Add(new LogInfo(axisName, "ecmSxMot_MoveTo", string.Format("netID : {0}. axisID : {1}. position : {2}", motInfo.devInfo.Index, ID, position), errorCode, LogLevel.CMD));
             return true;

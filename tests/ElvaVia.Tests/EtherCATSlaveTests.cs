@@ -82,8 +82,10 @@ namespace ElvaVia.Tests
                     Assert.Equal(1, ax.MioState >> (int)MioState_S_Ecat.SVON & 1);
 
                 Assert.True(ax.SxMove(1000, 1));
+                Assert.Equal(1000, ax.FeedbackPosition);                // a blocking move returns at its target
                 WaitFor(ax, () => ax.FeedbackPosition == 1000 && !ax.SxIsBusy());
                 Assert.True(ax.SxMoveTo(-500, 1));
+                Assert.Equal(-500, ax.FeedbackPosition);
                 WaitFor(ax, () => ax.FeedbackPosition == -500 && !ax.SxIsBusy());
                 Assert.Equal(-500, ax.CommandPosition);
                 Assert.True(ax.SxMoveStart(200));
