@@ -377,7 +377,7 @@ namespace ElvaVia
 
                             case "16-16 (DIO)":
                             case "08-08 (DIO)":
-                                dio = new DevInfo_IO( parent2, nodeInfo.Node[n].CNETMasterModule[m].CNetModule[i].nChannelCount, diOffset, IoType.DI, 0, AioMode.Volt ) {
+                                dio = new DevInfo_IO( parent2, nodeInfo.Node[n].CNETMasterModule[m].CNetModule[i].nChannelCount / 2, diOffset, IoType.DI, 0, AioMode.Volt ) {
                                     devType = DevType.ceCM01A,
                                     indexOnIoType = ZalmeRex.devices.Sum( x => x.diList.Count ),
                                     indexOnDeviceIoType = parent2.diList.Count,
@@ -388,12 +388,12 @@ namespace ElvaVia
 
                                 parent2.diList.Add( dio );
 
-                                // A DIO slave's nChannelCount covers both directions, so only half
-                                // of it advances the DI offset. For example, a 16-16 module
-                                // reporting 32 channels moves diOffset by 16 and doOffset by 32.
+                                // A DIO slave's nChannelCount covers both directions, so each half
+                                // has half of it. For example, a 16-16 module reporting 32
+                                // channels moves diOffset and doOffset by 16 each.
                                 diOffset = diOffset + nodeInfo.Node[n].CNETMasterModule[m].CNetModule[i].nChannelCount / 2;
 
-                                dio = new DevInfo_IO( parent2, nodeInfo.Node[n].CNETMasterModule[m].CNetModule[i].nChannelCount, doOffset, IoType.DO, 0, AioMode.Volt ) {
+                                dio = new DevInfo_IO( parent2, nodeInfo.Node[n].CNETMasterModule[m].CNetModule[i].nChannelCount / 2, doOffset, IoType.DO, 0, AioMode.Volt ) {
                                     devType = DevType.ceCM01A,
                                     indexOnIoType = ZalmeRex.devices.Sum( x => x.doList.Count ),
                                     indexOnDeviceIoType = parent2.doList.Count,
@@ -404,7 +404,7 @@ namespace ElvaVia
 
                                 parent2.doList.Add( dio );
 
-                                doOffset = doOffset + nodeInfo.Node[n].CNETMasterModule[m].CNetModule[i].nChannelCount;
+                                doOffset = doOffset + nodeInfo.Node[n].CNETMasterModule[m].CNetModule[i].nChannelCount / 2;
                                 break;
                         }
                     }

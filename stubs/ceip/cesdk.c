@@ -4,7 +4,8 @@
      node 1: motion modules [01] 4 axes and [02] 2 axes (the 2-axis module has 6 motion DI and DO),
              DIO modules [00] DI 16, [03] DO 16, [04] DIO 16 (switchable), AI module [05] 8 ch,
              AO module [06] 4 ch, counter module [07] 2 ch, CNet master [08] with the slaves
-             [00] 16-00 (DI), [01] 00-16 (DO), [02] AI08A (8 local AI), [03] AO04V (4 local AO);
+             [00] 16-00 (DI), [01] 16-16 (DIO, 32 channels: 16 in, 16 out), [02] 00-16 (DO),
+             [03] AI08A (8 local AI), [04] AO04V (4 local AO);
      node 3: motion module [01] 2 axes (with 6 motion DI and DO), DO module [00] 8 ch.
 
    Axes, DIO, AI, AO, counter and CNet channels are numbered globally in node order, as
@@ -42,7 +43,7 @@ typedef struct { int num, type, ch; } Mod;                   /* module number, t
 typedef struct { int id, fw; Mod mot[3], dio[4], ai[2], ao[2], cnt[2]; int cnetNum; Mod cnet[5]; } NodeDef;
 static const NodeDef DEF[] = {
     { 1, 123, {{1, 2, 4}, {2, 2, 2}}, {{0, MT_DI, 16}, {3, MT_DO, 16}, {4, MT_DIO, 16}}, {{5, 3, 8}},
-      {{6, 4, 4}}, {{7, 6, 2}}, 8, {{0, 3, 16}, {1, 5, 16}, {2, 17, 8}, {3, 24, 4}} },
+      {{6, 4, 4}}, {{7, 6, 2}}, 8, {{0, 3, 16}, {1, 2, 32}, {2, 5, 16}, {3, 17, 8}, {4, 24, 4}} },
     { 3, 210, {{1, 2, 2}}, {{0, MT_DO, 8}}, {{0}}, {{0}}, {{0}}, -1, {{0}} },
 };
 #define NN ((int)(sizeof DEF / sizeof DEF[0]))

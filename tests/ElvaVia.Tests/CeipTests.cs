@@ -56,10 +56,11 @@ namespace ElvaVia.Tests
                 Assert.Equal(dirs, n1.diList[2].chList.Select(c => c.IoType));
                 Assert.Equal(dirs, n1.doList[2].chList.Select(c => c.IoType));
 
-                // the CNet master: its DI and DO slaves; the analog slaves add no DI/DO but the local AI/AO
+                // the CNet master: its DI, DIO and DO slaves, the DIO's 32 channels half in, half out;
+                // the analog slaves add no DI/DO but the local AI/AO
                 Assert.Same(n1, cm.parent);
-                Assert.Equal(new[] { "[00] 16-00 (DI) 0+16" }, cm.diList.Select(Io));
-                Assert.Equal(new[] { "[01] 00-16 (DO) 0+16" }, cm.doList.Select(Io));
+                Assert.Equal(new[] { "[00] 16-00 (DI) 0+16", "[01] 16-16 (DIO) 16+16" }, cm.diList.Select(Io));
+                Assert.Equal(new[] { "[01] 16-16 (DIO) 0+16", "[02] 00-16 (DO) 16+16" }, cm.doList.Select(Io));
                 Assert.Equal(new[] { "[--] cnAI08A 0+8" }, cm.aiList.Select(Io));
                 Assert.Equal(new[] { "[--] cnAO04V 0+4" }, cm.aoList.Select(Io));
                 Assert.False(cm.HasMotion);
@@ -366,11 +367,11 @@ namespace ElvaVia.Tests
                 }
                 finally { ZalmeRex.DioModeChangeEvent -= onMode; }
 
-                // the CNet master: DO slave channel 5 feeds DI slave channel 5
+                // the CNet master: the DO slave's channel 5 (output 21) feeds the DIO slave's input 21
                 var cm = ZalmeRex.Devices[1];
-                ((ChInfo_DO)cm.doList[0].chList[5]).State = true;
-                Assert.True(((ChInfo_DO)cm.doList[0].chList[5]).State);
-                Assert.True(((ChInfo_DI)cm.diList[0].chList[5]).State);
+                ((ChInfo_DO)cm.doList[1].chList[5]).State = true;
+                Assert.True(((ChInfo_DO)cm.doList[1].chList[5]).State);
+                Assert.True(((ChInfo_DI)cm.diList[1].chList[5]).State);
                 Assert.True(ZalmeRex.DoPutMulti(1, 0, 4, 0b1010, ref err));
                 Assert.Equal(0b1010UL, ZalmeRex.DiGetMulti(1, 0, 4, ref err));
 
