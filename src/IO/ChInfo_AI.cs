@@ -506,7 +506,7 @@ namespace ElvaVia.IO
                             else
                             {
                                 // On non-ETS slaves the range is written to subindex 0x01.
-                                EtherCAT.EtherCAT_ref.ecSlv_WriteCoeSdo(info.devInfo.ID, info.physAddr, 0x8000 + localCh, 0x01, 0x00, 0x01, ref rangeMode, ref errorCode, LogLevel.CMD);
+                                EtherCAT.EtherCAT_ref.ecSlv_WriteCoeSdo(info.devInfo.ID, info.physAddr, 0x8000 + localCh * 16, 0x01, 0x00, 0x01, ref rangeMode, ref errorCode, LogLevel.CMD);
                                 int clr = 0x0;
                                 EtherCAT.EtherCAT_ref.ecSlv_WriteCoeSdo(info.devInfo.ID, info.physAddr, 0xF001, 0x00, 0x00, 0x02, ref clr, ref errorCode, LogLevel.CMD);
                                 System.Threading.Thread.Sleep(2);
@@ -568,7 +568,7 @@ namespace ElvaVia.IO
                             {
                                 // The non-ETS SoftEcat path writes the range to subindex 0x01, as
                                 // the EtherCAT branch does.
-                                EtherCAT.SoftEcat_ref.ecSlv_WriteCoeSdo_A(info.devInfo.ID, info.SlaveIndex, 0x8000 + localCh, 0x01, 0x00, 0x01, ref rangeMode, ref errorCode, LogLevel.CMD);
+                                EtherCAT.SoftEcat_ref.ecSlv_WriteCoeSdo_A(info.devInfo.ID, info.SlaveIndex, 0x8000 + localCh * 16, 0x01, 0x00, 0x01, ref rangeMode, ref errorCode, LogLevel.CMD);
                                 int clr_A = 0x0;
                                 EtherCAT.SoftEcat_ref.ecSlv_WriteCoeSdo_A(info.devInfo.ID, info.SlaveIndex, 0xF001, 0x00, 0x00, 0x02, ref clr_A, ref errorCode, LogLevel.CMD);
                                 System.Threading.Thread.Sleep(2);

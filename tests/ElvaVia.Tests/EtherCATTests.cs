@@ -421,6 +421,9 @@ namespace ElvaVia.Tests
             Assert.Equal(6, ai.AiRangeMode);
             Assert.Equal(25000, ai.graphMax_AD);
             Assert.Equal(0, ((ChInfo_AI)dev.aiList[0].chList[0]).AiRangeMode);
+            dev.aiList[0].ioProperty &= ~IoProperty.IsECAT_ETS;                 // as a plain module: the range in subindex 1
+            ai.AiRangeMode = 2;
+            Assert.Equal(2, ai.AiRangeMode);
             ao.AoRangeMode = 2;
             Assert.Equal(2, ao.AoRangeMode);
 

@@ -112,6 +112,11 @@ namespace ElvaVia.Tests
             ao.AoRangeMode = 2;
             Assert.Equal(2, ao.AoRangeMode);
             Assert.Equal(6, ai.AiRangeMode);
+
+            var plain = (ChInfo_AI)dev.aiList[1].chList[1];
+            dev.aiList[1].ioProperty &= ~IoProperty.IsECAT_ETS;                       // as a plain module: the range in subindex 1
+            plain.AiRangeMode = 2;
+            Assert.Equal(2, plain.AiRangeMode);
         }
 
         [Fact]
