@@ -1229,10 +1229,9 @@ namespace ElvaVia
             }
             catch (Exception ex)
             {
+                errorCode = -80000;
                 Log.Add(new LogInfo(Devices[deviceIndex].Name, "DoPutMulti", ex));
             }
-            // Exceptions do not change errorCode, so a throw with errorCode already 0 still
-            // returns true.
             return errorCode == 0;
         }
 
@@ -1254,6 +1253,7 @@ namespace ElvaVia
             }
             catch (Exception ex)
             {
+                errorCode = -80000;
                 Log.Add(new LogInfo(Devices[deviceIndex].Name, "DoPutMulti", ex));
             }
             return errorCode == 0;
@@ -1310,10 +1310,9 @@ namespace ElvaVia
                             errorCode = STD_CMM.cmmDoGetMulti(chOffset, chCount, ref tempState);   // 최대 32개 Output Channel State 읽어오기 함수
                             state = tempState;
                         }
-                        // This driver reports success as the channel count read. In the split case
-                        // that count is chCount-32, so the comparison with chCount leaves a
-                        // successful split read as nonzero.
-                        if (errorCode == chCount) errorCode = 0;
+                        // This driver reports success as the channel count read, which in the
+                        // split case is the second read's chCount-32.
+                        if (errorCode == (chCount > 32 ? chCount - 32 : chCount)) errorCode = 0;
                         // Logs tempState, which after a split read holds only the second group's
                         // value.
                         Log.Add(new LogInfo(Devices[deviceIndex].Name, "cmmDoGetMulti", string.Format("chOffset : {0}. chCount : {1}. state : 0x{2:X}", chOffset, chCount, tempState), errorCode, LogLevel.ALL));
@@ -2091,12 +2090,12 @@ namespace ElvaVia
                         // flag. The read must come first or the write would clear the other
                         // channels.
                         STD_ECAT.ecmSxDO_GetBitMask(Devices[deviceIndex].ID, nodeID, ref isEnable, ref bitMask, ref errorCode);
+                        // A failed read leaves the mask unknown, so nothing is written.
+                        if (errorCode != 0) break;
                         // Example: mask 0b0001 with globalCh 2 set gives 0b0101; cleared
                         // afterwards it returns to 0b0001.
                         if (logic) bitMask |= (1 << globalCh);
                         else       bitMask &= ~(1 << globalCh);
-                        // This write overwrites errorCode, so a failure in the preceding read is
-                        // not reported if the write succeeds.
                         STD_ECAT.ecmSxDO_SetBitMask(Devices[deviceIndex].ID, nodeID, isEnable, bitMask, ref errorCode);
                         Log.Add(new LogInfo(Devices[deviceIndex].Name, "ecmSxDO_SetBitMask", string.Format("deviceID : {0}. nodeID : {1}. isEnable : {2}. bitmask : {3}", Devices[deviceIndex].ID, nodeID, isEnable, bitMask), errorCode, LogLevel.CMD));
                         break;
@@ -2126,6 +2125,7 @@ namespace ElvaVia
             }
             catch (Exception ex)
             {
+                errorCode = -80000;
                 Log.Add(new LogInfo(Devices[deviceIndex].Name, "SetDoLogicOne", ex));
             }
             return errorCode == 0;
